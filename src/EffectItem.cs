@@ -1,0 +1,138 @@
+using UnityEngine;
+using System.Collections;
+
+public class EffectItem : MonoBehaviour
+{
+    private float effectTm = -1f;
+    private ParticleSystem particle;
+
+    private ParticleSystem[] particles;
+
+    private string EffectId;
+    private bool mIsAsChild;
+    private bool isplayOnAwake;
+    private Vector3 TargetPos;
+
+    private bool IsBigger;
+    private float bigger;
+
+	public void InitEffect(string effectId, Vector3 pos, bool loop = false, bool isAsChild = true)
+    {
+        gameObject.SetActive(false);
+        EffectId = effectId;
+        TargetPos = pos;
+
+        if (null == particle)
+        {
+            particle = gameObject.GetComponent<ParticleSystem>();
+        }
+
+        if (particles == null)
+        {
+            particles = gameObject.GetComponentsInChildren<ParticleSystem>(true);
+            foreach (ParticleSystem particle in particles)
+            {
+                particle.loop = loop;
+            }
+        }
+    }
+
+    public void PlayEffect()
+    {
+        gameObject.SetActive(true);
+        if (particles != null)
+        {
+            for (int i = 0; i < particles.Length; i++)
+            {
+                particles[i].Play();
+            }
+        }
+
+        if (mIsAsChild == false)
+        {
+            this.transform.position = TargetPos;
+        }
+
+        if (null == particle || false == particle.loop)
+        {
+            StartCoroutine(DelayRecycle());
+        }
+    }
+
+    private IEnumerator DelayRecycle()
+    {
+        if (effectTm == -1f)
+        {
+            effectTm = ParticleUtil.GetPSPlayTime(transform);
+        }
+
+        yield return new WaitForSeconds(effectTm);
+
+        SpawnManager.Instance.DespawnEffect(transform);
+    }
+
+    public void ScaleParticleSystem(float scale)
+    {
+        if (IsBigger)
+        {
+            return;
+        }
+
+        IsBigger = true;
+        bigger = scale;
+
+        if (particles != null)
+        {
+            foreach(ParticleSystem particle in particles)
+            {
+                particle.startSize *= scale;
+                particle.startSpeed *= scale;
+                particle.startRotation *= scale;
+
+                particle.transform.localScale *= scale;
+            }
+        }
+    }
+
+    public float Bigger
+    {
+        get
+        {
+            return bigger;
+        }
+        set
+        {
+            bigger = value;
+        }
+    }
+
+    public void RecoverBigger()
+    {
+        if (IsBigger == false)
+        {
+            return;
+        }
+
+        IsBigger = false;
+        if (bigger != 1f)
+        {
+            ScaleParticleSystem((1f / bigger));
+            bigger = 1f;
+        }
+    }
+
+    public ParticleSystem GetParticle()
+    {
+        return particle;
+    }
+
+    public string GetEffectId()
+    {
+        return EffectId;
+    }
+
+    public bool GetIsChild()
+    {
+        return mIsAsChild;
+    }
+}

@@ -1,0 +1,11 @@
+using System.Runtime.CompilerServices;
+using GameCore;
+using UnityEngine;
+
+public class FeiFei : Role
+{
+	public override void Init(int roleId, Transform parent)
+	{
+		base.Init(roleId, parent);
+	}
+}

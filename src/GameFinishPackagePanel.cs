@@ -1,0 +1,29 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class GameFinishPackagePanel : UIBoxBase
+{
+
+    protected override void OnCreate()
+    {
+        base.OnCreate();
+
+        UIImage bg = GetElement<UIImage>("BG/BG2");
+        UIButton sureBtn = GetElement<UIButton>("SureBtn");
+        UIButton cancelBtn = GetElement<UIButton>("CancelBtn");
+        UIImage bGTitle = GetElement<UIImage>("BGTitle");
+        UIImage payInfo = GetElement<UIImage>("PayInfo");
+        UIImage sureImg = GetElement<UIImage>("SureBtn/Img");
+        UIImage infoDetail = GetElement<UIImage>("InfoDetail");
+        UIImage infoDetailSmall = GetElement<UIImage>("InfoDetail_small");
+        UIImage adInfo = GetElement<UIImage>("AdInfo");
+
+        //特效
+        Transform bgEffect = this.transform.Find("BG/Effect");
+        Transform bg2Effect = this.transform.Find("BG/Effect2");
+        Transform bg3Effect = this.transform.Find("BG/Effect3");
+        Transform sureBtnEffect = this.transform.Find("SureBtn/Effect");
+        Transform effectBg = this.transform.Find("BG/EffectBg");
+        UIImage BtnSpace = GetElement<UIImage>("SureBtn/BtnSpace");
+    }
+}

@@ -1,0 +1,38 @@
+/*
+ * Group 1 step that keeps the default GuidePanel from Start. While Distance is below 118 it points
+ * at the jump button and pauses play. Finishing resumes play, hides the panel and announces step
+ * 5.
+ */
+using UnityEngine;
+
+public class GuidStep4CkilckSkill : GuideBase
+{
+    UIButton JumpBtn;
+    public GuidStep4CkilckSkill(UIButton JumpBtn)
+    {
+        GuideID = 4;
+        GroupID = 1;
+        NextGuideID = 5;
+        this.JumpBtn = JumpBtn;
+    }
+
+    protected override void OnUpdate(float deltaTime)
+    {
+        base.OnUpdate(deltaTime);
+        // This runs every frame, so the prompt and the pause are applied again on each update
+        // while the condition holds.
+        if (GameData.Instance.Distance < 118)
+        {
+            ShowPanel<GuidePanel>().StartStep4(JumpBtn.gameObject);
+            GameSceneManager.Instance.GameStop();
+        }
+    }
+
+    public override void Finished()
+    {
+        base.Finished();
+        GameSceneManager.Instance.GameContinue();
+        this.HidePanel<GuidePanel>();
+        SingletonNoMono<MessageCenter>.Instance.Run<object>(BindingDataBase.ClassType.GuideCheck.ToString(), NextGuideID);
+    }
+}

@@ -1,0 +1,26 @@
+/*
+ * A walking 3D enemy that calls SetKinematic(false) after init and SetKinematic(true) when a role
+ * enters its trigger. It replaces ML_3DMove's trigger handling without calling base, so mStabState
+ * is not changed.
+ */
+using UnityEngine;
+
+public class ML_3DTriggerMove : ML_3DMove
+{
+    protected override void OnLogicInit()
+    {
+        base.OnLogicInit();
+
+        mAttachObstacle.SetKinematic(false);
+    }
+
+    protected override void NotifyTriggerEnter(GameObject thisGameObject, Collider other1)
+    {
+        Role role = other1.gameObject.GetComponentInParent<Role>();
+
+        if (null != role)
+        {
+            mAttachObstacle.SetKinematic(true);
+        }
+    }
+}

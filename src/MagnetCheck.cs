@@ -1,0 +1,7 @@
+/*
+ * Declares an empty MonoBehaviour; attaching it adds no fields or callbacks.
+ */
+using UnityEngine;
+
+public class MagnetCheck : MonoBehaviour {
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ShenmuApe : Role
+{
+
+    public ShenmuApe() 
+    {
+    } 
+}

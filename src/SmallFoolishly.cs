@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SmallFoolishly : Role
+{
+
+    public SmallFoolishly() 
+    {
+       
+    }
+
+   
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class StoneBear : Role
+{
+
+    public StoneBear() 
+    { 
+    }
+
+   
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SuperMan : Role
+{
+
+    public SuperMan() 
+    { 
+       
+    }
+
+   
+}

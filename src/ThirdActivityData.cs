@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using System.Xml.Serialization;
+using LitJson;
+
+//三级活动数据
+public class ThirdActivityData : ConfigDataT<ThirdActivityData>
+{
+    private const string CONFIG_PATH = "Data/XML/ThirdActivityData";
+    public static readonly string fileName = CONFIG_PATH;
+
+    //编号
+    public int id { get; set; }
+
+    //奖励内容
+    public Dictionary<int, int> Reward { get; set; }
+}

@@ -1,0 +1,10 @@
+namespace UGUI.Tween
+{
+    public enum Direction
+    {
+        Reverse = -1,
+        Toggle = 0,
+        Forward = 1,
+        Stop = 2,
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UIInterface : MonoBehaviour
+{
+
+    [SerializeField]
+    public EnumDataDef.EUI_TYPE mUIType;
+
+}
