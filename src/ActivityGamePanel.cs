@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System;
 using UnityEngine.UI;
 using UGUI;
-using JsonFx;
-using JsonFx.Json;
 using System.IO;
 public class ActivityGamePanel : UIBoxBase
 {

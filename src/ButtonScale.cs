@@ -4,7 +4,6 @@
  */
 using UnityEngine;
 using UGUI;
-using Toolbox;
 using UnityEngine.UI;
 
 [RequireComponent(typeof(UITweenScale))]

@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using GameCore;
 using UnityEngine;
 
 public class FeiFei : Role

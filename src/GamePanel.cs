@@ -1,12 +1,10 @@
 using UnityEngine;
 using UnityEngine.UI;
-using JsonFx.Json;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 using EnumDataDef;
-using MyPathfinding.LinearMath;
 
 public class GamePanel : UIBoxBase, IProp
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using GameData;
-using JsonFx.Json;
 using UGUI;
 using UnityEngine;
 using UnityEngine.UI;

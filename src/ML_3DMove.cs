@@ -8,7 +8,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using RedBlueGames.Tools.TextTyper;
 
 //普通的敌人逻辑
 

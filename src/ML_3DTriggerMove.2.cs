@@ -7,7 +7,6 @@
  */
 using DG.Tweening;
 using UnityEngine;
-using ZH;
 
 
 public class ML_3DTriggerMove : ML_3DMonsterLogic

@@ -11,7 +11,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using JsonFx.Json;
 
 public class ReBornPackPanel : UIBoxBase
 {

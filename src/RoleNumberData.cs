@@ -1,4 +1,3 @@
-using Utils;
 public class RoleNumberData : IData
 {
     public static readonly string fileName;

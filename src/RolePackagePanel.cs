@@ -5,7 +5,6 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
-using SmallMMO;
 
 public class RolePackagePanel : UIBoxBase
 {

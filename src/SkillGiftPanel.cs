@@ -4,7 +4,6 @@ using System.Text;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using DG.Tweening;
-using JsonFx.Json;
 
 public class SkillGiftPanel : UIBoxBase {
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using EnumDataDef;
-using FightingLayer;
 
 public class TaskLogic : UIBoxBase
 {

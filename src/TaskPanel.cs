@@ -1,4 +1,3 @@
-using JsonFx.Json;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -6,10 +5,6 @@ using UnityEngine.UI;
 using DG.Tweening;
 using System.IO;
 #region 直接在脚本里编译的代码
-using X2.UIFrame;
-using X2.Tool;
-using X2.Config;
-using X2.UITool;
 using UnityEngine.Events;
 
 public class TaskPanel : UIBoxBase, IProp

@@ -1,5 +1,4 @@
 using EnumDataDef;
-using GameCore;
 using UnityEngine;
 
 namespace RoleAniStates

@@ -1,5 +1,4 @@
 using EnumDataDef;
-using GameCore;
 
 namespace RoleAniStates
 {
