@@ -115,6 +115,17 @@ public class ActivityGamePanel : UIBoxBase
         iswin = false;
         ChallengeTime = transform.FindChild("MonsterReady/Text").GetComponent<Text>();
         pd = DataCenter.Instance.PlayerData;
+        foreach (string tab in new string[] { "ActivityOnlineDay", "ActivityRoundZhuanPan", "ActivityCubeZhuanPan", "ActivityExchange", "ActivityOnlineTime" })
+        {
+            TabHandleTF.Add(transform.Find("Tab/ImageList/" + tab));
+            TabHandleBtn.Add(GetElement<UIButtonDot2>("Tab/BtnList/" + tab));
+            TabHandleBtn[TabHandleBtn.Count - 1].OnBindEventClick(go => TabCC(TabHandleBtn.IndexOf(go.GetComponent<UIButtonDot2>())));
+        }
+        AOnlineDayOnCreate();
+        ARoundZhuanPanOnCreate();
+        ACubeZhuanPanOnCreate();
+        AExchangeOnCreate();
+        AOnlineTimeOnCreate();
     }
 
     protected override void OnShow()
@@ -154,6 +165,7 @@ public class ActivityGamePanel : UIBoxBase
         ComboText.parent.gameObject.SetActive(false);
         SetResettingMonster();
         RefreshUI();
+        MonoSingleton<ActivityOnlineCtl>.Instance.CheckActivityState(Show_Init);
     }
     protected override void OnHide()
     {

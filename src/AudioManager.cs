@@ -23,6 +23,14 @@ public class AudioManager : SystemBase
         }
     }
 
+    /// <summary>
+    /// A UI sound: played on the UI camera.
+    /// </summary>
+    public void PlayAudio(string audioId)
+    {
+        PlayAudio(audioId, DataCenter.Instance.PlayerData.UICameraTrans);
+    }
+
     public void PlayAudio(string audioId, Transform sender, bool loop = false, bool isPlayOnAwake = false, EnumDataDef.AudioType type = EnumDataDef.AudioType.Sound, float volume = 1.0f)
     {
         if (type == EnumDataDef.AudioType.Music)
@@ -65,6 +73,18 @@ public class AudioManager : SystemBase
 
         item = AudioDic[audioId];
         item.PlayAudio();
+    }
+
+    /// <summary>
+    /// Plays the sound from a point of the scene.
+    /// </summary>
+    public void PlayPosAudio(string audioId, Vector3 position)
+    {
+        PlayAudio(audioId);
+        if (AudioDic.ContainsKey(audioId))
+        {
+            AudioDic[audioId].GetCurAudioTrans().position = position;
+        }
     }
 
     public float GetAudioTime(string audioId)

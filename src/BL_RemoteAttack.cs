@@ -1,7 +1,8 @@
 /*
  * Ranged-attack phase. After easing to its start position, and while a ray toward the player hits
- * the masked layers, it walks the configured atkActionList. Each action fires and then waits its
- * own waitForNext before the next one. Once mTimePass + resetTime reaches the duration, it rolls
+ * the masked layers, it walks the configured atkActionList. Each action fires (the skill node and
+ * the action's bullet, through BulletManager) and then waits its own waitForNext before the next
+ * one. Once mTimePass + resetTime reaches the duration, it rolls
  * the next phase. The phase's own AttackTimer drives the sequence, and activation rewinds the
  * action index, drops the timer and starts the run clip.
  */
@@ -126,12 +127,15 @@ public class BL_RemoteAttack : BossLogic
 
     /// <summary>
     /// Plays the atk2 clip and triggers the boss's skill node with effect name 52001;
-    /// PlayRemoteAtk's state guard does not stop the skill call.
+    /// PlayRemoteAtk's state guard does not stop the skill call. The action's own bullet
+    /// (atkItemId) flies from the boss to localPos from the player.
     /// </summary>
     private void CreateAttackItem(int atkItemId, Vector3 localPos)
     {
         PlayRemoteAtk();
         skill.DoSkill("52001");
+        MonoSingleton<BulletManager>.Instance.CreateBullet(atkItemId, mAttachObstacle.transform.position,
+            GameData.Instance.Player.position + localPos);
 
     }
 }

@@ -1,6 +1,7 @@
 /*
- * Idle phase: it eases to its configured start position, then stands until its time runs out and
- * rolls which phase follows. Config comes from the stand table by mLogicId.
+ * Idle phase: it stands from activation, eases to its configured start position, then stands
+ * until its time runs out and rolls which phase follows. Config comes from the stand table by
+ * mLogicId.
  */
 using UnityEngine;
 
@@ -25,6 +26,13 @@ public class BL_Stand : BossLogic
         // The run clip starts at init, before activation; PlayStand takes over once the reset
         // phase ends.
         PlayRun();
+    }
+
+    protected override void OnActivity()
+    {
+        base.OnActivity();
+
+        PlayStand();
     }
 
     protected override void OnUpdatePosition(Vector3 originalPos, float deltaTime)

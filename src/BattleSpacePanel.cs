@@ -118,11 +118,19 @@ public class BattleSpacePanel : UIBoxBase, IProp
 	private void ButtonJumpDown(GameObject go)
 	{
 		MiscUIDOAnimation.BtnDownAnimation(go);
+		if (FlashFlag && !GameData.Instance.IsLose)
+		{
+			SingletonNoMono<RoleService>.Instance.GetRunningRole().SendInputEvent(RoleAniStates.RoleEventType.Jump);
+		}
 	}
 
 	private void ButtonFightDown(GameObject go)
 	{
 		MiscUIDOAnimation.BtnDownAnimation(go);
+		if (FlashFlag && !GameData.Instance.IsLose)
+		{
+			SingletonNoMono<RoleService>.Instance.GetRunningRole().SendInputEvent(RoleAniStates.RoleEventType.Attack);
+		}
 	}
 
 	private void ButtonClick(GameObject go)
@@ -231,7 +239,7 @@ public class BattleSpacePanel : UIBoxBase, IProp
 		else if (val.ID == 3021u && val.SubMode == EnumDataDef.GameOtherInfo.ModeBarInfo)
 		{
 			PlayerData playerData = DataCenter.Instance.PlayerData;
-			if (playerData.PropDataInfo[10043u] > 0)
+			if (playerData.PropDataInfo[10043] > 0)
 			{
 				Hide();
 				UIBoxBase uIBoxBase = ShowPanel<ReBornPackPanel>();
@@ -254,7 +262,7 @@ public class BattleSpacePanel : UIBoxBase, IProp
 			BossInfoOB.SetActive(value: true);
 			GameData.Instance.BossMaxHp = (int)ConfigDataT<BossData>.dataMap[(int)val.count].hp;
 			GameData.Instance.BossCurHp = GameData.Instance.BossMaxHp;
-			MonoSingleton<EffectManager>.Instance.PlayEffect(BossInfoOB.transform, "40091", bLoop: false);
+			MonoSingleton<EffectManager>.Instance.PlayEffect(BossInfoOB.transform, "40091", isLoop: false);
 		}
 		else if (val.ID == 3100 && val.SubMode == EnumDataDef.GameOtherInfo.ModeBarInfo)
 		{
@@ -335,15 +343,15 @@ public class BattleSpacePanel : UIBoxBase, IProp
 		{
 			if (num == 0)
 			{
-				FirstSkill.ShowInfo(num + 1, skillList[num], showUI: true);
+				FirstSkill.ShowInfo(num + 1, skillList[num], _otherinfo: true);
 			}
 			else if (num == 1)
 			{
-				SecondSkill.ShowInfo(num + 1, skillList[num], showUI: true);
+				SecondSkill.ShowInfo(num + 1, skillList[num], _otherinfo: true);
 			}
 			else if (num == 2)
 			{
-				SpecialSkill.ShowInfo(num + 1, skillList[num], showUI: true);
+				SpecialSkill.ShowInfo(num + 1, skillList[num], _otherinfo: true);
 			}
 			num++;
 		}
@@ -355,7 +363,7 @@ public class BattleSpacePanel : UIBoxBase, IProp
 		if (DistanceNum >= 0 && DistanceNumLast != DistanceNum)
 		{
 			DistanceNumLast = DistanceNum;
-			DistanceTxt.text = LocalNum(DistanceNum, DistanceDigit, falg: false);
+			DistanceTxt.text = LocalNum(DistanceNum, DistanceDigit, ThousandFlag: false);
 			DistanceSlider.value = ((DistanceNum >= 0) ? ((CreateBattleSpaceManager.Instance.pEndPoint.x - (float)DistanceNum) / CreateBattleSpaceManager.Instance.pEndPoint.x) : 0f);
 		}
 	}
@@ -367,11 +375,11 @@ public class BattleSpacePanel : UIBoxBase, IProp
 		for (int i = 0; i < HpMaxMax; i++)
 		{
 			HPList.Add(AddElement<UIImageDot>(HPobject, $"HPChild{i}"));
-			HPList[i].ShowAndHide(flags: false);
+			HPList[i].ShowAndHide(flag: false);
 		}
 		for (int j = 0; j < GameData.Instance.CurHp; j++)
 		{
-			HPList[j].ShowAndHide(flags: true);
+			HPList[j].ShowAndHide(flag: true);
 		}
 	}
 
@@ -394,9 +402,9 @@ public class BattleSpacePanel : UIBoxBase, IProp
 		Logger.Log("AddHp=" + GameData.Instance.CurHp);
 		if (GameData.Instance.CurHp <= HpMaxMax)
 		{
-			HPList[GameData.Instance.CurHp - 1].ShowAndHide(flags: true);
+			HPList[GameData.Instance.CurHp - 1].ShowAndHide(flag: true);
 			MiscUIAnimation.HPAnimationShow(HPList[GameData.Instance.CurHp - 1].ChildImg.gameObject, vpos);
-			MiscUIAnimation.DowndateScoreShow(GameData.Instance.Player.transform, flag: false);
+			MiscUIAnimation.DowndateScoreShow(GameData.Instance.Player.transform, addorsub: false);
 		}
 	}
 
@@ -411,11 +419,11 @@ public class BattleSpacePanel : UIBoxBase, IProp
 		{
 			if (GameData.Instance.CurHp > num)
 			{
-				hP.ShowAndHide(flags: true);
+				hP.ShowAndHide(flag: true);
 			}
 			else
 			{
-				hP.ShowAndHide(flags: false);
+				hP.ShowAndHide(flag: false);
 			}
 			num++;
 		}

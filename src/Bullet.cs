@@ -39,9 +39,12 @@ public class Bullet : MagicHitBoxChecker
         GetComponent<BoxCollider>().enabled = true;
         isopenbox = true;
 
-        //跑起来 
-        moveTween.Restart(true);//设置从头开始播放
-        moveTween.Play();//播放
+        //跑起来 (the tween is made by DoMove, which runs after Init; a bullet fired again restarts it)
+        if (moveTween != null)
+        {
+            moveTween.Restart(true);//设置从头开始播放
+            moveTween.Play();//播放
+        }
         fireTimer = null;
         //2 调整参数  以控制子弹  放炸弹 放圆盘  
 

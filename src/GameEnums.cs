@@ -1,3 +1,13 @@
+public enum BtnState
+{
+    BtnGoFinish = 0,
+    BtnCanGet = 1,
+    BtnHadGet = 2,
+    BtnGameIn = 3,
+    BtnGameCanGet = 4,
+    BtnGameHadGet = 5,
+}
+
 public enum DCTaskType
 {
     DC_GuideLine = 1,
@@ -23,6 +33,11 @@ public enum EBossLogicType
     Enter = 1004,
     NearAtk = 1005,
     Exit = 1006,
+}
+
+public enum EConsumeItemType
+{
+    Gold = 10041,
 }
 
 public enum EGameMode
@@ -159,6 +174,26 @@ public enum EditItemType
     Gem = 4,
 }
 
+public enum EnumMissionState
+{
+    EMSNotAct = 0,
+}
+
+public enum GuideGroup
+{
+    FirstStart = 1,
+    FirstPass = 1,
+    Second = 2,
+    HighScore = 2,
+    Third = 3,
+    Forth = 4,
+}
+
+public enum GuideState
+{
+    StepSevenStep = 7,
+}
+
 public enum RoadType
 {
     None = 0,
@@ -186,4 +221,9 @@ public enum UIButtonDotMode
     Using = 1,
     Get = 2,
     Stronger = 3,
+}
+
+public enum UIPanelType
+{
+    SkillGiftPanel = 52,
 }

@@ -150,7 +150,7 @@ public class GamePanel : UIBoxBase, IProp
 
         int taskId = DataCenter.Instance.PlayerData.curEndlessTaskID;
         int missionId = ConfigDataT<MissionNoEndData>.dataMap[taskId].missionTypeId;
-        if (tData.typeId == missionId)
+        if ((int)tData.typeId == missionId)
         {
             EndlessScore.UpdateCount();
         }

@@ -1,6 +1,8 @@
 /*
  * Reacts to trigger contacts: an Item-tagged collider carrying ItemBase is collected through
- * GetItem, and touching RoadDeadLine tells the running role it left the road.
+ * GetItem, and touching RoadDeadLine tells the running role it left the road. The finish wins
+ * the level, the battle gate leads into the boss battle, and in an endless run the sections'
+ * enter and leave colliders bring the next section and put away the one behind.
  */
 using UnityEngine;
 
@@ -23,6 +25,26 @@ public class GetItemChecker : MonoBehaviour
         if (col.CompareTag("RoadDeadLine"))
         {
             SingletonNoMono<RoleService>.Instance.GetRunningRole().OutOfRoad();
+        }
+
+        if (col.CompareTag("Finish"))
+        {
+            SingletonNoMono<RoleService>.Instance.GetRunningRole().Win();
+        }
+        else if (col.CompareTag("BattleGate"))
+        {
+            CreateBattleSpaceManager.Instance.EnterBattleSpace();
+        }
+        else if (GameStateManager.Instance.pCurrentGS.pGameState == EGameState.GSEndless)
+        {
+            if (CreateEndlessSectionManager.Instance.IsSectionEnterCollider(col.transform))
+            {
+                CreateEndlessSectionManager.Instance.CreateNextSection();
+            }
+            else if (CreateEndlessSectionManager.Instance.IsSectionLeaveCollider(col.transform))
+            {
+                CreateEndlessSectionManager.Instance.RecyclePreSection();
+            }
         }
     }
 }

@@ -323,9 +323,10 @@ public class ML_3DNoob : ML_3DMonsterLogic
 		}
 	}
 
-	protected override void OnInjury(int hpDecrease)
+	// ObstacleLogic.Injury calls the two-argument OnInjury, so the hit reaction overrides that one.
+	protected override void OnInjury(int hpDecrease, float hitBack)
 	{
-		base.OnInjury(hpDecrease);
+		base.OnInjury(hpDecrease, hitBack);
 
 		// The base override has already set mStabState to None before the hit clip plays.
 		PlayHitDown();

@@ -1,152 +1,72 @@
 /*
- * Drives a walking 3D enemy. It moves along its local x at the configured speed while the attached
- * object is active, swaps between normal and injury materials, and recycles 0.8 s after dying. The
- * first role contact moves mStabState from Attack to End. Recycling restores the normal material
- * and the Attack state, so a pooled enemy starts fresh.
+ * Moves an enemy left every frame while it runs and plays its attack once, when the runner is
+ * within attack range along a leftward ray. A standing enemy is switched to running on its first
+ * update, and an injury plays the hit-down animation.
  */
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 using DG.Tweening;
+using UnityEngine;
 
-//普通的敌人逻辑
-
-public class ML_3DMove : ObstacleLogic
+public class ML_3DMove : ML_3DMonsterLogic
 {
-    //======================
-    protected MeshRenderer mRenderer;
-    //材质
-    protected ResMaterial NormalMaterial = null;
+    private Tweener mInjuryTweener;
 
-    protected ResMaterial InjuryMaterial = null;
-
-    protected float mSpeed;
-
-    //==========//
-    //=逻辑函数=//
-    //==========//
     protected override void OnLogicInit()
     {
-        //获取自己的组件
-
-        if (null == mRenderer)
-        {
-            // Fetched only while null; OnLogicDestroy clears it so the next init fetches it again.
-            mRenderer = mAttachObstacle.gameObject.GetComponentInChildren<MeshRenderer>();
-        }
-
-        mSpeed = mAttachObstacle.pMonsterData.moveSpeed;
-
-        MonsterMaterial material = new MonsterMaterial(mAttachObstacle.pMonsterData.material);
-
-        // Both materials come from paths in the monster's material config; the normal one is
-        // applied now, the injury one only preloaded.
-        NormalMaterial = ObjectLoader.LoadMaterial(material.NormalPath);
-        if (NormalMaterial != null && null != mRenderer)
-        {
-            mRenderer.sharedMaterial = NormalMaterial.pMaterial;
-        }
-
-        InjuryMaterial = ObjectLoader.LoadMaterial(material.InjuryPath);
-
-        mStabState = EStabState.Attack;
-    }
-
-    protected override void OnInjury(int hpDecrease)
-    {
-        base.OnInjury(hpDecrease);
-
-        // Clearing isActive stops the walk in OnLogicUpdate.
-        mAttachObstacle.isActive = false;
-
-        //材质改变
-        if (InjuryMaterial != null)
-        {
-            mRenderer.sharedMaterial = InjuryMaterial.pMaterial;
-        }
-    }
-
-    protected override void OnDead()
-    {
-        base.OnDead();
-
-        // 回收
-        if (null != mAttachObstacle)
-        {
-            mAttachObstacle.StartCoroutine(Recycle());
-        }
+        base.OnLogicInit();
     }
 
     protected override void OnLogicUpdate(float deltaTime)
     {
         base.OnLogicUpdate(deltaTime);
-        
-        if (null != mAttachObstacle && mAttachObstacle.isActive)
+        if (mCurrentState == EMonsterState.Run && mAttachObstacle.isActive)
         {
-            // Translate works in local space by default; for example, speed 3 and a 0.02 s frame
-            // move 0.06 units along the enemy's own x.
-            mAttachObstacle.transform.Translate(mSpeed*deltaTime, 0, 0);
+            // Moves along local negative x at mMoveSpeed units per second, scaled by mTimeScale,
+            // only while running and active.
+            mAttachObstacle.transform.Translate(-mMoveSpeed * deltaTime * mTimeScale, 0, 0);
+        }
+
+        switch (mCurrentState)
+        {
+            case EMonsterState.Stand:
+                // Returning here skips the attack check for the frame in which running starts.
+                PlayRun();
+                return;
+            default:
+                break;
+        }
+
+        if (mStabState == ObstacleLogic.EStabState.Attack)
+        {
+			if (Physics.Raycast(mAttachObstacle.transform.position, Vector3.left, out mHit,mAtkDistance, 1 << LayerMask.NameToLayer("Role")))
+            {
+                PlayAttack();
+                // End stops the ray, so the attack plays only once.
+                mStabState = ObstacleLogic.EStabState.End;
+            }
         }
     }
 
-    protected override void OnLogicDestroy()
+    // ObstacleLogic.Injury calls the two-argument OnInjury, so the hit reaction overrides that one.
+    protected override void OnInjury(int hpDecrease, float hitBack)
     {
-        base.OnLogicDestroy();
-        mRenderer = null;
-
-        if (NormalMaterial != null)
-        {
-            NormalMaterial.Destroy();
-        }
-
-        if (InjuryMaterial != null)
-        {
-            InjuryMaterial.Destroy();
-        }
-
-        NormalMaterial = null;
-        InjuryMaterial = null;
-    }
-
-    protected override IEnumerator Recycle()
-    {
-        // 0.8 s outlasts the 0.6 s death tween in the base OnDead, so the fly-off completes before
-        // recycling.
-        yield return new WaitForSeconds(0.8f);
-
-        if (null != mAttachObstacle)
-        {
-            mAttachObstacle.Recycle();
-        }
+        base.OnInjury(hpDecrease, hitBack);
+        PlayHitDown();
     }
 
     protected override void NotifyTriggerEnter(GameObject thisGameObject, Collider collider)
     {
         base.NotifyTriggerEnter(thisGameObject, collider);
-
-        Role role = collider.gameObject.GetComponentInParent<Role>();
-        // Only the first role contact per life counts; later ones see End.
-        if (null != role && mStabState == EStabState.Attack)
-        {
-            if (!(SingletonNoMono<RoleService>.Instance.GetRunningRole().Invincible))
-            {
-                
-            }
-
-            mStabState = EStabState.End;
-        }
     }
 
-    protected override void OnRecycleObject()
+    protected override void OnDead()
     {
-        base.OnRecycleObject();
+        base.OnDead();
+        PlayDead();
+    }
 
-        if (NormalMaterial != null)
-        {
-            // Restores the normal look after an injury material swap.
-            mRenderer.sharedMaterial = NormalMaterial.pMaterial;
-        }
-
-        mStabState = EStabState.Attack;
+    private void StandShow()
+    {
+        PlayStand();
+        mInjuryTweener = null;
     }
 }

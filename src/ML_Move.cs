@@ -52,9 +52,10 @@ public class ML_Move : ObstacleLogic
         mStabState = EStabState.Attack;
     }
 
-    protected override void OnInjury(int hpDecrease)
+    // ObstacleLogic.Injury calls the two-argument OnInjury, so the hit reaction overrides that one.
+    protected override void OnInjury(int hpDecrease, float hitBack)
     {
-        base.OnInjury(hpDecrease);
+        base.OnInjury(hpDecrease, hitBack);
 
         // Clearing isActive stops the walk in OnLogicUpdate.
         mAttachObstacle.isActive = false;

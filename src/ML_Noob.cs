@@ -49,9 +49,10 @@ public class ML_Noob : ObstacleLogic
         mStabState = EStabState.Attack;
     }
 
-    protected override void OnInjury(int hpDecrease)
+    // ObstacleLogic.Injury calls the two-argument OnInjury, so the hit reaction overrides that one.
+    protected override void OnInjury(int hpDecrease, float hitBack)
     {
-        base.OnInjury(hpDecrease);
+        base.OnInjury(hpDecrease, hitBack);
 
         //材质改变
         if (InjuryMaterial != null)

@@ -213,6 +213,26 @@ public class ObstacleBase : ItemBase
         OnAttack();
     }
 
+    /// <summary>
+    /// Returns the obstacle to its pool and takes it out of its section.
+    /// </summary>
+    public void Recycle()
+    {
+        Recycle(true);
+    }
+
+    /// <summary>
+    /// Makes the obstacle's physics body kinematic (moved only by its logic) or not.
+    /// </summary>
+    public void SetKinematic(bool isKinematic)
+    {
+        Rigidbody body = GetComponent<Rigidbody>();
+        if (body != null)
+        {
+            body.isKinematic = isKinematic;
+        }
+    }
+
     public void Dead()
     {
         OnDead();

@@ -40,6 +40,8 @@ public class PassDataHandle
     public int curGamePass = 0;
     public PassDataHandle()
     {
+        // PlayerData reads the save first, so the copies below are the loaded values, not defaults.
+        PlayerData loaded = DataCenter.Instance.PlayerData;
         LoadConfigData();
     }
 

@@ -477,7 +477,7 @@ public class PlayerData
 				strBuilder.AppendFormat("{0}不足！", ConfigDataT<PropData>.dataMap[id].name);
 				TipData tipData = new TipData(EnumDataDef.TipType.Confirm, strBuilder.ToString());
                 TipPanel diamond = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<TipPanel>(tipData);
-				if (GameStateManager.Instance.pCurrentGS.pGameMode != EGameStateMode.GSUI)
+				if (GameStateManager.Instance.pCurrentGS.pGameMode != EGameMode.UI)
 				{
 					GameSceneManager.Instance.GameStop();
 				}
@@ -532,7 +532,7 @@ public class PlayerData
             }
             return false;
         }
-        SingletonNoMono<SystemCaller>.Instance.Use(id,num);
+        SingletonNoMono<SystemCaller>.Instance.Use(id,num,0);
         PropDataInfo[id] -= num;
         return true;
     }

@@ -88,6 +88,8 @@ public class Role : Entity
         }
 
         CharaCont = GetComponentInParent<CharacterController>();
+        // The skill boxes that MagicBoxMethod and HideMagicHitBox index are the role's MagicHitBoxCheckers.
+        MagickHitboxChekerList = new List<MagicHitBoxChecker>(GetComponentsInChildren<MagicHitBoxChecker>(true));
 
         mRenderShadow = new RenderShadow();
         mRenderShadow.CreateShadow(50f, 0.6f, Camera.main.transform);

@@ -5,6 +5,8 @@ public class RoleDataHandle
 {
     public RoleDataHandle()
     {
+        // PlayerData reads the save first, so the copies below are the loaded values, not defaults.
+        PlayerData loaded = DataCenter.Instance.PlayerData;
         LoadConfigData();
     }
 

@@ -74,7 +74,7 @@ public class SkillGiftPanel : UIBoxBase {
         {
             if (id == 32 || id == 33)
             {
-                if(GameStateManager.Instance.pCurrentGS.pGameMode == EnumDataDef.GameMode.ReadyRun)
+                if(GameStateManager.Instance.pCurrentGS.pGameMode == EGameMode.UI)
                 {
                     OnGiftCancel = JumpShopDiamond;
                 }

@@ -92,7 +92,7 @@ public class TipPanel : UIBoxBase {
         OnTipCancel = null;
         OnGiftContinue = null;
         if ((Application.loadedLevelName == "GameScreen")) {
-            if ((GameStateManager.Instance.pCurrentGS.pGameMode != EGameMode.zhan_ji)) {
+            if ((GameStateManager.Instance.pCurrentGS.pGameMode != EGameMode.UI)) {
                 if (GameStateManager.Instance.pCurrentGS.GetUIPage<PausePanel>() && GameStateManager.Instance.pCurrentGS.GetUIPage<PausePanel>().pIsShow) {
                     return;
                 }
@@ -215,7 +215,7 @@ public class TipPanel : UIBoxBase {
     }
     
     public void JumpEndlessPanel(GameObject go) {
-        if ((GameStateManager.Instance.pCurrentGS.pGameMode != EGameMode.zhan_ji)) {
+        if ((GameStateManager.Instance.pCurrentGS.pGameMode != EGameMode.UI)) {
             ShowAnimationPlay(false);
             WaitMethod("JumpGameToEndlessPanel", 0.3f);
         }

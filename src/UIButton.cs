@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UGUI;
 /// <summary>
 /// Button 类型
 /// </summary>

@@ -1,12 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public enum UIButtonDotMode
-{
-    Get,
-    Using,
-}
-
 public class UIButtonDot : UIButton
 {
     public Transform ChildImg;

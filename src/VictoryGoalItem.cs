@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class VictoryGoalItem : UGUI.UIImage
+public class VictoryGoalItem : UIImage
 {
     private GameObject             OkTip;
     private GameObject             NotOkTip;

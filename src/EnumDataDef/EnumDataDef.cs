@@ -29,12 +29,19 @@ namespace EnumDataDef
         Attack1Back = 24,
         Attack2Back = 25,
         Attack3Back = 26,
+        Running = 27,
     }
 
     public enum AudioType
     {
         BgMusic = 0,
+        Music = 0,
         Sound = 1,
+    }
+
+    public enum BtnState
+    {
+        ToolBtn = 3002,
     }
 
     public enum Daily
@@ -48,6 +55,11 @@ namespace EnumDataDef
         Seven = 6,
         Cycle = 7,
         Flag = 8,
+    }
+
+    public enum DailyNum
+    {
+        DailyTaskNum = 8,
     }
 
     public enum EUI_TYPE
@@ -73,6 +85,13 @@ namespace EnumDataDef
         SilverStar = 12,
         CopperStar = 13,
         Score = 14,
+    }
+
+    public enum FinishedGuides
+    {
+        First_10 = 10,
+        First_11 = 11,
+        First_19 = 19,
     }
 
     public enum GameBattleSpaceInfo
@@ -114,6 +133,8 @@ namespace EnumDataDef
 
     public enum GameOtherInfo
     {
+        None = 0,
+        Normal = 1,
         KillMaster = 3002,
         LessBlood = 3011,
         RoleDeath = 3021,
@@ -209,6 +230,16 @@ namespace EnumDataDef
         Material = 6,
     }
 
+    public enum GuideGroup
+    {
+        FirstStart = 1,
+        FirstPass = 1,
+        Second = 2,
+        HighScore = 2,
+        Third = 3,
+        Forth = 4,
+    }
+
     public enum OnlineActivity
     {
         OnlineDay = 0,
@@ -222,6 +253,19 @@ namespace EnumDataDef
     {
         Normal = 0,
         GameOver = 1,
+    }
+
+    public enum PetLvEnum
+    {
+        PetOpen = 4,
+    }
+
+    public enum PlayerPrefsMode
+    {
+        SixthRoleGet = 3041,
+        EmeraldNum = 10041,
+        RedDiamondNum = 10042,
+        NoOwn = 10045,
     }
 
     public enum PropDataName
@@ -276,6 +320,11 @@ namespace EnumDataDef
     {
         NoFree = 0,
         Free = 1,
+    }
+
+    public enum RoleLv
+    {
+        Level01 = 1,
     }
 
     public enum ScoreType
@@ -352,6 +401,12 @@ namespace EnumDataDef
         WeiXin = 5,
     }
 
+    public enum SkillGiftPage
+    {
+        BigDiamond = 32,
+        SuperDiamond = 33,
+    }
+
     public enum TaskStateType
     {
         locking = 0,
@@ -376,5 +431,6 @@ namespace EnumDataDef
         Activity = 11,
         GameInsideBackQuit = 12,
         GiftBackQuit = 13,
+        SelectOption = 14,
     }
 }

@@ -1,0 +1,6 @@
+/*
+ * Argument handed to timer and animation callbacks. No caller reads anything from it.
+ */
+public class ParamTable
+{
+}

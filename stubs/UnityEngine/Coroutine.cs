@@ -1,0 +1,49 @@
+// Stands in for Unity's coroutine and yield types (Coroutine, WaitForSeconds, WaitForEndOfFrame,
+// WaitForFixedUpdate, CustomYieldInstruction, AsyncOperation). Player.cs runs them.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class YieldInstruction { }
+
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal MonoBehaviour m_Owner;
+        internal IEnumerator m_Root;
+        internal string m_Method;
+        internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
+        internal bool m_Done;
+        internal Wait m_Wait;
+        internal float m_Until;
+        internal object m_On;
+        internal int m_Frame;
+        internal enum Wait { Frame, Seconds, EndOfFrame, Fixed, Other }
+    }
+
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float m_Seconds;
+        public WaitForSeconds(float seconds) { m_Seconds = seconds; }
+    }
+    public sealed class WaitForEndOfFrame : YieldInstruction { }
+    public sealed class WaitForFixedUpdate : YieldInstruction { }
+
+    // Anything a coroutine may wait on while keepWaiting is true (WWW, and plug-ins' own waits).
+    public abstract class CustomYieldInstruction : IEnumerator
+    {
+        public abstract bool keepWaiting { get; }
+        public object Current => null;
+        public bool MoveNext() => keepWaiting;
+        public virtual void Reset() { }
+    }
+
+    public class AsyncOperation : YieldInstruction
+    {
+        public bool isDone { get; internal set; }
+        public float progress => isDone ? 1f : 0f;
+        public int priority { get; set; }
+        public bool allowSceneActivation { get; set; } = true;
+    }
+}

@@ -1,0 +1,187 @@
+// Stands in for Unity's UnityEngine.GameObject: name, tag, layer, activity, components, Find and
+// messages. Objects loaded from Resources are lenient (see Resources.cs): a missing concrete
+// component asked of them is added as the missing art would have held it.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> m_Components = new List<Component>();
+        internal Transform m_Transform;
+        internal bool m_ActiveSelf = true, m_InScene, m_Lenient, m_ActiveCached, m_KeepOnLoad;
+        string m_Tag = "Untagged";
+
+        public GameObject() : this("New Game Object") { }
+        public GameObject(string name) : this(name, true, false) { }
+        public GameObject(string name, params Type[] components) : this(name, true, false)
+        {
+            foreach (var t in components) AddComponent(t);
+        }
+        internal GameObject(string name, bool inScene, bool lenient)
+        {
+            m_Name = name ?? ""; m_Lenient = lenient;
+            m_Transform = lenient ? new RectTransform() : new Transform();
+            m_Transform.m_GameObject = this;
+            m_Components.Add(m_Transform);
+            if (inScene) { Player.Register(this); Player.Refresh(this); }
+        }
+
+        public Transform transform => m_Transform;
+        public GameObject gameObject => this;
+        public string tag { get => m_Tag; set => m_Tag = string.IsNullOrEmpty(value) ? "Untagged" : value; }
+        public bool CompareTag(string t) => m_Tag == t;
+        public int layer { get; set; }
+        public bool isStatic { get; set; }
+        public bool activeSelf => m_ActiveSelf;
+        public bool active { get => activeInHierarchy; set => SetActive(value); }
+        public bool activeInHierarchy
+        {
+            get { for (var t = m_Transform; t is not null; t = t.m_Parent) if (!t.m_GameObject.m_ActiveSelf) return false; return true; }
+        }
+        public void SetActive(bool value)
+        {
+            if (m_ActiveSelf == value) return;
+            m_ActiveSelf = value;
+            Player.Refresh(this);
+        }
+
+        // ---- components
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+        public Component AddComponent(Type type)
+        {
+            if (type == typeof(Transform)) return m_Transform;
+            if (type == typeof(RectTransform)) { if (!(m_Transform is RectTransform)) Transform.MakeRect(this); return m_Transform; }
+            if (type.IsAbstract || !typeof(Component).IsAssignableFrom(type)) throw new ArgumentException("Cannot add component of type " + type);
+            foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
+                foreach (var req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
+                    if (req != null && FindComponent(req) == null) AddComponent(req);
+            var c = (Component)Activator.CreateInstance(type, true);
+            c.m_GameObject = this;
+            m_Components.Add(c);
+            if (m_InScene) Player.Attach(c);
+            return c;
+        }
+
+        internal Component FindComponent(Type type)
+        {
+            foreach (var c in m_Components) if (!c.m_Destroyed && type.IsInstanceOfType(c)) return c;
+            return null;
+        }
+        public Component GetComponent(Type type)
+        {
+            var c = FindComponent(type);
+            if (c is null && m_Lenient && !m_Destroyed && Player.IsPlaceholderType(type)) c = AddComponent(type);
+            return c;
+        }
+        public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
+        public Component GetComponent(string type) { var t = Player.FindType(type); return t == null ? null : GetComponent(t); }
+        public Component[] GetComponents(Type type) => m_Components.FindAll(c => !c.m_Destroyed && type.IsInstanceOfType(c)).ToArray();
+        public T[] GetComponents<T>() => Cast<T>(GetComponents(typeof(T)));
+        public void GetComponents<T>(List<T> result) { result.Clear(); result.AddRange(GetComponents<T>()); }
+
+        public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
+        public Component GetComponentInChildren(Type type, bool includeInactive)
+        {
+            if (!includeInactive && !activeInHierarchy) return null;
+            var c = FindComponent(type);
+            if (c is not null) return c;
+            foreach (var ch in m_Transform.m_Children)
+                if ((c = ch.m_GameObject.GetComponentInChildren(type, includeInactive)) is not null) return c;
+            return null;
+        }
+        public T GetComponentInChildren<T>() => (T)(object)GetComponentInChildren(typeof(T), false);
+        public T GetComponentInChildren<T>(bool includeInactive) => (T)(object)GetComponentInChildren(typeof(T), includeInactive);
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
+        {
+            var r = new List<Component>();
+            CollectChildren(type, includeInactive, r);
+            return r.ToArray();
+        }
+        void CollectChildren(Type type, bool includeInactive, List<Component> r)
+        {
+            if (!includeInactive && !m_ActiveSelf) return;
+            foreach (var c in m_Components) if (!c.m_Destroyed && type.IsInstanceOfType(c)) r.Add(c);
+            foreach (var ch in m_Transform.m_Children) ch.m_GameObject.CollectChildren(type, includeInactive, r);
+        }
+        public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            if (!includeInactive && !activeInHierarchy) return new T[0];
+            return Cast<T>(GetComponentsInChildren(typeof(T), includeInactive));
+        }
+        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) { result.Clear(); result.AddRange(GetComponentsInChildren<T>(includeInactive)); }
+        public void GetComponentsInChildren<T>(List<T> result) => GetComponentsInChildren(false, result);
+        public Component GetComponentInParent(Type type)
+        {
+            for (var t = m_Transform; t is not null; t = t.m_Parent)
+            {
+                if (!t.m_GameObject.activeInHierarchy) continue;
+                var c = t.m_GameObject.FindComponent(type);
+                if (c is not null) return c;
+            }
+            return null;
+        }
+        public T GetComponentInParent<T>() => (T)(object)GetComponentInParent(typeof(T));
+        public T[] GetComponentsInParent<T>(bool includeInactive = false)
+        {
+            var r = new List<Component>();
+            for (var t = m_Transform; t is not null; t = t.m_Parent)
+                if (includeInactive || t.m_GameObject.activeInHierarchy) r.AddRange(t.m_GameObject.GetComponents(typeof(T)));
+            return Cast<T>(r.ToArray());
+        }
+        static T[] Cast<T>(Component[] a) { var r = new T[a.Length]; for (int i = 0; i < a.Length; i++) r[i] = (T)(object)a[i]; return r; }
+
+        // ---- messages
+        public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver, false);
+        public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver, true);
+        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options, false);
+        public void SendMessage(string methodName, object value, SendMessageOptions options) => SendMessage(methodName, value, options, true);
+        void SendMessage(string methodName, object value, SendMessageOptions options, bool hasArg)
+        {
+            if (!activeInHierarchy) return;
+            if (!Player.SendMessage(this, methodName, value, hasArg) && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
+        }
+        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            if (!activeInHierarchy) return;
+            Player.SendMessage(this, methodName, value, value != null);
+            foreach (var ch in m_Transform.m_Children.ToArray()) ch.m_GameObject.BroadcastMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
+        }
+        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            for (var t = m_Transform; t is not null; t = t.m_Parent)
+                if (t.m_GameObject.activeInHierarchy) Player.SendMessage(t.m_GameObject, methodName, value, value != null);
+        }
+
+        // ---- finding
+        public static GameObject Find(string name)
+        {
+            if (string.IsNullOrEmpty(name)) return null;
+            bool rooted = name.StartsWith("/");
+            string[] parts = name.Trim('/').Split('/');
+            foreach (var go in Player.s_Objects)
+            {
+                if (go.m_Destroyed || go.m_Name != parts[parts.Length - 1] || !go.activeInHierarchy) continue;
+                var t = go.m_Transform;
+                int i = parts.Length - 2;
+                for (; i >= 0; i--) { t = t.m_Parent; if (t is null || t.m_GameObject.m_Name != parts[i]) break; }
+                if (i < 0 && (!rooted || t.m_Parent is null)) return go;
+            }
+            return null;
+        }
+        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
+        public static GameObject FindGameObjectWithTag(string tag)
+        {
+            foreach (var go in Player.s_Objects) if (!go.m_Destroyed && go.m_Tag == tag && go.activeInHierarchy) return go;
+            return null;
+        }
+        public static GameObject[] FindGameObjectsWithTag(string tag) =>
+            Player.s_Objects.FindAll(go => !go.m_Destroyed && go.m_Tag == tag && go.activeInHierarchy).ToArray();
+    }
+}
