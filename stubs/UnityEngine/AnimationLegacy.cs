@@ -1,7 +1,11 @@
-// Stands in for Unity's legacy Animation component and AnimationState. Shell: clips are kept by
-// name and Play/PlayQueued hand back states; the animation helper gives them timing.
+// Stands in for Unity's legacy Animation component and AnimationState. Clips come from the view
+// ("states": name, length (1 s by default), loop; "defaultState" is the clip played automatically)
+// or from AddClip; playing states advance in Player.LateFrame (scaled time), loop, clamp or stop by
+// their wrap mode and send their clips' events; PlayQueued clips wait until the others are done.
+using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -12,51 +16,112 @@ namespace UnityEngine
 
     public class Animation : Behaviour, IEnumerable
     {
-        readonly List<AnimationState> m_States = new List<AnimationState>();
-        public AnimationClip clip { get; set; }
+        static readonly List<Animation> s_Live = new List<Animation>();
+        static Animation()
+        {
+            Player.LateFrame += () => { foreach (var a in s_Live.ToArray()) if (a.isActiveAndEnabled && !a.m_Destroyed) a.Tick(Time.deltaTime); };
+            Player.Reset += s_Live.Clear;
+        }
+
+        internal List<AnimViewState> states = new List<AnimViewState>();
+        internal string defaultState;
+        AnimationClip m_Clip;
+        [NonSerialized] List<AnimationState> m_States;
+        readonly List<AnimationState> m_Queue = new List<AnimationState>();
+        [NonSerialized] int m_Version;
+
+        List<AnimationState> States => m_States ??= states.Select(s => new AnimationState { name = s.name, clip = s.Clip, wrapMode = s.Clip.wrapMode }).ToList();
+        public AnimationClip clip { get => m_Clip ?? (defaultState != null ? GetClip(defaultState) : null); set => m_Clip = value; }
         public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
-        public bool isPlaying => m_States.Exists(s => s.enabled);
+        public bool isPlaying => States.Exists(s => s.enabled);
 
-        public AnimationState this[string name] => m_States.Find(s => s.name == name) ?? AddState(new AnimationClip { name = name }, name);
+        internal override void EngineEnable() { s_Live.Add(this); if (playAutomatically && clip != null && !isPlaying) Play(); }
+        internal override void EngineDisable() => s_Live.Remove(this);
+
+        // A name the view doesn't give gets a 1 s clip.
+        AnimationState Get(string name, AnimationClip c = null) => States.Find(s => s.name == name && !s.m_Queued) ?? AddState(c ?? new AnimationClip { name = name }, name);
+        public AnimationState this[string name] => Get(name);
         AnimationState AddState(AnimationClip c, string name)
         {
-            var s = new AnimationState { clip = c, name = name };
-            m_States.Add(s);
+            var s = new AnimationState { clip = c, name = name, wrapMode = c.wrapMode };
+            States.Add(s);
             return s;
         }
         public void AddClip(AnimationClip c, string newName) => AddState(c, newName);
-        public void RemoveClip(string name) => m_States.RemoveAll(s => s.name == name);
-        public AnimationClip GetClip(string name) => this[name].clip;
-        public int GetClipCount() => m_States.Count;
-        public bool Play() => clip != null && Play(clip.name);
+        public void RemoveClip(string name) => States.RemoveAll(s => s.name == name);
+        public AnimationClip GetClip(string name) => Get(name).clip;
+        public int GetClipCount() => States.Count(s => !s.m_Queued);
+        public bool Play() => clip != null && Start(Get(clip.name, clip));
         public bool Play(PlayMode mode) => Play();
-        public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer)
+        public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer) => Start(Get(animation));
+
+        // Stops the others; a state already playing is not rewound (as Unity does).
+        bool Start(AnimationState st)
         {
-            foreach (var s in m_States) s.enabled = false;
-            var st = this[animation]; st.enabled = true; st.time = 0;
+            StopExcept(st);
+            if (!st.enabled) { st.time = 0; st.enabled = true; }
             return true;
         }
+        void StopExcept(AnimationState keep, string name = null)
+        {
+            m_Queue.RemoveAll(q => name == null || q.name == name);
+            foreach (var s in States.ToArray())
+                if (s != keep && (name == null || s.name == name)) { s.enabled = false; s.time = 0; if (s.m_Queued) States.Remove(s); }
+            m_Version++;
+        }
+        void Begin(AnimationState q) { States.Add(q); q.enabled = true; m_Version++; }
+
         public AnimationState PlayQueued(string animation, QueueMode queue = QueueMode.CompleteOthers, PlayMode mode = PlayMode.StopSameLayer)
         {
-            var st = AddState(this[animation].clip, animation);
-            st.enabled = true;
-            return st;
+            var src = Get(animation);
+            var q = new AnimationState { name = src.name, clip = src.clip, wrapMode = src.wrapMode, m_Queued = true };
+            if (queue == QueueMode.PlayNow) StopExcept(null);
+            if (queue == QueueMode.PlayNow || !isPlaying && m_Queue.Count == 0) Begin(q); else m_Queue.Add(q);
+            return q;
         }
         public void CrossFade(string animation, float fadeLength = 0.3f, PlayMode mode = PlayMode.StopSameLayer) => Play(animation, mode);
-        public void Stop() { foreach (var s in m_States) s.enabled = false; }
-        public void Stop(string name) { foreach (var s in m_States) if (s.name == name) s.enabled = false; }
-        public bool IsPlaying(string name) => m_States.Exists(s => s.name == name && s.enabled);
+        public void Stop() => StopExcept(null);
+        public void Stop(string name) => StopExcept(null, name);
+        public bool IsPlaying(string name) => States.Exists(s => s.name == name && s.enabled);
         public void Sample() { }
-        public void Rewind() { foreach (var s in m_States) s.time = 0; }
-        public IEnumerator GetEnumerator() => new List<AnimationState>(m_States).GetEnumerator();
+        public void Rewind() { foreach (var s in States) s.time = 0; }
+        public IEnumerator GetEnumerator() => States.ToList().GetEnumerator();
+
+        void Tick(float dt)
+        {
+            foreach (var s in States.ToArray()) if (s.enabled) Advance(s, dt * s.speed);
+            if (m_Queue.Count > 0 && !isPlaying) { var q = m_Queue[0]; m_Queue.RemoveAt(0); Begin(q); }
+        }
+
+        // As Animator.Tick: events in the passed span, then the wrap mode decides at the clip's end.
+        void Advance(AnimationState s, float d)
+        {
+            int ver = m_Version;
+            float from = s.time;
+            bool incl = s.m_Fresh; s.m_Fresh = false;
+            s.time += Math.Max(0f, d);
+            for (int guard = 0; guard < 64; guard++)
+            {
+                float len = Math.Max(s.length, 1e-4f);
+                if (!s.clip.Fire(gameObject, from, Math.Min(s.time, len), incl, () => ver != m_Version || !s.enabled || !isActiveAndEnabled)) return;
+                if (s.time < len) return;
+                var wm = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode;
+                if (wm == WrapMode.Loop || wm == WrapMode.PingPong) { s.time -= len; from = 0; incl = true; }
+                else if (wm == WrapMode.ClampForever) { s.time = len; return; }
+                else { s.enabled = false; s.time = 0; if (s.m_Queued) States.Remove(s); return; }
+            }
+        }
     }
 
     public class AnimationState
     {
+        internal bool m_Queued, m_Fresh;
+        bool m_Enabled;
         public string name { get; set; }
         public AnimationClip clip { get; internal set; }
-        public bool enabled { get; set; }
+        // Turning a state on plays it from its time (its events at that time included).
+        public bool enabled { get => m_Enabled; set { m_Fresh |= value && !m_Enabled; m_Enabled = value; } }
         public float speed { get; set; } = 1f;
         public float time { get; set; }
         public float weight { get; set; } = 1f;

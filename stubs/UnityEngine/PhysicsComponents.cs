@@ -1,7 +1,9 @@
 // Stands in for Unity's physics components (Collider, BoxCollider, SphereCollider, CapsuleCollider,
-// MeshCollider, CharacterController, Rigidbody). Shell: they keep their values; the physics helper
-// gives them collision logic.
+// MeshCollider, CharacterController, Rigidbody). Every collider is an axis-aligned box in world space
+// (its shape's box under the transform's position, rotation and scale), registered with Physics while
+// enabled on an active scene object. A Rigidbody keeps its values and is not simulated.
 using System;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -15,18 +17,43 @@ namespace UnityEngine
         public bool isTrigger { get; set; }
         public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
         public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
+
+        internal override void EngineEnable() => Physics.Register(this);
+        internal override void EngineDisable() => Physics.Unregister(this);
+        internal override void EngineDestroy() => Physics.Unregister(this);
+
+        static Vector3 Abs(Vector3 v) => new Vector3(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z));
+
+        // The world-space box holding a local box (center, size) under the transform's position,
+        // rotation and scale.
+        internal Bounds WorldBox(Vector3 center, Vector3 size)
+        {
+            Transform t = transform;
+            Vector3 e = Abs(Vector3.Scale(t.lossyScale, size));
+            Quaternion r = t.rotation;
+            return new Bounds(t.TransformPoint(center), Abs(r * Vector3.right) * e.x + Abs(r * Vector3.up) * e.y + Abs(r * Vector3.forward) * e.z);
+        }
     }
 
     public class BoxCollider : Collider
     {
         public Vector3 center { get; set; }
         public Vector3 size { get; set; } = Vector3.one;
+        public override Bounds bounds => WorldBox(center, size);
     }
 
     public class SphereCollider : Collider
     {
         public Vector3 center { get; set; }
         public float radius { get; set; } = 0.5f;
+        public override Bounds bounds
+        {
+            get
+            {
+                Vector3 s = transform.lossyScale;
+                return new Bounds(transform.TransformPoint(center), Vector3.one * (2 * radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)))));
+            }
+        }
     }
 
     public class CapsuleCollider : Collider
@@ -35,14 +62,27 @@ namespace UnityEngine
         public float radius { get; set; } = 0.5f;
         public float height { get; set; } = 2f;
         public int direction { get; set; } = 1;
+        public override Bounds bounds
+        {
+            get
+            {
+                Vector3 size = Vector3.one * (2 * radius);
+                size[direction] = Math.Max(height, 2 * radius);
+                return WorldBox(center, size);
+            }
+        }
     }
 
     public class MeshCollider : Collider
     {
         public Mesh sharedMesh { get; set; }
         public bool convex { get; set; }
+        public override Bounds bounds => sharedMesh != null ? WorldBox(sharedMesh.bounds.center, sharedMesh.bounds.size) : base.bounds;
     }
 
+    // Moves by boxes: each Move goes along y, then x, then z, and stops at the face of any
+    // non-trigger collider outside its own hierarchy (a collider it already overlaps doesn't hold it).
+    // Sideways, a ledge no higher than stepOffset above its feet is climbed while it stands.
     public class CharacterController : Collider
     {
         public Vector3 center { get; set; }
@@ -55,11 +95,44 @@ namespace UnityEngine
         public bool isGrounded { get; protected set; }
         public Vector3 velocity { get; protected set; }
         public CollisionFlags collisionFlags { get; protected set; }
+        public override Bounds bounds => WorldBox(center, new Vector3(2 * radius, Math.Max(height, 2 * radius), 2 * radius));
+
+        static bool Across(Bounds a, Bounds b, int axis) => a.min[axis] < b.max[axis] - Physics.Skin && a.max[axis] > b.min[axis] + Physics.Skin;
+
         public virtual CollisionFlags Move(Vector3 motion)
         {
-            transform.position += motion;
-            velocity = Time.deltaTime > 0 ? motion / Time.deltaTime : Vector3.zero;
-            return collisionFlags = CollisionFlags.None;
+            Transform t = transform;
+            Vector3 start = t.position, pos = start;
+            Bounds box = bounds;
+            var solid = m_Enabled && m_GameObject.m_ActiveCached
+                ? Physics.s_Colliders.Where(c => !c.isTrigger && !Physics.Within(c.transform, t) && !(c is CharacterController cc && !cc.detectCollisions)).Select(c => c.bounds).ToArray()
+                : new Bounds[0];
+            var flags = CollisionFlags.None;
+            float lift = 0;
+            foreach (int axis in new[] { 1, 0, 2 })
+            {
+                float d = motion[axis];
+                if (d == 0) continue;
+                bool hit = false;
+                foreach (var s in solid)
+                {
+                    if (!Across(box, s, (axis + 1) % 3) || !Across(box, s, (axis + 2) % 3)) continue;
+                    bool blocks = motion[axis] > 0 ? box.max[axis] <= s.min[axis] + Physics.Skin && box.max[axis] + d > s.min[axis]
+                        : box.min[axis] >= s.max[axis] - Physics.Skin && box.min[axis] + d < s.max[axis];
+                    if (!blocks) continue;
+                    if (axis != 1 && (flags & CollisionFlags.Below) != 0 && s.max.y - box.min.y <= stepOffset) { lift = Math.Max(lift, s.max.y - box.min.y); continue; }
+                    d = motion[axis] > 0 ? s.min[axis] - box.max[axis] : s.max[axis] - box.min[axis];
+                    hit = true;
+                }
+                box.center[axis] += d;
+                pos[axis] += d;
+                if (hit) flags |= axis != 1 ? CollisionFlags.Sides : motion.y < 0 ? CollisionFlags.Below : CollisionFlags.Above;
+            }
+            pos.y += lift;
+            t.position = pos;
+            isGrounded = (flags & CollisionFlags.Below) != 0;
+            velocity = Time.deltaTime > 0 ? (pos - start) / Time.deltaTime : Vector3.zero;
+            return collisionFlags = flags;
         }
         public bool SimpleMove(Vector3 speed) { Move(speed * Time.deltaTime); return isGrounded; }
     }

@@ -1,6 +1,6 @@
 // Stands in for Unity's UI controls and layout components (Selectable, Button, Slider, Toggle,
 // InputField, ScrollRect, LayoutElement, the layout groups). Shell: they keep the values they are
-// given; the UI helper gives them event logic.
+// given; a Button runs onClick on a pointer click, value changes raise onValueChanged.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -16,10 +16,14 @@ namespace UnityEngine.UI
         public Transition transition { get; set; } = Transition.ColorTint;
     }
 
-    public class Button : Selectable
+    public class Button : Selectable, IPointerClickHandler
     {
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (eventData.button == PointerEventData.InputButton.Left && IsActive() && interactable) onClick.Invoke();
+        }
     }
 
     public class Slider : Selectable

@@ -1,5 +1,8 @@
 // Stands in for Unity's UnityEngine.EventSystems types the game uses (EventSystem, BaseEventData,
-// PointerEventData, the pointer handler interfaces, UIBehaviour). Shell: the UI helper delivers events.
+// PointerEventData, the pointer handler interfaces, UIBehaviour). Nothing is ray-cast: the host
+// names the object a pointer goes down on, and EventSystem.PointerDown/PointerUp/PointerClick send
+// the events to the handlers on it (or, as Unity does, on its nearest ancestor that has one).
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
@@ -32,6 +35,65 @@ namespace UnityEngine.EventSystems
         public bool IsPointerOverGameObject() => false;
         public bool IsPointerOverGameObject(int pointerId) => false;
         protected override void OnEnable() { current = this; }
+
+        // The object the pointer went down on, per button, and the event data of that press.
+        static readonly Dictionary<PointerEventData.InputButton, PointerEventData> s_Presses = new Dictionary<PointerEventData.InputButton, PointerEventData>();
+
+        /// <summary>Pointer down on <paramref name="go"/>: IPointerDownHandler gets OnPointerDown, and the object
+        /// that took it (or else the click handler) becomes the pressed one.</summary>
+        public static void PointerDown(GameObject go, PointerEventData.InputButton button = PointerEventData.InputButton.Left)
+        {
+            var data = new PointerEventData(current) { button = button, pointerEnter = go, eligibleForClick = true, clickTime = Time.unscaledTime, clickCount = 1 };
+            data.position = data.pressPosition = Position(go);
+            data.rawPointerPress = go;
+            data.pointerPress = Send<IPointerDownHandler>(go, data, (h, d) => h.OnPointerDown(d)) ?? Handler<IPointerClickHandler>(go);
+            s_Presses[button] = data;
+        }
+
+        /// <summary>Pointer up (over <paramref name="go"/>): the pressed object gets OnPointerUp.</summary>
+        public static void PointerUp(GameObject go, PointerEventData.InputButton button = PointerEventData.InputButton.Left)
+        {
+            if (!s_Presses.TryGetValue(button, out var data)) data = new PointerEventData(current) { button = button, pointerPress = Handler<IPointerUpHandler>(go) };
+            s_Presses.Remove(button);
+            data.pointerEnter = go;
+            data.position = Position(go);
+            if (data.pointerPress != null) Send<IPointerUpHandler>(data.pointerPress, data, (h, d) => h.OnPointerUp(d));
+            s_Last = data;
+        }
+
+        /// <summary>Click after a down and up on <paramref name="go"/>: the click handler gets OnPointerClick when it
+        /// is the object that was pressed.</summary>
+        public static void PointerClick(GameObject go, PointerEventData.InputButton button = PointerEventData.InputButton.Left)
+        {
+            var data = s_Last != null && s_Last.button == button ? s_Last : new PointerEventData(current) { button = button, pointerPress = Handler<IPointerClickHandler>(go), eligibleForClick = true };
+            s_Last = null;
+            data.pointerEnter = go;
+            data.position = Position(go);
+            var target = Handler<IPointerClickHandler>(go);
+            if (target != null && target == data.pointerPress && data.eligibleForClick) Send<IPointerClickHandler>(target, data, (h, d) => h.OnPointerClick(d));
+        }
+        static PointerEventData s_Last;
+
+        static Vector2 Position(GameObject go) => new Vector2(go.transform.position.x, go.transform.position.y);
+
+        // The object itself or its nearest ancestor with an active, enabled handler of type T.
+        static GameObject Handler<T>(GameObject go)
+        {
+            for (var t = go.transform; t != null; t = t.parent)
+                foreach (var c in t.gameObject.GetComponents<T>())
+                    if (!(c is Behaviour b) || b.isActiveAndEnabled) return t.gameObject;
+            return null;
+        }
+
+        // Sends the event to every active, enabled handler on the handling object; returns that object.
+        static GameObject Send<T>(GameObject go, PointerEventData data, Action<T, PointerEventData> call)
+        {
+            var target = Handler<T>(go);
+            if (target == null) return null;
+            foreach (var c in target.GetComponents<T>())
+                if (!(c is Behaviour b) || b.isActiveAndEnabled) call(c, data);
+            return target;
+        }
     }
 
     public abstract class AbstractEventData
