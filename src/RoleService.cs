@@ -41,11 +41,11 @@ public class RoleService : SingletonNoMono<RoleService>
         CharacterController cc = root.AddComponent<CharacterController>();
         cc.radius = 0.4f;
         cc.height = 1.6f;
-        cc.center = new Vector3(0f, 0.8f, 0f);
         root.transform.position = START_POS;
 
+        // The root is the middle of the role's body, its feet half the controller's height below.
         roleTrans.SetParent(root.transform, false);
-        roleTrans.localPosition = Vector3.zero;
+        roleTrans.localPosition = new Vector3(0f, -0.8f, 0f);
         roleTrans.localRotation = Quaternion.identity;
 
         mRunningRole = roleTrans.GetComponent<Role>();

@@ -66,7 +66,7 @@ public class Section : MonoBehaviour
         mLeaveCollider.localPosition = new Vector3(Mathf.Min(LEAVE_COLLIDER_X, length * 0.25f), 0f, 0f);
         Transform deadLine = transform.Find("DeadLine");
         deadLine.localPosition = new Vector3(length * 0.5f, DEAD_LINE_Y, 0f);
-        deadLine.GetComponent<BoxCollider>().size = new Vector3(length + 20f, 1f, 20f);
+        deadLine.GetComponent<BoxCollider>().size = new Vector3(length, 1f, 20f);
     }
 
     /// <summary>

@@ -265,7 +265,7 @@ namespace EnumDataDef
         SixthRoleGet = 3041,
         EmeraldNum = 10041,
         RedDiamondNum = 10042,
-        NoOwn = 10045,
+        NoOwn = 0,
     }
 
     public enum PropDataName
