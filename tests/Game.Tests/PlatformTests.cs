@@ -1,0 +1,163 @@
+// The platform jobs through the host: real-money goods and gift offers go to the billing stand-in,
+// which answers unpaid (a test may make it answer paid, through StartupHook below); the activities
+// of ActivityGamePanel through the activity server stand-in; the tile mini-game; the pet tutorial.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using Xunit;
+
+public class PlatformTests
+{
+    const string Hub = "click Canvas/MainPanel/RushModeBtn";
+    const string Tab = "Canvas/ActivityGamePanel/Tab/", Cube = Tab + "ImageList/ActivityCubeZhuanPan/", Code = Tab + "ImageList/ActivityExchange/";
+
+    // A save past the tutorial, landed today (no guide step or sign-in page gets in the way).
+    static string MenuSave(params (string, string)[] more)
+    {
+        string dir = HostSession.NewSaveDir();
+        var changes = new[] { ("GuideGroup:1", "1"), ("GuideGroup:2", "1"), ("GuideGroup:3", "1"),
+            ("FinishedGuides", string.Join("*", Enumerable.Range(1, 24))),
+            ("LandGameDay", DateTime.Now.DayOfYear.ToString()), ("LandGameYear", DateTime.Now.Year.ToString()) };
+        HostSession.SeedSave(dir, changes.Concat(more).ToArray());
+        return dir;
+    }
+
+    static string Saved(string dir, string key)
+    {
+        string[] p = key.Split(':');
+        string v = Regex.Match(File.ReadAllText(HostSession.SavePath(dir)), "<" + p[0] + ">(.*?)</" + p[0] + ">").Groups[1].Value;
+        return p.Length == 1 ? v : Regex.Match(v, "(?:^|\\|)" + p[1] + ":([^|]*)").Groups[1].Value;
+    }
+
+    static int Score(string answer) => int.Parse(Regex.Match(answer, "NowScore \"(\\d+)\"").Groups[1].Value);
+
+    // The host with the billing stand-in answering every payment as paid.
+    static string RunPaid(string dir, params string[] commands) =>
+        HostSession.Run(dir, new Dictionary<string, string> { ["DOTNET_STARTUP_HOOKS"] = typeof(StartupHook).Assembly.Location }, 60, commands);
+
+    [Fact]
+    public void RealMoneyGoodsGoToTheBillingStandInWhichGrantsNothing()
+    {
+        string[] buy = { "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/ListInfo/ShopBtn", "wait 0.5",
+            "click Canvas/ShopPanel/Board/ShopScroll/Content/GoodsItem31/CostBtn", "wait 0.5", "show" };
+        string unpaid = MenuSave(("PropDataInfo:10042", "100")), paid = MenuSave(("PropDataInfo:10042", "100"));
+        string shown = HostSession.Answer(HostSession.Run(unpaid, buy), 7);
+        Assert.Contains("DiamondBtn\n        Num \"100\"\n", shown);
+        Assert.DoesNotContain("GetPropPanel", shown);
+        Assert.Equal("100", Saved(unpaid, "PropDataInfo:10042"));
+
+        Assert.Contains("DiamondBtn\n        Num \"160\"\n", HostSession.Answer(RunPaid(paid, buy), 7));
+        Assert.Equal("160", Saved(paid, "PropDataInfo:10042"));
+    }
+
+    [Fact]
+    public void AGiftOfferConfirmedInARunGoesToTheBillingStandInAndPlayResumes()
+    {
+        string output = HostSession.Run(MenuSave(), "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/BeginBtn", "wait 1",
+            "click Canvas/PassSelectPanel/PassScrollView/Content/LevelItem01", "wait 0.5", "click Canvas/PassInfoPanel/DetailBoard/StartBtn", "wait 3",
+            "click Canvas/GamePanel/PlayerCtr/ShieldBtn", "show Canvas/SkillGiftPanel", "show Canvas/GamePanel/NowScore", "wait 1", "show Canvas/GamePanel/NowScore",
+            "click Canvas/SkillGiftPanel/ConfirmBtn", "wait 1", "show Canvas/GamePanel/NowScore", "show");
+        Assert.StartsWith("SkillGiftPanel\n", HostSession.Answer(output, 10));
+        int offered = Score(HostSession.Answer(output, 11));
+        Assert.Equal(offered, Score(HostSession.Answer(output, 13))); // the offer pauses the run
+        Assert.True(Score(HostSession.Answer(output, 16)) > offered); // the unpaid answer resumes it
+        string shown = HostSession.Answer(output, 17);
+        Assert.DoesNotContain("SkillGiftPanel", shown);
+        Assert.Contains("ShieldBtn\n", shown);
+        Assert.Matches("ShieldBtn\n(.*\n){4}\\s*NumTxt \"0\"", shown);
+    }
+
+    [Fact]
+    public void ActivitiesComeFromTheActivityServer()
+    {
+        using var server = new ActivityServerProcess();
+        string dir = MenuSave();
+        string output = HostSession.Run(dir, server.Environment, 60, "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/ListInfo/AchieveBtn", "wait 2",
+            "show " + Tab + "BtnList",
+            "click " + Tab + "BtnList/ActivityExchange", "type " + Code + "InputField TOTEM9", "click " + Code + "SureBtn", "wait 1", "show Canvas/GetPropPanel",
+            "type " + Code + "InputField TOTEM9", "click " + Code + "SureBtn", "wait 1", "show Canvas/TipPanel/Text", "click Canvas/TipPanel/ButtonContain/Confirm",
+            "type " + Code + "InputField NOSUCHCODE", "click " + Code + "SureBtn", "wait 1", "show Canvas/TipPanel/Text", "click Canvas/TipPanel/ButtonContain/Confirm",
+            "click " + Tab + "BtnList/ActivityCubeZhuanPan", "show " + Cube + "TotemInfo", "click " + Cube + "CubeChooseBtn", "wait 5", "show " + Cube + "TotemInfo", "show");
+        string tabs = HostSession.Answer(output, 5);
+        Assert.Contains("ActivityCubeZhuanPan", tabs);
+        Assert.Contains("ActivityExchange", tabs);
+        Assert.Contains("Text \"x9\"", HostSession.Answer(output, 10));
+        Assert.Contains("兑换无效", HostSession.Answer(output, 14));
+        Assert.Contains("兑换无效", HostSession.Answer(output, 19));
+        Assert.Contains("OwnTotem \"图腾数:9\"", HostSession.Answer(output, 22));
+        Assert.Contains("OwnTotem \"图腾数:6\"", HostSession.Answer(output, 25));
+        Assert.Matches("GetPropPanel|ExchangeGiftPanel", HostSession.Answer(output, 26)); // the award the server saved
+        Assert.Equal("6", Saved(dir, "PropDataInfo:10046"));
+    }
+
+    [Fact]
+    public void TheTileMiniGameMatchesTilesAndResets()
+    {
+        var commands = new List<string> { "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/ListInfo/MiniGameBtn", "wait 1" };
+        // The first tile on the board until it has a neighbour of its colour; a reset deals new tiles.
+        for (int i = 0; i < 8; i++)
+            commands.AddRange(new[] { "down Canvas/UnusePanel/Frame/Units/unit", "wait 2", "show Canvas/UnusePanel/RecordBoard/Score/Text",
+                "click Canvas/UnusePanel/Resetting", "click Canvas/TipPanel/ButtonContain/Confirm", "wait 2", "show Canvas/UnusePanel/RecordBoard/Score/Text" });
+        string output = HostSession.Run(MenuSave(), commands.ToArray());
+        var scores = Enumerable.Range(0, 8).Select(i => HostSession.Answer(output, 7 + i * 7)).ToList();
+        Assert.Contains(scores, s => !s.StartsWith("Text \"0\"\n"));
+        for (int i = 0; i < 8; i++) Assert.StartsWith("Text \"0\"\n", HostSession.Answer(output, 11 + i * 7));
+    }
+
+    [Fact]
+    public void ThePetGuideLeadsFromTheSignInThroughThePetPageToTheRoles()
+    {
+        string dir = HostSession.NewSaveDir();
+        HostSession.SeedSave(dir, ("GuideGroup:1", "1"), ("PetStateDic:50001", "3"), ("PropDataInfo:10041", "5000")); // a pet owned, not on board
+        string[] steps = { "Canvas/RushModPanel/ListInfo/PetBtn", "Canvas/PetPanel/RightButtonPad/GrowUpBtn", "Canvas/PetPanel/RightButtonPad/OnBoardBtn", "Canvas/PetPanel/BackBtn" };
+        var commands = new List<string> { "wait 1", Hub, "wait 1", "click Canvas/DailyPanel/BtnClick", "wait 0.5", "click Canvas/DailyPanel/Close", "wait 0.5" };
+        foreach (string step in steps) commands.AddRange(new[] { "show " + step, "click " + step, "wait 1" });
+        commands.Add("show Canvas/RushModPanel/BeginBtn");
+        string output = HostSession.Run(dir, commands.ToArray());
+        for (int i = 0; i < steps.Length; i++) Assert.Contains("\n  tempPoint\n", HostSession.Answer(output, 7 + i * 3)); // the guide points here
+        Assert.Contains("\n  tempPoint\n", HostSession.Answer(output, 7 + steps.Length * 3));
+        Assert.Equal("10*18*24*19*20", Saved(dir, "FinishedGuides"));
+    }
+}
+
+// The activity server stand-in on a free port of this machine, for one test; the game reaches it
+// through http_proxy.
+sealed class ActivityServerProcess : IDisposable
+{
+    readonly Process mProcess;
+    public readonly Dictionary<string, string> Environment;
+
+    public ActivityServerProcess()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        var psi = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "ActivityServer.dll") + "\" --port " + port)
+        { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
+        mProcess = Process.Start(psi);
+        mProcess.StandardOutput.ReadLine(); // "listening on ..."
+        mProcess.BeginErrorReadLine();
+        Environment = new Dictionary<string, string> { ["http_proxy"] = "http://127.0.0.1:" + port };
+    }
+
+    public void Dispose()
+    {
+        mProcess.Kill();
+        mProcess.Dispose();
+    }
+}
+
+// Loaded into the host by DOTNET_STARTUP_HOOKS (RunPaid): the billing stand-in answers paid.
+static class StartupHook
+{
+    public static void Initialize()
+    {
+        SDKInterfaceAndroid.Paid = true;
+    }
+}
