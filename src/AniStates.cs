@@ -6,6 +6,5 @@ public class AniStates
     public enum AnimatorState
     {
         born,
-        run,
     }
 }

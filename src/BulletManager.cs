@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class BulletManager : MonoSingleton<BulletManager>
 {
-    public float duration = 1.5f;
+    private const float DURATION = 1.5f;
 
     public void CreateBullet(int bulletId, Vector3 startPos, Vector3 targetPos)
     {
@@ -19,7 +19,7 @@ public class BulletManager : MonoSingleton<BulletManager>
         trans.position = new Vector3(startPos.x, targetPos.y, startPos.z);
         BossBullet bullet = trans.GetComponent<BossBullet>();
         float distance = startPos.x - targetPos.x;
-        bullet.Init(distance, duration, bulletId);
-        bullet.DoMove(distance, duration);
+        bullet.Init(distance, DURATION, bulletId);
+        bullet.DoMove(distance, DURATION);
     }
 }

@@ -10,7 +10,6 @@ public class PropTotalInfo : AbstractStruct
     public Vector3 vpos;
     public int count;
     public EnumDataDef.GameOtherInfo SubMode;
-    public EnumDataDef.GameOtherInfo OtherMode;
 
     public PropTotalInfo(int id, Vector3 vpos, int count, EnumDataDef.GameOtherInfo sub, EnumDataDef.GameOtherInfo other = 0)
     {
@@ -18,6 +17,5 @@ public class PropTotalInfo : AbstractStruct
         this.vpos = vpos;
         this.count = count;
         SubMode = sub;
-        OtherMode = other;
     }
 }

@@ -39,16 +39,6 @@ namespace RoleAniStates
             }
         }
 
-        public override void Execute()
-        {
-            base.Execute();
-        }
-
-        public override void InputEvent(RoleEventType type)
-        {
-            base.InputEvent(type);
-        }
-
         public override void OnAnimateEnd()
         {
             base.OnAnimateEnd();

@@ -68,8 +68,27 @@ public class PlatformTests
         Assert.True(Score(HostSession.Answer(output, 16)) > offered); // the unpaid answer resumes it
         string shown = HostSession.Answer(output, 17);
         Assert.DoesNotContain("SkillGiftPanel", shown);
-        Assert.Contains("ShieldBtn\n", shown);
         Assert.Matches("ShieldBtn\n(.*\n){4}\\s*NumTxt \"0\"", shown);
+    }
+
+    [Fact]
+    public void ThePaidReviveGoesToTheBillingStandInAndRevivesOnlyWhenPaid()
+    {
+        var commands = new List<string> { "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/BeginBtn", "wait 1",
+            "click Canvas/PassSelectPanel/PassScrollView/Content/LevelItem06", "wait 0.5", "click Canvas/PassInfoPanel/DetailBoard/StartBtn" };
+        for (int i = 0; i < 50; i++) commands.AddRange(new[] { "wait 1", "click Canvas/ReBornPackPanel/PackInfo/BuyBtn" }); // buys once the run is lost
+        commands.Add("show");
+        (string, string)[] level6 = { ("PassInfo:1", "3"), ("PassInfo:2", "3"), ("PassInfo:3", "3"), ("PassInfo:4", "3"), ("PassInfo:5", "3"),
+            ("PassInfo:6", "0"), ("curUnlockPass", "6"), ("PropDataInfo:10043", "0") };
+        string unpaid = MenuSave(level6), paid = MenuSave(level6);
+        string shown = HostSession.Answer(HostSession.Run(unpaid, commands.ToArray()), commands.Count - 1);
+        Assert.Contains("\n  ReBornPackPanel\n", shown); // still offered, its countdown held for the order
+        Assert.DoesNotContain("GamePanel", shown);
+        Assert.Equal("0", Saved(unpaid, "PropDataInfo:10043"));
+
+        shown = HostSession.Answer(RunPaid(paid, commands.ToArray()), commands.Count - 1);
+        Assert.DoesNotContain("ReBornPackPanel", shown);
+        Assert.Matches("\\n  (GamePanel|VictoryPanel)\\n", shown); // revived, the run went on
     }
 
     [Fact]
@@ -96,6 +115,21 @@ public class PlatformTests
     }
 
     [Fact]
+    public void TappingTheBossDownOpensAGiftOfGold()
+    {
+        var commands = new List<string> { "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/ListInfo/AchieveBtn", "wait 1" };
+        for (int i = 0; i < 120; i++) commands.Add("down Canvas/ActivityGamePanel/HitBtnR");
+        commands.AddRange(new[] { "show Canvas/ActivityGamePanel/MonsterList/MonsterHP/Text", "wait 8", "click Canvas/ActivityGamePanel/GiftPack", "wait 0.5",
+            "show Canvas/CommonPanel/BarInfo/GoldBtn/Num" });
+        string dir = MenuSave();
+        string output = HostSession.Run(dir, commands.ToArray());
+        Assert.StartsWith("Text \"0/1000\"\n", HostSession.Answer(output, 125));
+        int gold = int.Parse(Saved(dir, "PropDataInfo:10041"));
+        Assert.True(gold > 0);
+        Assert.StartsWith("Num \"" + gold + "\"\n", HostSession.Answer(output, 129));
+    }
+
+    [Fact]
     public void TheTileMiniGameMatchesTilesAndResets()
     {
         var commands = new List<string> { "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/ListInfo/MiniGameBtn", "wait 1" };
@@ -107,6 +141,36 @@ public class PlatformTests
         var scores = Enumerable.Range(0, 8).Select(i => HostSession.Answer(output, 7 + i * 7)).ToList();
         Assert.Contains(scores, s => !s.StartsWith("Text \"0\"\n"));
         for (int i = 0; i < 8; i++) Assert.StartsWith("Text \"0\"\n", HostSession.Answer(output, 11 + i * 7));
+    }
+
+    [Fact]
+    public void ANewPlayerIsGuidedThroughTheFirstTwoLevels()
+    {
+        var commands = new List<string>();
+        void Repeat(int seconds, params string[] each)
+        {
+            for (int i = 0; i < seconds; i++) { commands.Add("wait 1"); commands.Add("show Canvas/GuidePanel"); commands.AddRange(each); }
+        }
+        const string Ctr = "Canvas/GamePanel/PlayerCtr/";
+        Repeat(12, "down " + Ctr + "FightBtn", "up " + Ctr + "FightBtn");
+        Repeat(8, "down " + Ctr + "Magic1Btn", "up " + Ctr + "Magic1Btn");
+        Repeat(10, "click " + Ctr + "JumpBtn");
+        Repeat(50, "show Canvas/VictoryPanel/ScoreBoard/Btn/NextLvBtn");
+        commands.AddRange(new[] { "click Canvas/VictoryPanel/ScoreBoard/Btn/NextLvBtn", "wait 2", "show Canvas/PassInfoPanel/DetailBoard/StartBtn",
+            "click Canvas/PassInfoPanel/DetailBoard/StartBtn" });
+        Repeat(6, "click " + Ctr + "EggSkill");
+        Repeat(60, "show Canvas/VictoryPanel/CloseBtn");
+        commands.AddRange(new[] { "click Canvas/VictoryPanel/CloseBtn", "wait 1" });
+        string dir = HostSession.NewSaveDir();
+        string output = HostSession.Run(dir, commands.ToArray());
+        int at = 0;
+        foreach (string step in new[] { "Img01", "Img02", "Img03", "Img04_1", "Img04_2", "NextLvBtn\n  tempPoint", "StartBtn\n  Energy \"5\"\n  tempPoint",
+            "Img23", "CloseBtn\n  tempPoint" })
+        {
+            at = output.IndexOf(step, at);
+            Assert.True(at >= 0, step + " did not come in its turn");
+        }
+        Assert.Equal(("1", "1", "23"), (Saved(dir, "GuideGroup:1"), Saved(dir, "GuideGroup:2"), Saved(dir, "FinishedGuides")));
     }
 
     [Fact]
