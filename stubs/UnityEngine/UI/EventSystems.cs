@@ -85,13 +85,16 @@ namespace UnityEngine.EventSystems
             return null;
         }
 
-        // Sends the event to every active, enabled handler on the handling object; returns that object.
+        // Sends the event to every handler that is active and enabled on the handling object when the
+        // event starts (one handler hiding the object doesn't keep it from the others); returns that object.
         static GameObject Send<T>(GameObject go, PointerEventData data, Action<T, PointerEventData> call)
         {
             var target = Handler<T>(go);
             if (target == null) return null;
+            var handlers = new List<T>();
             foreach (var c in target.GetComponents<T>())
-                if (!(c is Behaviour b) || b.isActiveAndEnabled) call(c, data);
+                if (!(c is Behaviour b) || b.isActiveAndEnabled) handlers.Add(c);
+            foreach (var c in handlers) call(c, data);
             return target;
         }
     }
