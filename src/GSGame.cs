@@ -55,7 +55,7 @@ public class GSGame : GameState
     /// <summary>
     /// Builds the run of the current pass: its numbers (GameData), its sections and the role.
     /// </summary>
-    void CreateRun()
+    protected virtual void CreateRun()
     {
         int pass = DataCenter.Instance.PassData.curGamePass;
         PassData passData = ConfigDataT<PassData>.dataMap[pass];

@@ -124,6 +124,21 @@ public class MenuRuleTests
     }
 
     [Fact]
+    public void TableValuesConvertToListsMapsEnumsAndBools()
+    {
+        Assert.Equal(new List<int> { 1, 2, 3 }, GameCommand.GetValue("1*2*3", typeof(List<int>)));
+        var map = (Dictionary<int, int>)GameCommand.GetValue("10041:100|10042:5", typeof(Dictionary<int, int>));
+        Assert.Equal(new[] { 10041, 10042 }, map.Keys);
+        Assert.Equal(5, map[10042]);
+        Assert.Empty((List<string>)GameCommand.GetValue("", typeof(List<string>)));
+        Assert.Empty((Dictionary<int, int>)GameCommand.GetValue("", typeof(Dictionary<int, int>)));
+        Assert.Equal(3, GameCommand.GetValue("3.0", typeof(int)));
+        Assert.Equal(1, GameCommand.GetValue("1", typeof(EnumDataDef.AudioType)));
+        Assert.Equal(false, GameCommand.GetValue("0", typeof(bool)));
+        Assert.Equal(true, GameCommand.GetValue("1", typeof(bool)));
+    }
+
+    [Fact]
     public void TablesReadListsMapsAndRowsWithoutAnId()
     {
         PetData pet = ConfigDataT<PetData>.dataMap[50001];
