@@ -64,6 +64,7 @@ public class GameData
     public int HugeUseNum;
     public int MagnetUseNum;
     public int BoundCount;
+    public int MultJumprNum;
     public int BalloonNum;
     public int CurEndlessTaskCnt;
 

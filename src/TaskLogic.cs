@@ -226,6 +226,17 @@ public class TaskLogic : UIBoxBase
     }
     public void ObstacleCount(int count, bool Saveflag = true)
     {
+        if (ObstacleCountIndex != null) { ObstacleCountIndex.Clear(); }
+        RandomLogic randomList = new RandomLogic();
+        for (int i = 52109; i <= 52110; i++)
+        {
+            if ((DataCenter.Instance.PlayerData.TaskState[i] == 0) &&
+                randomList.RandomArrayContain(DataCenter.Instance.PlayerData.DailyNum, i))
+            {
+                ObstacleCountIndex.Add(i);
+            }
+        }
+        AddCountIndex_DayMissionData(ObstacleCountIndex, true, count, Saveflag);
     }
     public void BounsCount(int count, bool Saveflag = true)
     {
@@ -338,6 +349,7 @@ public class TaskLogic : UIBoxBase
             }
         }
         AddCountIndex_DayMissionData(PetFeedingCountIndex, true, count, false);
+        HavePetEatCount(count);
     }
     public void RoleUpdateCount(int count)
     {
@@ -487,6 +499,7 @@ public class TaskLogic : UIBoxBase
         HavePassGameCount(flag);
         HaveUnlockPassGameCount(flag);
         HaveFullPassCount(flag);
+        AddCountIndex_RecordMissionData_Special(flag);
         DataCenter.Instance.PlayerData.SaveConfigData();
     }
     //拥有解锁角色计数
@@ -730,7 +743,7 @@ public class TaskLogic : UIBoxBase
     {
     }    
     //累计喂养宠物计数
-    public void HavePetEatCount()
+    public void HavePetEatCount(int count)
     {
         if (HavePetEatIndex != null) { HavePetEatIndex.Clear(); }
 
@@ -741,7 +754,7 @@ public class TaskLogic : UIBoxBase
                 HavePetEatIndex.Add(i);
             }
         }
-        AddCountIndex_RecordMissionData(HavePetEatIndex, false, 0);
+        AddCountIndex_RecordMissionData(HavePetEatIndex, false, count, false);
     }    
     //全关卡通关
     public void HaveFullPassCount(bool flag = true)

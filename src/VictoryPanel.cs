@@ -217,6 +217,10 @@ public class VictoryPanel : UIBoxBase
 
         TaskLogic taskLogic = new TaskLogic();
         taskLogic.ScoreCount(score);
+        GameData run = GameData.Instance;
+        taskLogic.LogicSaveAction(new TaskLagicSaveInfo { pEndPoint = (int)run.Distance, KillMasterNum = run.KillMasterNum, MultJumprNum = run.MultJumprNum,
+            MagnetUseNum = run.MagnetUseNum, HugeUseNum = run.HugeUseNum, FlyUseNum = run.FlyUseNum, KillObstacle = run.KillObstacle, BoundCount = run.BoundCount,
+            GoldStarNum = run.GainPropCtn.GetValueOrDefault(10001), SilverStarNum = run.GainPropCtn.GetValueOrDefault(10002), CopperStarNum = run.GainPropCtn.GetValueOrDefault(10003) });
 
         //加金币
         if (getStarCount == 3 && isFirst3rdPass)

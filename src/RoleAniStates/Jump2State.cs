@@ -21,6 +21,7 @@ namespace RoleAniStates
             curRole.SetYMoveDelta(ySpeed);
             AudioManager.Instance.PlayAudio("jump", curRole.transform, false, true, EnumDataDef.AudioType.Sound, 1f);
             EndlessTaskManager.Instance.SendTaskMsg(EnumDataDef.EndlessTaskType.DoubleJump);
+            GameData.Instance.MultJumprNum++;
         }
 
         public override void Execute()

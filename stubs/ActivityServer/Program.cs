@@ -12,6 +12,7 @@ public static class ActivityServer
     static readonly HashSet<string> usedCodes = new HashSet<string>();
     static readonly Dictionary<string, List<int>> awards = new Dictionary<string, List<int>>(); // IMEI -> AwardIDs won
     static readonly Random random = new Random();
+    static int[] weights;                                                                     // --weights w1,...,w8: the lottery's weights, else random
 
     public static int Main(string[] args)
     {
@@ -20,6 +21,7 @@ public static class ActivityServer
         if (!string.IsNullOrEmpty(env)) port = int.Parse(env);
         for (int i = 0; i + 1 < args.Length; i++)
             if (args[i] == "--port") port = int.Parse(args[i + 1]);
+            else if (args[i] == "--weights") weights = Array.ConvertAll(args[i + 1].Split(','), int.Parse);
 
         LoadCodes(Path.Combine(AppContext.BaseDirectory, "codes.txt"));
 
@@ -120,9 +122,13 @@ public static class ActivityServer
     // The lottery is allowed (ActivityGamePanel forbids it only for UserEnabled == 1); eight weights for the eight prizes.
     static object Click()
     {
-        int[] weights = new int[8];
-        for (int i = 0; i < 8; i++) weights[i] = random.Next(1, 21);
-        return new Dictionary<string, object> { ["UserEnabled"] = 0, ["Probability"] = weights };
+        int[] answer = weights;
+        if (answer == null)
+        {
+            answer = new int[8];
+            for (int i = 0; i < 8; i++) answer[i] = random.Next(1, 21);
+        }
+        return new Dictionary<string, object> { ["UserEnabled"] = 0, ["Probability"] = answer };
     }
 
     static object GetAward(Dictionary<string, string> body)

@@ -140,4 +140,20 @@ public class MenuJobsTests
         Assert.Equal(("500", "40"), (Saved(dir, "PropDataInfo:10041"), Saved(dir, "PropDataInfo:10040")));
         Assert.StartsWith("1*0", Saved(dir, "CDkeyNum"));
     }
+
+    [Fact]
+    public void AWonLevelCountsItsRunTowardsTheAchievements()
+    {
+        const string ctr = "Canvas/GamePanel/PlayerCtr/";
+        string output = HostSession.Run(HubSave(), "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/BeginBtn", "wait 1",
+            "click Canvas/PassSelectPanel/PassScrollView/Content/LevelItem01", "wait 1", "click Canvas/PassInfoPanel/DetailBoard/StartBtn", "wait 3",
+            "down " + ctr + "JumpBtn", "up " + ctr + "JumpBtn", "wait 0.3", "down " + ctr + "JumpBtn", "up " + ctr + "JumpBtn", "wait 30",
+            "click Canvas/VictoryPanel/CloseBtn", "wait 2", Hub, "wait 1", "click Canvas/RushModPanel/ListInfo/DutyBtn", "wait 1",
+            "click Canvas/TaskPanel/Tab/TabHead3_AchieveTacks", "show Canvas/TaskPanel/Tab/TabChild3_AchieveTacks/Viewport/Content");
+        string list = HostSession.Answer(output, 22);
+        Assert.Contains("AchieveTxt \"Double jump 10 times\"\n    ProcessSlider\n    ProcessTxt \"1/10\"", list);
+        Assert.Contains("AchieveTxt \"Get 1 gold stars\"\n    ProcessSlider\n    ProcessTxt \"1/1\"", list);
+        Assert.Matches("Run 500 meters\"\n    ProcessSlider\n    ProcessTxt \"[1-9]\\d*/500\"", list);
+        Assert.Contains("AchieveTxt \"Three stars on level 1\"\n    ProcessSlider\n    ProcessTxt \"1/3\"", list);
+    }
 }

@@ -187,6 +187,22 @@ public class PlatformTests
         Assert.Contains("\n  tempPoint\n", HostSession.Answer(output, 7 + steps.Length * 3));
         Assert.Equal("10*18*24*19*20", Saved(dir, "FinishedGuides"));
     }
+
+    [Fact]
+    public void ThePhoneCardOfTheTurntableOpensAPrizeFormRefusedEmptyAndAcceptedFilled()
+    {
+        const string form = "Canvas/ExchangeGiftPanel/";
+        using var server = new ActivityServerProcess("--weights 0,0,0,0,0,0,0,1"); // the eighth prize: a phone card
+        string output = HostSession.Run(MenuSave(("PropDataInfo:10046", "3")), server.Environment, 60, "wait 1", Hub, "wait 1",
+            "click Canvas/RushModPanel/ListInfo/AchieveBtn", "wait 2", "click " + Tab + "BtnList/ActivityCubeZhuanPan", "click " + Cube + "CubeChooseBtn", "wait 5",
+            "click " + form + "ExchangeUrlBtn", "show Canvas/TipPanel/Text", "click Canvas/TipPanel/ButtonContain/Confirm",
+            "type " + form + "ExchangeInputField 1 Road", "type " + form + "ExchangePlayer Li", "type " + form + "ExchangePlayerPhone 13812345678",
+            "click " + form + "ExchangeUrlBtn", "wait 1", "show");
+        Assert.Contains("请输入地址的信息", HostSession.Answer(output, 9));
+        string shown = HostSession.Answer(output, 16);
+        Assert.DoesNotContain("ExchangeGiftPanel", shown);
+        Assert.DoesNotContain("TipPanel", shown);
+    }
 }
 
 // The activity server stand-in on a free port of this machine, for one test; the game reaches it
@@ -196,13 +212,13 @@ sealed class ActivityServerProcess : IDisposable
     readonly Process mProcess;
     public readonly Dictionary<string, string> Environment;
 
-    public ActivityServerProcess()
+    public ActivityServerProcess(string options = "")
     {
         var probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
         int port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
-        var psi = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "ActivityServer.dll") + "\" --port " + port)
+        var psi = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "ActivityServer.dll") + "\" --port " + port + " " + options)
         { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
         mProcess = Process.Start(psi);
         mProcess.StandardOutput.ReadLine(); // "listening on ..."
