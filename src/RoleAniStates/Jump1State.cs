@@ -10,10 +10,15 @@ namespace RoleAniStates
     {
         private float jumpSpeed;
 
-        public Jump1State()
+        public Jump1State() : this(AnimNameDefine.Jump1, 1)
         {
-            aniName = AnimNameDefine.Jump1;
-            jumpSpeed = ConfigDataT<RoleData>.dataMap[curRole.Id].jumpCountY[1];
+        }
+
+        /// <summary>A jump of the given state name at the role's jumpCountY[jump].</summary>
+        protected Jump1State(string name, int jump)
+        {
+            aniName = name;
+            jumpSpeed = ConfigDataT<RoleData>.dataMap[curRole.Id].jumpCountY[jump];
         }
 
         public override void Enter()
@@ -22,6 +27,11 @@ namespace RoleAniStates
             ySpeed = jumpSpeed;
             curRole.SetYMoveDelta(ySpeed);
             AudioManager.Instance.PlayAudio("jump", curRole.transform, false, true, EnumDataDef.AudioType.Sound, 1f);
+            OnJump();
+        }
+
+        protected virtual void OnJump()
+        {
             EndlessTaskManager.Instance.SendTaskMsg(EnumDataDef.EndlessTaskType.Jump);
         }
 
@@ -40,7 +50,10 @@ namespace RoleAniStates
             switch (type)
             {
                 case RoleEventType.Jump:
-                    Trigger(AnimNameDefine.Jump2);
+                    if (aniName == AnimNameDefine.Jump1)
+                    {
+                        Trigger(AnimNameDefine.Jump2);
+                    }
                     break;
                 case RoleEventType.Attack:
                     Trigger(AnimNameDefine.Attack1);
