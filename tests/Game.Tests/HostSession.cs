@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 
 public static class HostSession
@@ -79,6 +80,26 @@ public static class HostSession
         }
         Directory.CreateDirectory(Path.GetDirectoryName(SavePath(saveDir)));
         File.WriteAllText(SavePath(saveDir), xml);
+    }
+
+    /// <summary>A new save folder holding a save past the tutorial, landed today (no guide step or sign-in
+    /// page gets in the way), with the changes.</summary>
+    public static string MenuSave(params (string, string)[] more)
+    {
+        string dir = NewSaveDir();
+        var changes = new[] { ("GuideGroup:1", "1"), ("GuideGroup:2", "1"), ("GuideGroup:3", "1"),
+            ("FinishedGuides", string.Join("*", Enumerable.Range(1, 24))),
+            ("LandGameDay", DateTime.Now.DayOfYear.ToString()), ("LandGameYear", DateTime.Now.Year.ToString()) };
+        SeedSave(dir, changes.Concat(more).ToArray());
+        return dir;
+    }
+
+    /// <summary>A saved element, or "Element:key" for an entry of a map element.</summary>
+    public static string Saved(string saveDir, string key)
+    {
+        string[] p = key.Split(':');
+        string v = Regex.Match(File.ReadAllText(SavePath(saveDir)), "<" + p[0] + ">(.*?)</" + p[0] + ">").Groups[1].Value;
+        return p.Length == 1 ? v : Regex.Match(v, "(?:^|\\|)" + p[1] + ":([^|]*)").Groups[1].Value;
     }
 
     public static string SavePath(string saveDir) => Path.Combine(saveDir, "GameRes", "config.xml");

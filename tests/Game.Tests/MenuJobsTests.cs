@@ -4,26 +4,11 @@ using System;
 using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
+using static HostSession;
 
 public class MenuJobsTests
 {
     const string Hub = "click Canvas/MainPanel/RushModeBtn";
-
-    // A save past the first guide groups and the sign-in and character guides, already landed today.
-    static string HubSave(params (string, string)[] more)
-    {
-        string dir = HostSession.NewSaveDir();
-        DateTime now = DateTime.Now;
-        var changes = new (string, string)[more.Length + 5];
-        changes[0] = ("GuideGroup:1", "1");
-        changes[1] = ("GuideGroup:2", "1");
-        changes[2] = ("FinishedGuides", "10*11");
-        changes[3] = ("LandGameDay", now.DayOfYear.ToString());
-        changes[4] = ("LandGameYear", now.Year.ToString());
-        more.CopyTo(changes, 5);
-        HostSession.SeedSave(dir, changes);
-        return dir;
-    }
 
     static (string, string)[] Yesterday(params (string, string)[] more)
     {
@@ -37,18 +22,10 @@ public class MenuJobsTests
         return changes;
     }
 
-    // A saved element, or "Element:key" for an entry of a map element.
-    static string Saved(string dir, string key)
-    {
-        string[] p = key.Split(':');
-        string v = Regex.Match(File.ReadAllText(HostSession.SavePath(dir)), "<" + p[0] + ">(.*?)</" + p[0] + ">").Groups[1].Value;
-        return p.Length == 1 ? v : Regex.Match(v, "(?:^|\\|)" + p[1] + ":([^|]*)").Groups[1].Value;
-    }
-
     [Fact]
     public void ShopBuysGoldWithDiamondsAndEnergyWithGold()
     {
-        string dir = HubSave(("PropDataInfo:10042", "100"));
+        string dir = MenuSave(("PropDataInfo:10042", "100"));
         string output = HostSession.Run(dir, "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/ListInfo/ShopBtn", "wait 0.5",
             "click Canvas/ShopPanel/Board/GoldPage", "click Canvas/ShopPanel/Board/ShopScroll/Content/GoodsItem21/CostBtn", "wait 0.5",
             "show Canvas/GetPropPanel", "click Canvas/GetPropPanel/BG",
@@ -62,7 +39,7 @@ public class MenuJobsTests
     [Fact]
     public void TooFewDiamondsTakeNothingAndTheGiftOfferCancelsAfterAskingOnceMore()
     {
-        string dir = HubSave(("PropDataInfo:10042", "5"));
+        string dir = MenuSave(("PropDataInfo:10042", "5"));
         string output = HostSession.Run(dir, "wait 1", Hub, "wait 1", "click Canvas/CommonPanel/BarInfo/GoldBtn", "wait 0.5",
             "click Canvas/ShopPanel/Board/ShopScroll/Content/GoodsItem21/CostBtn", "wait 0.5", "show Canvas/SkillGiftPanel",
             "click Canvas/SkillGiftPanel/CancelBtn", "show Canvas/TipPanel", "click Canvas/TipPanel/ButtonContain/Cancle", "wait 0.5", "show");
@@ -79,7 +56,7 @@ public class MenuJobsTests
     public void UpgradingARoleCompletesTasksWhoseRewardsAreClaimedOnce()
     {
         const string daily = "Canvas/TaskPanel/Tab/TabChild1_DailyTasks/Viewport/Content/Child1Info0";
-        string dir = HubSave(("PropDataInfo:10041", "5000"), ("DailyNum", "52101*52103*52105*52107*52109*52111*52113*52115"));
+        string dir = MenuSave(("PropDataInfo:10041", "5000"), ("DailyNum", "52101*52103*52105*52107*52109*52111*52113*52115"));
         string output = HostSession.Run(dir, "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/ListInfo/RoleBtn", "wait 1",
             "click Canvas/CharacterPanel/RightButtonPad/GrowUpBtn", "click Canvas/CharacterPanel/BackBtn", "wait 1",
             "click Canvas/RushModPanel/ListInfo/DutyBtn", "wait 1", "show " + daily,
@@ -93,7 +70,7 @@ public class MenuJobsTests
     [Fact]
     public void ANewDayOpensTheSignInWhichGivesTheNextDaysRewardOnce()
     {
-        string dir = HubSave(Yesterday(("DailyRegistration", "257"), ("PropDataInfo:10040", "5")));
+        string dir = MenuSave(Yesterday(("DailyRegistration", "257"), ("PropDataInfo:10040", "5")));
         string output = HostSession.Run(dir, "wait 1", Hub, "wait 1", "click Canvas/DailyPanel/BtnClick", "show Canvas/GetPropPanel",
             "click Canvas/GetPropPanel/BG", "click Canvas/RushModPanel/ListInfo/SignUpBtn", "click Canvas/DailyPanel/BtnClick", "show Canvas/GetPropPanel");
         Assert.Contains("Text \"x10\"", HostSession.Answer(output, 4));
@@ -104,7 +81,7 @@ public class MenuJobsTests
     [Fact]
     public void AfterTheSeventhDayTheSignInStartsOverAndDailyTasksReset()
     {
-        string dir = HubSave(Yesterday(("DailyRegistration", "511"), ("TaskState:52101", "2"), ("TaskCount:52101", "1")));
+        string dir = MenuSave(Yesterday(("DailyRegistration", "511"), ("TaskState:52101", "2"), ("TaskCount:52101", "1")));
         HostSession.Run(dir, "wait 1", Hub, "wait 1", "click Canvas/DailyPanel/BtnClick");
         Assert.Equal(("257", "500"), (Saved(dir, "DailyRegistration"), Saved(dir, "PropDataInfo:10041")));
         Assert.Equal(("0", "0"), (Saved(dir, "TaskState:52101"), Saved(dir, "TaskCount:52101")));
@@ -113,7 +90,7 @@ public class MenuJobsTests
     [Fact]
     public void SettingsAreKeptAndAboutAndSupportOpenAndClose()
     {
-        string dir = HubSave();
+        string dir = MenuSave();
         string output = HostSession.Run(dir, "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/ListInfo/SystemBtn",
             "click Canvas/SettingPanel/ToggleItem1", "click Canvas/SettingPanel/ToggleItem3", "click Canvas/SettingPanel/AboutBtn", "show Canvas/AboutUSPanel",
             "click Canvas/AboutUSPanel/Close", "click Canvas/RushModPanel/ListInfo/ServiceBtn", "show Canvas/TouShuPanel",
@@ -130,7 +107,7 @@ public class MenuJobsTests
     public void AGiftCodeGrantsItsItemsOnceAndAWrongOneIsRefused()
     {
         const string key = "Canvas/SettingPanel/CDkeyPanel/CDkey";
-        string dir = HubSave();
+        string dir = MenuSave();
         string output = HostSession.Run(dir, "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/ListInfo/SystemBtn", "click Canvas/SettingPanel/CDkeyBtn",
             "type " + key + " wrongkey", "click Canvas/SettingPanel/CDkeyPanel/Confirm", "show Canvas/SettingPanel/CDkeyPanel/Title",
             "type " + key + " 4GAS8F79", "click Canvas/SettingPanel/CDkeyPanel/Confirm", "click Canvas/GetPropPanel/BG",
@@ -145,7 +122,7 @@ public class MenuJobsTests
     public void AWonLevelCountsItsRunTowardsTheAchievements()
     {
         const string ctr = "Canvas/GamePanel/PlayerCtr/";
-        string output = HostSession.Run(HubSave(), "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/BeginBtn", "wait 1",
+        string output = HostSession.Run(MenuSave(), "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/BeginBtn", "wait 1",
             "click Canvas/PassSelectPanel/PassScrollView/Content/LevelItem01", "wait 1", "click Canvas/PassInfoPanel/DetailBoard/StartBtn", "wait 3",
             "down " + ctr + "JumpBtn", "up " + ctr + "JumpBtn", "wait 0.3", "down " + ctr + "JumpBtn", "up " + ctr + "JumpBtn", "wait 30",
             "click Canvas/VictoryPanel/CloseBtn", "wait 2", Hub, "wait 1", "click Canvas/RushModPanel/ListInfo/DutyBtn", "wait 1",

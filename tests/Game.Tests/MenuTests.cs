@@ -6,23 +6,10 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static HostSession;
 
 public class MenuTests
 {
-    // A save past the tutorial, signed in today (no guide step or sign-in page gets in the way).
-    static string MenuSave(params (string, string)[] more)
-    {
-        string dir = HostSession.NewSaveDir();
-        var changes = new[] { ("GuideGroup:1", "1"), ("GuideGroup:2", "1"), ("GuideGroup:3", "1"),
-            ("FinishedGuides", string.Join("*", Enumerable.Range(1, 24))),
-            ("LandGameDay", DateTime.Now.DayOfYear.ToString()), ("LandGameYear", DateTime.Now.Year.ToString()) };
-        HostSession.SeedSave(dir, changes.Concat(more).ToArray());
-        return dir;
-    }
-
-    static string Saved(string dir, string element) =>
-        Regex.Match(File.ReadAllText(HostSession.SavePath(dir)), "<" + element + ">(.*?)</" + element + ">").Groups[1].Value;
-
     const string Hub = "click Canvas/MainPanel/RushModeBtn", Levels = "Canvas/PassSelectPanel/PassScrollView/Content/";
     const string Gold = "show Canvas/CommonPanel/BarInfo/GoldBtn/Num", Tip = "show Canvas/TipPanel/Text";
 

@@ -10,29 +10,12 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using Xunit;
+using static HostSession;
 
 public class PlatformTests
 {
     const string Hub = "click Canvas/MainPanel/RushModeBtn";
     const string Tab = "Canvas/ActivityGamePanel/Tab/", Cube = Tab + "ImageList/ActivityCubeZhuanPan/", Code = Tab + "ImageList/ActivityExchange/";
-
-    // A save past the tutorial, landed today (no guide step or sign-in page gets in the way).
-    static string MenuSave(params (string, string)[] more)
-    {
-        string dir = HostSession.NewSaveDir();
-        var changes = new[] { ("GuideGroup:1", "1"), ("GuideGroup:2", "1"), ("GuideGroup:3", "1"),
-            ("FinishedGuides", string.Join("*", Enumerable.Range(1, 24))),
-            ("LandGameDay", DateTime.Now.DayOfYear.ToString()), ("LandGameYear", DateTime.Now.Year.ToString()) };
-        HostSession.SeedSave(dir, changes.Concat(more).ToArray());
-        return dir;
-    }
-
-    static string Saved(string dir, string key)
-    {
-        string[] p = key.Split(':');
-        string v = Regex.Match(File.ReadAllText(HostSession.SavePath(dir)), "<" + p[0] + ">(.*?)</" + p[0] + ">").Groups[1].Value;
-        return p.Length == 1 ? v : Regex.Match(v, "(?:^|\\|)" + p[1] + ":([^|]*)").Groups[1].Value;
-    }
 
     static int Score(string answer) => int.Parse(Regex.Match(answer, "NowScore \"(\\d+)\"").Groups[1].Value);
 
