@@ -75,18 +75,6 @@ public class AudioManager : SystemBase
         item.PlayAudio();
     }
 
-    /// <summary>
-    /// Plays the sound from a point of the scene.
-    /// </summary>
-    public void PlayPosAudio(string audioId, Vector3 position)
-    {
-        PlayAudio(audioId);
-        if (AudioDic.ContainsKey(audioId))
-        {
-            AudioDic[audioId].GetCurAudioTrans().position = position;
-        }
-    }
-
     public float GetAudioTime(string audioId)
     {
         if (AudioDic.ContainsKey(audioId))

@@ -53,7 +53,6 @@ public class BL_Dead : BossLogic
         // 杀掉怪兽
         GameData.Instance.ReachGoal(1005);
 
-        // The battle panel takes the boss's death as a mode bar event (3101, ModeBarInfo).
         PropTotalInfo propInfo = new PropTotalInfo(3101, Vector3.zero, 1, EnumDataDef.GameOtherInfo.ModeBarInfo, 0);
         MonoSingleton<PropManager>.Instance.PropDetailItem(propInfo);
 

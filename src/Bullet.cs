@@ -39,7 +39,7 @@ public class Bullet : MagicHitBoxChecker
         GetComponent<BoxCollider>().enabled = true;
         isopenbox = true;
 
-        //跑起来 (the tween is made by DoMove, which runs after Init; a bullet fired again restarts it)
+        //跑起来 
         if (moveTween != null)
         {
             moveTween.Restart(true);//设置从头开始播放

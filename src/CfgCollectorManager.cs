@@ -42,12 +42,4 @@ public class CfgCollectorManager : SystemBase
     public BossLogicCfgReader<BL_AttackData> pBossLogicAttackCfgReader { get; private set; }
     public BossLogicCfgReader<BL_EnterData> pBossLogicEnterCfgReader { get; private set; }
     public BossLogicCfgReader<BL_DeadData> pBossLogicDeadCfgReader { get; private set; }
-
-    /// <summary>
-    /// The attack table under the name the other ranged-attack logic uses.
-    /// </summary>
-    public BossLogicCfgReader<BL_AttackData> pBossAttackCfgReader
-    {
-        get { return pBossLogicAttackCfgReader; }
-    }
 }

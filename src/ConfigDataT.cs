@@ -4,7 +4,8 @@
  * by the id in the file, in file order. Values go to the public properties of the same name
  * through GameCommand.GetValue; an int property named id takes the key, so tables whose class
  * has no id still load. A value that does not convert is logged and the property keeps its
- * default. Tables are read in the invariant culture, which the game keeps for all its data.
+ * default. The first table loaded (before the save is read) puts the game in the invariant
+ * culture, in which it reads and writes its tables and its save.
  */
 using System;
 using System.Collections.Generic;

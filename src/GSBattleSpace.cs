@@ -3,8 +3,6 @@
  * (PopSwitchGS); it keeps the mode of the run it came from. While active it shows
  * BattleSpacePanel and plays the battle music; leaving it deletes its pages.
  */
-using UnityEngine;
-
 public class GSBattleSpace : GameState
 {
     public GSBattleSpace()

@@ -4,8 +4,6 @@
  * with its endless bars) shows. A battle space switched in over it hides the HUD until the state
  * comes back.
  */
-using UnityEngine;
-
 public class GSEndless : GSGame
 {
     public GSEndless()

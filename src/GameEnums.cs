@@ -182,9 +182,7 @@ public enum EnumMissionState
 public enum GuideGroup
 {
     FirstStart = 1,
-    FirstPass = 1,
     Second = 2,
-    HighScore = 2,
     Third = 3,
     Forth = 4,
 }

@@ -46,7 +46,6 @@ public class ML_3DMove : ML_3DMonsterLogic
         }
     }
 
-    // ObstacleLogic.Injury calls the two-argument OnInjury, so the hit reaction overrides that one.
     protected override void OnInjury(int hpDecrease, float hitBack)
     {
         base.OnInjury(hpDecrease, hitBack);

@@ -52,7 +52,6 @@ public class ML_Move : ObstacleLogic
         mStabState = EStabState.Attack;
     }
 
-    // ObstacleLogic.Injury calls the two-argument OnInjury, so the hit reaction overrides that one.
     protected override void OnInjury(int hpDecrease, float hitBack)
     {
         base.OnInjury(hpDecrease, hitBack);

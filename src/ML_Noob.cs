@@ -49,7 +49,6 @@ public class ML_Noob : ObstacleLogic
         mStabState = EStabState.Attack;
     }
 
-    // ObstacleLogic.Injury calls the two-argument OnInjury, so the hit reaction overrides that one.
     protected override void OnInjury(int hpDecrease, float hitBack)
     {
         base.OnInjury(hpDecrease, hitBack);

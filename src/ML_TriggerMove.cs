@@ -51,7 +51,6 @@ public class ML_TriggerMove : ObstacleLogic
 		mAttachObstacle.SetKinematic(false);
 	}
 
-	// ObstacleLogic.Injury calls the two-argument OnInjury, so the hit reaction overrides that one.
 	protected override void OnInjury(int hpDecrease, float hitBack)
 	{
 		base.OnInjury(hpDecrease, hitBack);

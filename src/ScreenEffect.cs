@@ -7,8 +7,7 @@ public class ScreenEffect
     const float EFFECT_TIME = 1f;
 
     private uint mEffectId;
-    private float mTimeLeft;
-    private bool mPlaying;
+    private Timer mTimer;
     private ScreenEffectRoot mParent;
     private OnEffectFinish mOnFinish;
 
@@ -24,8 +23,7 @@ public class ScreenEffect
 
     public void CreateEffect()
     {
-        mTimeLeft = EFFECT_TIME;
-        mPlaying = true;
+        mTimer = Timer.CreateTimer(EFFECT_TIME, OnTimerFinish);
     }
 
     public void SetParent(ScreenEffectRoot parent)
@@ -40,14 +38,13 @@ public class ScreenEffect
 
     public void Update(float deltaTime)
     {
-        if (!mPlaying)
-            return;
+        if (mTimer != null)
+            mTimer.Update(deltaTime);
+    }
 
-        mTimeLeft -= deltaTime;
-        if (mTimeLeft > 0)
-            return;
-
-        mPlaying = false;
+    private void OnTimerFinish(ParamTable table)
+    {
+        mTimer = null;
         if (mOnFinish != null)
         {
             mOnFinish();
@@ -60,7 +57,7 @@ public class ScreenEffect
 
     public void Release()
     {
-        mPlaying = false;
+        mTimer = null;
         mOnFinish = null;
         mParent = null;
     }

@@ -8,7 +8,6 @@
  */
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using UnityEngine;
 using System.Diagnostics;
@@ -31,8 +30,6 @@ public class SystemConfig
     /// </summary>
     static SystemConfig()
     {
-        // Numbers and dates are written and read back in one culture, whatever the machine's.
-        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         ConfigPath = PlatFormPersistentDataPath + "/config.xml";
     }
     #endregion

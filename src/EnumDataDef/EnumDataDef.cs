@@ -39,11 +39,6 @@ namespace EnumDataDef
         Sound = 1,
     }
 
-    public enum BtnState
-    {
-        ToolBtn = 3002,
-    }
-
     public enum Daily
     {
         One = 0,
@@ -234,10 +229,7 @@ namespace EnumDataDef
     {
         FirstStart = 1,
         FirstPass = 1,
-        Second = 2,
         HighScore = 2,
-        Third = 3,
-        Forth = 4,
     }
 
     public enum OnlineActivity

@@ -2,8 +2,6 @@
  * First jump: the role leaves the ground at the role's first jump speed (RoleData.jumpCountY[1])
  * and runs again when it lands; jumping again in the air is the double jump.
  */
-using UnityEngine;
-
 namespace RoleAniStates
 {
     public class Jump1State : BaseRoleState

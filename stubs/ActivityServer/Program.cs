@@ -10,15 +10,12 @@ public static class ActivityServer
 {
     static readonly Dictionary<string, string> codes = new Dictionary<string, string>();      // exchange code -> "id,count|id,count"
     static readonly HashSet<string> usedCodes = new HashSet<string>();
-    static readonly Dictionary<string, List<int>> awards = new Dictionary<string, List<int>>(); // IMEI -> AwardIDs won
     static readonly Random random = new Random();
     static int[] weights;                                                                     // --weights w1,...,w8: the lottery's weights, else random
 
     public static int Main(string[] args)
     {
         int port = 9448;
-        string env = Environment.GetEnvironmentVariable("ACTIVITY_PORT");
-        if (!string.IsNullOrEmpty(env)) port = int.Parse(env);
         for (int i = 0; i + 1 < args.Length; i++)
             if (args[i] == "--port") port = int.Parse(args[i + 1]);
             else if (args[i] == "--weights") weights = Array.ConvertAll(args[i + 1].Split(','), int.Parse);
@@ -61,7 +58,7 @@ public static class ActivityServer
         Console.Error.WriteLine(req.HttpMethod + " " + req.Url + " " + text);
 
         object answer = null;
-        if (path == "/complain/index.php") answer = Complain(body);
+        if (path == "/complain/index.php") answer = new Dictionary<string, object>(); // the game ignores the answer to a complaint
         else if (path == "/act/award.php")
         {
             switch (act)
@@ -71,8 +68,6 @@ public static class ActivityServer
                 case "getAward": answer = GetAward(body); break;
                 case "exchange": answer = Exchange(body); break;
                 case "getCode": answer = GetCode(body); break;
-                case "clean": answer = Clean(body); break;
-                case "query": answer = Query(body); break;
             }
         }
         HttpListenerResponse res = ctx.Response;
@@ -112,13 +107,6 @@ public static class ActivityServer
         return body.TryGetValue(key, out v) && v != null ? v : string.Empty;
     }
 
-    static List<int> AwardsOf(string imei)
-    {
-        List<int> list;
-        if (!awards.TryGetValue(imei, out list)) awards[imei] = list = new List<int>();
-        return list;
-    }
-
     // The lottery is allowed (ActivityGamePanel forbids it only for UserEnabled == 1); eight weights for the eight prizes.
     static object Click()
     {
@@ -135,7 +123,6 @@ public static class ActivityServer
     {
         int id;
         bool ok = int.TryParse(Get(body, "AwardID"), out id) && id >= 1 && id <= 8;
-        if (ok) AwardsOf(Get(body, "IMEI")).Add(id);
         return new Dictionary<string, object> { ["SaveSuccessful"] = ok };
     }
 
@@ -154,25 +141,5 @@ public static class ActivityServer
         if (code.Length > 0 && codes.TryGetValue(code, out items) && usedCodes.Add(code))
             return new Dictionary<string, object> { ["status"] = "1", ["code"] = items };
         return new Dictionary<string, object> { ["status"] = "0", ["code"] = string.Empty };
-    }
-
-    // Clears the awards recorded for this IMEI and says how many there were (prizes carry no price here).
-    static object Clean(Dictionary<string, string> body)
-    {
-        List<int> list = AwardsOf(Get(body, "IMEI"));
-        int count = list.Count;
-        list.Clear();
-        return new Dictionary<string, object> { ["clean"] = count, ["sumPrice"] = "0" };
-    }
-
-    static object Query(Dictionary<string, string> body)
-    {
-        return new Dictionary<string, object> { ["AwardID"] = AwardsOf(Get(body, "IMEI")) };
-    }
-
-    // The game ignores the answer to a complaint.
-    static object Complain(Dictionary<string, string> body)
-    {
-        return new Dictionary<string, object>();
     }
 }

@@ -31,11 +31,11 @@ public sealed class CommandRunner
         RunFrames(1);
     }
 
-    /// <summary>Runs one command line and writes its answer; returns false once the program ends.</summary>
-    public bool Execute(string line)
+    /// <summary>Runs one command line and writes its answer.</summary>
+    public void Execute(string line)
     {
         line = line.Trim();
-        if (line.Length == 0 || line.StartsWith("#")) return !Ended;
+        if (line.Length == 0) return;
         mOut.WriteLine("> " + line);
         int sp = line.IndexOf(' ');
         string cmd = sp < 0 ? line : line.Substring(0, sp);
@@ -49,7 +49,6 @@ public sealed class CommandRunner
             mOut.WriteLine("error: " + e.Message);
         }
         if (Ended) mOut.WriteLine("the game quit (Application.Quit)");
-        return !Ended;
     }
 
     void Run(string cmd, string arg)
@@ -136,13 +135,12 @@ public sealed class CommandRunner
         if (shows == null)
             shows = go.GetComponentsInChildren<Text>(true).FirstOrDefault(t => t.gameObject != go && t != field.placeholder);
         if (shows != null) shows.text = field.text;
-        field.onEndEdit.Invoke(field.text);
     }
 
     // ---- finding objects
 
     /// <summary>The active, shown object at PATH (names from a root object down).</summary>
-    public static GameObject Find(string path)
+    static GameObject Find(string path)
     {
         string[] names = path.Split('/');
         GameObject found = null;
@@ -181,7 +179,7 @@ public sealed class CommandRunner
 
     /// <summary>Active in the scene and not on a hidden page (the game hides a page by UIBoxBase.Hide, which
     /// keeps it active but clears pIsShow).</summary>
-    public static bool IsShown(GameObject go)
+    static bool IsShown(GameObject go)
     {
         if (!go.activeInHierarchy) return false;
         for (Transform t = go.transform; t != null; t = t.parent)

@@ -10,7 +10,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum AnimatorCullingMode { AlwaysAnimate, CullUpdateTransforms, CullCompletely }
     public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
 
     // A state (Animator) or clip (Animation) as a view gives it.
@@ -19,9 +18,8 @@ namespace UnityEngine
     {
         public string name, next, trigger;
         public float length = 1f;
-        public bool loop;
         [NonSerialized] AnimationClip m_Clip;
-        internal AnimationClip Clip => m_Clip ??= new AnimationClip { name = name, length = length, wrapMode = loop ? WrapMode.Loop : WrapMode.Default };
+        internal AnimationClip Clip => m_Clip ??= new AnimationClip { name = name, length = length };
     }
 
     public class Animator : Behaviour
@@ -33,7 +31,6 @@ namespace UnityEngine
             Player.Reset += s_Live.Clear;
         }
 
-        readonly Dictionary<int, object> m_Params = new Dictionary<int, object>();
         internal List<AnimViewState> states = new List<AnimViewState>();
         internal string defaultState;
         RuntimeAnimatorController m_Controller;
@@ -53,10 +50,7 @@ namespace UnityEngine
             set => m_Controller = value;
         }
         public float speed { get; set; } = 1f;
-        public bool applyRootMotion { get; set; }
-        public AnimatorCullingMode cullingMode { get; set; }
         public AnimatorUpdateMode updateMode { get; set; }
-        public int layerCount => 1;
 
         internal override void EngineEnable() { s_Live.Add(this); Rebind(); }
         internal override void EngineDisable() => s_Live.Remove(this);
@@ -100,38 +94,18 @@ namespace UnityEngine
         }
 
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) => Begin(FindOrAdd(stateName), normalizedTime, false);
-        public void Play(int stateNameHash, int layer = -1, float normalizedTime = float.NegativeInfinity)
-        {
-            var st = Find(stateNameHash);
-            if (st != null) Begin(st, normalizedTime, false); else Debug.LogWarning("Animator.Play: state " + stateNameHash + " could not be found on " + name);
-        }
-        public void CrossFade(string stateName, float transitionDuration, int layer = -1, float normalizedTime = float.NegativeInfinity) => Play(stateName, layer, normalizedTime);
         public void SetTrigger(string name) => SetTrigger(StringToHash(name));
-        // A trigger starts the state the view maps it to (or the state of that name); else it stays set.
+        // A trigger starts the state the view maps it to (or the state of that name).
         public void SetTrigger(int id)
         {
             var st = states.FirstOrDefault(s => s.trigger != null && StringToHash(s.trigger) == id) ?? Find(id);
-            if (st != null) { m_Params.Remove(id); Begin(st, 0f, true); } else m_Params[id] = true;
+            if (st != null) Begin(st, 0f, true);
         }
-        public void ResetTrigger(string name) => ResetTrigger(StringToHash(name));
-        public void ResetTrigger(int id) => m_Params.Remove(id);
-        public void SetBool(string name, bool value) => m_Params[StringToHash(name)] = value;
-        public void SetBool(int id, bool value) => m_Params[id] = value;
-        public bool GetBool(string name) => GetBool(StringToHash(name));
-        public bool GetBool(int id) => m_Params.TryGetValue(id, out var v) && v is bool b && b;
-        public void SetFloat(string name, float value) => m_Params[StringToHash(name)] = value;
-        public void SetFloat(int id, float value) => m_Params[id] = value;
-        public float GetFloat(string name) => GetFloat(StringToHash(name));
-        public float GetFloat(int id) => m_Params.TryGetValue(id, out var v) && v is float f ? f : 0f;
-        public void SetInteger(string name, int value) => m_Params[StringToHash(name)] = value;
-        public void SetInteger(int id, int value) => m_Params[id] = value;
-        public int GetInteger(string name) => m_Params.TryGetValue(StringToHash(name), out var v) && v is int i ? i : 0;
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => m_Cur == null ? default : new AnimatorStateInfo
         {
-            shortNameHash = StringToHash(m_Cur.name), fullPathHash = StringToHash("Base Layer." + m_Cur.name), length = m_Cur.length,
-            normalizedTime = m_Loops + (m_Cur.length > 0 ? m_Time / m_Cur.length : 0f), speed = 1f, loop = m_Cur.next == null
+            shortNameHash = StringToHash(m_Cur.name), fullPathHash = StringToHash("Base Layer." + m_Cur.name),
+            normalizedTime = m_Loops + (m_Cur.length > 0 ? m_Time / m_Cur.length : 0f)
         };
-        public bool IsInTransition(int layerIndex) => false;
         // Back to the default state (the view's defaultState, else its first state).
         public void Rebind()
         {
@@ -146,13 +120,8 @@ namespace UnityEngine
     {
         public int shortNameHash { get; internal set; }
         public int fullPathHash { get; internal set; }
-        public int nameHash => fullPathHash;
         public float normalizedTime { get; internal set; }
-        public float length { get; internal set; }
-        public float speed { get; internal set; }
-        public bool loop { get; internal set; }
         public bool IsName(string name) => Animator.StringToHash(name) == shortNameHash || Animator.StringToHash(name) == fullPathHash;
-        public bool IsTag(string tag) => false;
     }
 
     public class RuntimeAnimatorController : Object
@@ -164,16 +133,12 @@ namespace UnityEngine
     {
         readonly List<AnimationEvent> m_Events = new List<AnimationEvent>();
         public float length { get; set; } = 1f;
-        public float frameRate { get; set; } = 30f;
         public WrapMode wrapMode { get; set; }
-        public bool legacy { get; set; }
-        public AnimationEvent[] events { get => m_Events.ToArray(); set { m_Events.Clear(); m_Events.AddRange(value); } }
         public void AddEvent(AnimationEvent evt) => m_Events.Add(new AnimationEvent
         {
             functionName = evt.functionName, time = evt.time, stringParameter = evt.stringParameter, intParameter = evt.intParameter,
             floatParameter = evt.floatParameter, objectReferenceParameter = evt.objectReferenceParameter, messageOptions = evt.messageOptions
         });
-        public void SampleAnimation(GameObject go, float time) { }
 
         // Sends the events with from < time <= to (from <= time when inclusive) to go, in time order;
         // false if stopped() turns true after one (the handler played something else).

@@ -1,6 +1,6 @@
 // Stands in for Unity's legacy Animation component and AnimationState. Clips come from the view
-// ("states": name, length (1 s by default), loop; "defaultState" is the clip played automatically)
-// or from AddClip; playing states advance in Player.LateFrame (scaled time), loop, clamp or stop by
+// ("states": name, length (1 s by default); "defaultState" is the clip played automatically) or
+// are made on demand; playing states advance in Player.LateFrame (scaled time), loop, clamp or stop by
 // their wrap mode and send their clips' events; PlayQueued clips wait until the others are done.
 using System;
 using System.Collections;
@@ -12,7 +12,6 @@ namespace UnityEngine
     public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8, Clamp = 1 }
     public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
     public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-    public enum AnimationBlendMode { Blend, Additive }
 
     public class Animation : Behaviour, IEnumerable
     {
@@ -41,20 +40,14 @@ namespace UnityEngine
 
         // A name the view doesn't give gets a 1 s clip.
         AnimationState Get(string name, AnimationClip c = null) => States.Find(s => s.name == name && !s.m_Queued) ?? AddState(c ?? new AnimationClip { name = name }, name);
-        public AnimationState this[string name] => Get(name);
         AnimationState AddState(AnimationClip c, string name)
         {
             var s = new AnimationState { clip = c, name = name, wrapMode = c.wrapMode };
             States.Add(s);
             return s;
         }
-        public void AddClip(AnimationClip c, string newName) => AddState(c, newName);
-        public void RemoveClip(string name) => States.RemoveAll(s => s.name == name);
         public AnimationClip GetClip(string name) => Get(name).clip;
-        public int GetClipCount() => States.Count(s => !s.m_Queued);
         public bool Play() => clip != null && Start(Get(clip.name, clip));
-        public bool Play(PlayMode mode) => Play();
-        public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer) => Start(Get(animation));
 
         // Stops the others; a state already playing is not rewound (as Unity does).
         bool Start(AnimationState st)
@@ -80,12 +73,9 @@ namespace UnityEngine
             if (queue == QueueMode.PlayNow || !isPlaying && m_Queue.Count == 0) Begin(q); else m_Queue.Add(q);
             return q;
         }
-        public void CrossFade(string animation, float fadeLength = 0.3f, PlayMode mode = PlayMode.StopSameLayer) => Play(animation, mode);
         public void Stop() => StopExcept(null);
-        public void Stop(string name) => StopExcept(null, name);
         public bool IsPlaying(string name) => States.Exists(s => s.name == name && s.enabled);
         public void Sample() { }
-        public void Rewind() { foreach (var s in States) s.time = 0; }
         public IEnumerator GetEnumerator() => States.ToList().GetEnumerator();
 
         void Tick(float dt)
@@ -124,11 +114,7 @@ namespace UnityEngine
         public bool enabled { get => m_Enabled; set { m_Fresh |= value && !m_Enabled; m_Enabled = value; } }
         public float speed { get; set; } = 1f;
         public float time { get; set; }
-        public float weight { get; set; } = 1f;
         public float length => clip != null ? clip.length : 0f;
-        public float normalizedTime { get => length > 0 ? time / length : 0f; set => time = value * length; }
         public WrapMode wrapMode { get; set; }
-        public int layer { get; set; }
-        public AnimationBlendMode blendMode { get; set; }
     }
 }

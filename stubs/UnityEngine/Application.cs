@@ -12,16 +12,9 @@ namespace UnityEngine
     {
         static string s_LevelName = "";
         public static RuntimePlatform platform => RuntimePlatform.Android;
-        public static bool isPlaying => true;
-        public static bool isEditor => false;
-        public static bool isMobilePlatform => true;
         public static string version => "1.0";
-        public static string productName => "Game";
-        public static string identifier => "com.game";
-        public static string unityVersion => "5.3.4f1";
         public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
         public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
 
         public static string persistentDataPath
         {
@@ -32,52 +25,36 @@ namespace UnityEngine
                 return p.Replace('\\', '/');
             }
         }
-        public static string temporaryCachePath => persistentDataPath;
         // The folder that holds the game's Resources folder.
         public static string dataPath => Path.GetDirectoryName(Resources.Root.TrimEnd('/', '\\')).Replace('\\', '/');
-        public static string streamingAssetsPath => dataPath + "/StreamingAssets";
 
         public static string loadedLevelName => s_LevelName;
-        public static int loadedLevel { get; private set; }
-        public static bool isLoadingLevel => false;
         public static void LoadLevel(string name) => Player.LoadLevel(name);
-        public static void LoadLevel(int index) => Player.LoadLevel(Player.Scenes[index]);
-        public static AsyncOperation LoadLevelAsync(string name) => Player.LoadLevel(name);
-        public static AsyncOperation LoadLevelAsync(int index) => Player.LoadLevel(Player.Scenes[index]);
-        internal static void SetLevel(string name, int index) { s_LevelName = name; loadedLevel = index; Time.LevelLoaded(); }
-        internal static void ResetLevel() { s_LevelName = ""; loadedLevel = 0; targetFrameRate = -1; }
+        internal static void SetLevel(string name) { s_LevelName = name; }
+        internal static void ResetLevel() { s_LevelName = ""; targetFrameRate = -1; }
 
         public static void Quit() => Player.Quit();
-        public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
     }
 
     public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = LandscapeLeft }
-    public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
+    public static class SleepTimeout { public const int SystemSetting = -2; }
 
     public static class Screen
     {
         public static int width { get; private set; } = 1280;
         public static int height { get; private set; } = 720;
-        public static float dpi => 320;
-        public static bool fullScreen { get; set; } = true;
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
         public static bool autorotateToPortrait { get; set; }
         public static bool autorotateToPortraitUpsideDown { get; set; }
         public static bool autorotateToLandscapeLeft { get; set; } = true;
         public static bool autorotateToLandscapeRight { get; set; } = true;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
-        public static void SetResolution(int w, int h, bool full, int preferredRefreshRate) => SetResolution(w, h, full);
     }
 
     public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
     public enum FullScreenMovieScalingMode { None, AspectFit, AspectFill, Fill }
     public static class Handheld
     {
-        public static bool PlayFullScreenMovie(string path) => true;
-        public static bool PlayFullScreenMovie(string path, Color bgColor) => true;
-        public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode) => true;
         public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode, FullScreenMovieScalingMode scalingMode) => true;
-        public static void Vibrate() { }
     }
 }

@@ -1,8 +1,8 @@
-// Stands in for Unity's UnityEngine.Assertions: a failed assertion logs an error, as in a player build.
+// Stands in for Unity's UnityEngine.Assertions, a namespace that a file of the game names and
+// calls nothing in.
 namespace UnityEngine.Assertions
 {
     public static class Assert
     {
-        public static void IsTrue(bool condition, string message = null) { if (!condition) Debug.LogError("Assertion failed: " + message); }
     }
 }

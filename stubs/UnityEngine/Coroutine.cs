@@ -1,6 +1,5 @@
 // Stands in for Unity's coroutine and yield types (Coroutine, WaitForSeconds, WaitForEndOfFrame,
 // WaitForFixedUpdate, CustomYieldInstruction, AsyncOperation). Player.cs runs them.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -42,8 +41,5 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress => isDone ? 1f : 0f;
-        public int priority { get; set; }
-        public bool allowSceneActivation { get; set; } = true;
     }
 }

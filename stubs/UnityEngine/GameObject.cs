@@ -3,7 +3,6 @@
 // component asked of them is added as the missing art would have held it.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -18,10 +17,6 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true, false) { }
-        public GameObject(string name, params Type[] components) : this(name, true, false)
-        {
-            foreach (var t in components) AddComponent(t);
-        }
         internal GameObject(string name, bool inScene, bool lenient)
         {
             m_Name = name ?? ""; m_Lenient = lenient;
@@ -58,8 +53,7 @@ namespace UnityEngine
             if (type == typeof(RectTransform)) { if (!(m_Transform is RectTransform)) Transform.MakeRect(this); return m_Transform; }
             if (type.IsAbstract || !typeof(Component).IsAssignableFrom(type)) throw new ArgumentException("Cannot add component of type " + type);
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (req != null && FindComponent(req) == null) AddComponent(req);
+                if (FindComponent(rc.m_Type0) == null) AddComponent(rc.m_Type0);
             var c = (Component)Activator.CreateInstance(type, true);
             c.m_GameObject = this;
             m_Components.Add(c);
@@ -79,12 +73,9 @@ namespace UnityEngine
             return c;
         }
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-        public Component GetComponent(string type) { var t = Player.FindType(type); return t == null ? null : GetComponent(t); }
         public Component[] GetComponents(Type type) => m_Components.FindAll(c => !c.m_Destroyed && type.IsInstanceOfType(c)).ToArray();
         public T[] GetComponents<T>() => Cast<T>(GetComponents(typeof(T)));
-        public void GetComponents<T>(List<T> result) { result.Clear(); result.AddRange(GetComponents<T>()); }
 
-        public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             if (!includeInactive && !activeInHierarchy) return null;
@@ -95,7 +86,6 @@ namespace UnityEngine
             return null;
         }
         public T GetComponentInChildren<T>() => (T)(object)GetComponentInChildren(typeof(T), false);
-        public T GetComponentInChildren<T>(bool includeInactive) => (T)(object)GetComponentInChildren(typeof(T), includeInactive);
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
         {
             var r = new List<Component>();
@@ -115,7 +105,6 @@ namespace UnityEngine
             return Cast<T>(GetComponentsInChildren(typeof(T), includeInactive));
         }
         public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) { result.Clear(); result.AddRange(GetComponentsInChildren<T>(includeInactive)); }
-        public void GetComponentsInChildren<T>(List<T> result) => GetComponentsInChildren(false, result);
         public Component GetComponentInParent(Type type)
         {
             for (var t = m_Transform; t is not null; t = t.m_Parent)
@@ -127,20 +116,12 @@ namespace UnityEngine
             return null;
         }
         public T GetComponentInParent<T>() => (T)(object)GetComponentInParent(typeof(T));
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            var r = new List<Component>();
-            for (var t = m_Transform; t is not null; t = t.m_Parent)
-                if (includeInactive || t.m_GameObject.activeInHierarchy) r.AddRange(t.m_GameObject.GetComponents(typeof(T)));
-            return Cast<T>(r.ToArray());
-        }
         static T[] Cast<T>(Component[] a) { var r = new T[a.Length]; for (int i = 0; i < a.Length; i++) r[i] = (T)(object)a[i]; return r; }
 
         // ---- messages
         public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver, false);
         public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver, true);
         public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options, false);
-        public void SendMessage(string methodName, object value, SendMessageOptions options) => SendMessage(methodName, value, options, true);
         void SendMessage(string methodName, object value, SendMessageOptions options, bool hasArg)
         {
             if (!activeInHierarchy) return;
@@ -152,11 +133,6 @@ namespace UnityEngine
             if (!activeInHierarchy) return;
             Player.SendMessage(this, methodName, value, value != null);
             foreach (var ch in m_Transform.m_Children.ToArray()) ch.m_GameObject.BroadcastMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-        }
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            for (var t = m_Transform; t is not null; t = t.m_Parent)
-                if (t.m_GameObject.activeInHierarchy) Player.SendMessage(t.m_GameObject, methodName, value, value != null);
         }
 
         // ---- finding
@@ -175,13 +151,10 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
         public static GameObject FindGameObjectWithTag(string tag)
         {
             foreach (var go in Player.s_Objects) if (!go.m_Destroyed && go.m_Tag == tag && go.activeInHierarchy) return go;
             return null;
         }
-        public static GameObject[] FindGameObjectsWithTag(string tag) =>
-            Player.s_Objects.FindAll(go => !go.m_Destroyed && go.m_Tag == tag && go.activeInHierarchy).ToArray();
     }
 }

@@ -21,36 +21,9 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) => s_Now.Contains(key);
         public static bool GetKeyDown(KeyCode key) => s_Now.Contains(key) && !s_Prev.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => !s_Now.Contains(key) && s_Prev.Contains(key);
-        public static bool GetKey(string name) => GetKey(Code(name));
-        public static bool GetKeyDown(string name) => GetKeyDown(Code(name));
-        public static bool GetKeyUp(string name) => GetKeyUp(Code(name));
         public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonUp(int button) => GetKeyUp(KeyCode.Mouse0 + button);
-        public static bool anyKey => s_Now.Count > 0;
         public static bool anyKeyDown { get { foreach (var k in s_Now) if (!s_Prev.Contains(k)) return true; return false; } }
         public static Vector3 mousePosition => s_MousePosition;
-        public static int touchCount => 0;
-        public static bool multiTouchEnabled { get; set; }
-
-        static KeyCode Code(string name)
-        {
-            switch (name)
-            {
-                case "escape": return KeyCode.Escape;
-                case "space": return KeyCode.Space;
-                case "return": case "enter": return KeyCode.Return;
-                case "backspace": return KeyCode.Backspace;
-                case "tab": return KeyCode.Tab;
-                case "up": return KeyCode.UpArrow;
-                case "down": return KeyCode.DownArrow;
-                case "left": return KeyCode.LeftArrow;
-                case "right": return KeyCode.RightArrow;
-            }
-            if (name.Length == 1 && char.IsDigit(name[0])) return KeyCode.Alpha0 + (name[0] - '0');
-            return System.Enum.TryParse(name, true, out KeyCode k) ? k : KeyCode.None;
-        }
     }
 
     public enum KeyCode

@@ -2,8 +2,8 @@
 // axis-aligned box in world space (see PhysicsComponents.cs). Each fixed step sends OnTriggerEnter/
 // Stay/Exit(Collider) to both objects of each overlapping pair where one side is a trigger; a collider
 // that is disabled or destroyed forgets its pairs without Exit. Raycast, RaycastAll and OverlapSphere
-// test the same boxes with layer masks (triggers included unless asked otherwise). Also RaycastHit,
-// Collision, ControllerColliderHit and ContactPoint.
+// test the same boxes with layer masks (triggers included unless asked otherwise). Also RaycastHit
+// and Collision.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,8 +14,7 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public const int DefaultRaycastLayers = -5, AllLayers = -1, IgnoreRaycastLayer = 4;
-        public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
+        public const int DefaultRaycastLayers = -5, AllLayers = -1;
 
         // Tolerance for touching faces (a ray grazing a face, a box resting on another).
         internal const float Skin = 1e-3f;
@@ -83,11 +82,10 @@ namespace UnityEngine
         }
 
         // Slab test of a ray against a box; a box holding the origin is not hit (as in Unity).
-        internal static bool Slab(Bounds box, Vector3 o, Vector3 d, out float t, out Vector3 normal)
+        internal static bool Slab(Bounds box, Vector3 o, Vector3 d, out float t)
         {
             float near = float.NegativeInfinity, far = float.PositiveInfinity;
-            int axis = 0;
-            t = 0; normal = Vector3.zero;
+            t = 0;
             Vector3 lo = box.min, hi = box.max;
             for (int i = 0; i < 3; i++)
             {
@@ -97,12 +95,11 @@ namespace UnityEngine
                     continue;
                 }
                 float t1 = (lo[i] - o[i]) / d[i], t2 = (hi[i] - o[i]) / d[i];
-                if (Math.Min(t1, t2) > near) { near = Math.Min(t1, t2); axis = i; }
+                near = Math.Max(near, Math.Min(t1, t2));
                 far = Math.Min(far, Math.Max(t1, t2));
             }
             if (near > far || near < 0) return false;
             t = near;
-            normal[axis] = d[axis] > 0 ? -1 : 1;
             return true;
         }
 
@@ -112,8 +109,8 @@ namespace UnityEngine
             Vector3 d = direction.normalized;
             if (d == Vector3.zero) return hits.ToArray();
             foreach (var c in Query(layerMask, q))
-                if (Slab(c.bounds, origin, d, out float t, out Vector3 n) && t <= maxDistance)
-                    hits.Add(new RaycastHit { collider = c, distance = t, point = origin + d * t, normal = n });
+                if (Slab(c.bounds, origin, d, out float t) && t <= maxDistance)
+                    hits.Add(new RaycastHit { collider = c, distance = t, point = origin + d * t });
             return hits.OrderBy(h => h.distance).ToArray();
         }
 
@@ -123,8 +120,6 @@ namespace UnityEngine
             hitInfo = hits.Length > 0 ? hits[0] : default;
             return hits.Length > 0;
         }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) =>
-            Raycast(origin, direction, out _, maxDistance, layerMask, q);
 
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) =>
             Query(layerMask, q).Where(c =>
@@ -137,41 +132,12 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point { get; set; }
-        public Vector3 normal { get; set; }
         public float distance { get; set; }
         public Collider collider { get; set; }
         public Transform transform => collider?.transform;
-        public Rigidbody rigidbody => collider?.attachedRigidbody;
-    }
-
-    public struct ContactPoint
-    {
-        public Vector3 point { get; set; }
-        public Vector3 normal { get; set; }
-        public Collider thisCollider { get; set; }
-        public Collider otherCollider { get; set; }
     }
 
     public class Collision
     {
-        public Collider collider { get; set; }
-        public Rigidbody rigidbody => collider?.attachedRigidbody;
-        public GameObject gameObject => collider?.gameObject;
-        public Transform transform => collider?.transform;
-        public Vector3 relativeVelocity { get; set; }
-        public ContactPoint[] contacts { get; set; } = new ContactPoint[0];
-    }
-
-    public class ControllerColliderHit
-    {
-        public CharacterController controller { get; set; }
-        public Collider collider { get; set; }
-        public GameObject gameObject => collider?.gameObject;
-        public Transform transform => collider?.transform;
-        public Rigidbody rigidbody => collider?.attachedRigidbody;
-        public Vector3 point { get; set; }
-        public Vector3 normal { get; set; }
-        public Vector3 moveDirection { get; set; }
-        public float moveLength { get; set; }
     }
 }

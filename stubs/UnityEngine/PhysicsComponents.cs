@@ -1,21 +1,18 @@
-// Stands in for Unity's physics components (Collider, BoxCollider, SphereCollider, CapsuleCollider,
-// MeshCollider, CharacterController, Rigidbody). Every collider is an axis-aligned box in world space
-// (its shape's box under the transform's position, rotation and scale), registered with Physics while
-// enabled on an active scene object. A Rigidbody keeps its values and is not simulated.
+// Stands in for Unity's physics components (Collider, BoxCollider, CharacterController,
+// Rigidbody). Every collider is an axis-aligned box in world space (its shape's box under the
+// transform's position, rotation and scale), registered with Physics while enabled on an active
+// scene object. A Rigidbody keeps its values and is not simulated.
 using System;
 using System.Linq;
 
 namespace UnityEngine
 {
     [Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
-    [Flags] public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
 
     public class Collider : Component
     {
         public bool enabled { get => m_Enabled; set => SetEnabled(value); }
         public bool isTrigger { get; set; }
-        public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
         public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
 
         internal override void EngineEnable() => Physics.Register(this);
@@ -42,44 +39,6 @@ namespace UnityEngine
         public override Bounds bounds => WorldBox(center, size);
     }
 
-    public class SphereCollider : Collider
-    {
-        public Vector3 center { get; set; }
-        public float radius { get; set; } = 0.5f;
-        public override Bounds bounds
-        {
-            get
-            {
-                Vector3 s = transform.lossyScale;
-                return new Bounds(transform.TransformPoint(center), Vector3.one * (2 * radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)))));
-            }
-        }
-    }
-
-    public class CapsuleCollider : Collider
-    {
-        public Vector3 center { get; set; }
-        public float radius { get; set; } = 0.5f;
-        public float height { get; set; } = 2f;
-        public int direction { get; set; } = 1;
-        public override Bounds bounds
-        {
-            get
-            {
-                Vector3 size = Vector3.one * (2 * radius);
-                size[direction] = Math.Max(height, 2 * radius);
-                return WorldBox(center, size);
-            }
-        }
-    }
-
-    public class MeshCollider : Collider
-    {
-        public Mesh sharedMesh { get; set; }
-        public bool convex { get; set; }
-        public override Bounds bounds => sharedMesh != null ? WorldBox(sharedMesh.bounds.center, sharedMesh.bounds.size) : base.bounds;
-    }
-
     // Moves by boxes: each Move goes along y, then x, then z, and stops at the face of any
     // non-trigger collider outside its own hierarchy (a collider it already overlaps doesn't hold it).
     // Sideways, a ledge no higher than stepOffset above its feet is climbed while it stands.
@@ -88,13 +47,10 @@ namespace UnityEngine
         public Vector3 center { get; set; }
         public float radius { get; set; } = 0.5f;
         public float height { get; set; } = 2f;
-        public float slopeLimit { get; set; } = 45f;
         public float stepOffset { get; set; } = 0.3f;
-        public float skinWidth { get; set; } = 0.08f;
         public bool detectCollisions { get; set; } = true;
         public bool isGrounded { get; protected set; }
         public Vector3 velocity { get; protected set; }
-        public CollisionFlags collisionFlags { get; protected set; }
         public override Bounds bounds => WorldBox(center, new Vector3(2 * radius, Math.Max(height, 2 * radius), 2 * radius));
 
         static bool Across(Bounds a, Bounds b, int axis) => a.min[axis] < b.max[axis] - Physics.Skin && a.max[axis] > b.min[axis] + Physics.Skin;
@@ -132,34 +88,12 @@ namespace UnityEngine
             t.position = pos;
             isGrounded = (flags & CollisionFlags.Below) != 0;
             velocity = Time.deltaTime > 0 ? (pos - start) / Time.deltaTime : Vector3.zero;
-            return collisionFlags = flags;
+            return flags;
         }
-        public bool SimpleMove(Vector3 speed) { Move(speed * Time.deltaTime); return isGrounded; }
     }
 
     public class Rigidbody : Component
     {
-        public Vector3 velocity { get; set; }
-        public Vector3 angularVelocity { get; set; }
-        public float mass { get; set; } = 1f;
-        public float drag { get; set; }
-        public float angularDrag { get; set; } = 0.05f;
-        public bool useGravity { get; set; } = true;
         public bool isKinematic { get; set; }
-        public bool detectCollisions { get; set; } = true;
-        public RigidbodyConstraints constraints { get; set; }
-        public Vector3 position { get => transform.position; set => transform.position = value; }
-        public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
-        public void MovePosition(Vector3 p) => position = p;
-        public void MoveRotation(Quaternion r) => rotation = r;
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
-        {
-            float dt = mode == ForceMode.Force || mode == ForceMode.Acceleration ? Time.fixedDeltaTime : 1f;
-            float m = mode == ForceMode.Force || mode == ForceMode.Impulse ? mass : 1f;
-            velocity += force * (dt / m);
-        }
-        public void Sleep() { }
-        public void WakeUp() { }
-        public bool IsSleeping() => false;
     }
 }

@@ -1,7 +1,7 @@
 // Stands in for the Unity player loop: the scene's objects, the lifecycle messages by name
 // (Awake, OnEnable, Start, Update, FixedUpdate, LateUpdate, OnDisable, OnDestroy...), coroutines,
-// Invoke, Destroy at the end of the frame and level loads. The host drives it (see
-// /tmp/team/engine-api.md): Start, RunFrame/RunSeconds, input, QuitRequested, RootObjects.
+// Invoke, Destroy at the end of the frame and level loads. The host drives it: Start, RunFrame,
+// input, QuitRequested, RootObjects.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -33,9 +33,7 @@ namespace UnityEngine
         /// <summary>True once Application.Quit was called.</summary>
         public static bool QuitRequested { get; private set; }
         /// <summary>Scene names in build order: a level's index is its place here (names are added as they load).</summary>
-        public static readonly List<string> Scenes = new List<string>();
-        /// <summary>Exceptions thrown by the game's messages, coroutines and invokes (each is also logged).</summary>
-        public static readonly List<Exception> Errors = new List<Exception>();
+        static readonly List<string> Scenes = new List<string>();
         /// <summary>Number of WWW requests not finished yet.</summary>
         public static int RequestsInFlight => WWW.s_InFlight;
 
@@ -44,7 +42,7 @@ namespace UnityEngine
         {
             foreach (var go in s_Objects) { go.m_Destroyed = true; go.m_InScene = false; }
             s_Objects.Clear(); s_Behaviours.Clear(); s_ToStart.Clear(); s_Routines.Clear(); s_Invokes.Clear();
-            s_Destroys.Clear(); s_LoadOps.Clear(); s_PendingLevel = null; Errors.Clear();
+            s_Destroys.Clear(); s_LoadOps.Clear(); s_PendingLevel = null;
             QuitRequested = false;
             Time.ResetClock(); Input.Clear(); Random.InitState(1); Resources.ClearCache(); Application.ResetLevel();
             Reset?.Invoke();
@@ -53,16 +51,9 @@ namespace UnityEngine
         /// <summary>The objects without a parent, in creation order.</summary>
         public static GameObject[] RootObjects => s_Objects.Where(g => !g.m_Destroyed && g.m_Transform.m_Parent is null).ToArray();
 
-        public static void RunSeconds(float seconds)
-        {
-            int n = Math.Max(1, (int)Math.Ceiling(seconds / FrameTime - 1e-4));
-            for (int i = 0; i < n && !QuitRequested; i++) RunFrame();
-        }
-
         public static void PressKey(KeyCode key) => Input.s_Tap.Add(key);
         public static void HoldKey(KeyCode key, bool held) { if (held) Input.s_Hold.Add(key); else Input.s_Hold.Remove(key); }
         public static void SetMouseButton(int button, bool held) => HoldKey(KeyCode.Mouse0 + button, held);
-        public static void ClickMouse(int button) => PressKey(KeyCode.Mouse0 + button);
         public static Vector3 MousePosition { get => Input.s_MousePosition; set => Input.s_MousePosition = value; }
 
         public static void RunFrame()
@@ -132,7 +123,7 @@ namespace UnityEngine
         }
 
         /// <summary>Calls the method named <paramref name="name"/> on a component, with or without one argument;
-        /// an exception it throws is logged and kept in Errors.</summary>
+        /// an exception it throws is logged.</summary>
         public static object Call(Component c, string name, object arg, bool hasArg, out bool found)
         {
             MethodInfo pick = null;
@@ -158,11 +149,7 @@ namespace UnityEngine
             return any;
         }
 
-        internal static void LogException(Exception e)
-        {
-            Errors.Add(e);
-            Debug.LogException(e);
-        }
+        internal static void LogException(Exception e) => Debug.LogException(e);
 
         // ---- lifecycle
         internal static void Register(GameObject go) { go.m_InScene = true; s_Objects.Add(go); }
@@ -313,7 +300,7 @@ namespace UnityEngine
             foreach (var go in RootObjects) if (!go.m_KeepOnLoad) DestroyNow(go);
             if (!Scenes.Contains(name)) Scenes.Add(name);
             int level = Scenes.IndexOf(name);
-            Application.SetLevel(name, level);
+            Application.SetLevel(name);
             foreach (var op in s_LoadOps) op.isDone = true;
             s_LoadOps.Clear();
             foreach (var go in s_Objects.ToArray())

@@ -4,7 +4,7 @@ namespace UnityEngine
 {
     public static class GL
     {
-        public const int TRIANGLES = 4, TRIANGLE_STRIP = 5, QUADS = 7, LINES = 1;
+        public const int QUADS = 7;
         public static void PushMatrix() { }
         public static void PopMatrix() { }
         public static void LoadOrtho() { }
@@ -17,8 +17,5 @@ namespace UnityEngine
     public static class RenderSettings
     {
         public static Material skybox { get; set; }
-        public static bool fog { get; set; }
-        public static Color fogColor { get; set; } = Color.gray;
-        public static Color ambientLight { get; set; } = new Color(0.2f, 0.2f, 0.2f, 1);
     }
 }

@@ -1,9 +1,9 @@
 // Stands in for Unity's UnityEngine.Resources and TextAsset. The game's Resources folder is
-// Resources/ beside the running assemblies, or the folder GAME_RESOURCES names. path + .xml/.csv/
-// .txt/.json (or a path with its extension) gives a TextAsset; path + .prefab.json gives a GameObject
-// built from that view (see /tmp/team/engine-api.md); anything else gives a blank placeholder of the
-// asked type. Objects loaded here are assets (outside the scene, no messages) and lenient: Find of a
-// missing child makes it, GetComponent of a missing concrete component adds it.
+// Resources/ beside the running assemblies. path + .xml/.csv/.txt/.json (or a path with its
+// extension) gives a TextAsset; path + .prefab.json gives a GameObject built from that view;
+// anything else gives a blank placeholder of the asked type. Objects loaded here are assets
+// (outside the scene, no messages) and lenient: Find of a missing child makes it, GetComponent of
+// a missing concrete component adds it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,7 +20,6 @@ namespace UnityEngine
         public TextAsset() : this("") { }
         public TextAsset(string text) { m_Bytes = System.Text.Encoding.UTF8.GetBytes(text); }
         internal TextAsset(byte[] bytes, string name) { m_Bytes = bytes; m_Name = name; }
-        public byte[] bytes => m_Bytes;
         public string text
         {
             get
@@ -37,14 +36,7 @@ namespace UnityEngine
         static readonly string[] s_TextExtensions = { ".xml", ".csv", ".txt", ".json", ".bytes" };
         static readonly Dictionary<(string, Type), Object> s_Cache = new Dictionary<(string, Type), Object>();
 
-        public static string Root
-        {
-            get
-            {
-                string e = Environment.GetEnvironmentVariable("GAME_RESOURCES");
-                return Path.GetFullPath(!string.IsNullOrEmpty(e) ? e : Path.Combine(AppContext.BaseDirectory, "Resources"));
-            }
-        }
+        public static string Root => Path.Combine(AppContext.BaseDirectory, "Resources");
         internal static void ClearCache() => s_Cache.Clear();
 
         public static Object Load(string path) => Load(path, typeof(Object));
@@ -93,24 +85,10 @@ namespace UnityEngine
             o.name = name;
             return o;
         }
-
-        public static T[] LoadAll<T>(string path) where T : Object => LoadAll(path, typeof(T)).Cast<T>().ToArray();
-        public static Object[] LoadAll(string path) => LoadAll(path, typeof(Object));
-        // Every loadable file in the folder (views and text files); art has no files, so none of it.
-        public static Object[] LoadAll(string path, Type type)
-        {
-            string dir = Path.Combine(Root, path ?? "");
-            if (!Directory.Exists(dir)) return new Object[0];
-            return Directory.GetFiles(dir).Select(f => Path.GetFileName(f)).Where(f => f.EndsWith(".prefab.json") || s_TextExtensions.Contains(Path.GetExtension(f)))
-                .Select(f => f.EndsWith(".prefab.json") ? f.Substring(0, f.Length - 12) : Path.GetFileNameWithoutExtension(f)).Distinct()
-                .Select(n => Load((path ?? "").TrimEnd('/') + "/" + n, type)).Where(o => o != null && type.IsInstanceOfType(o)).ToArray();
-        }
-        public static void UnloadAsset(Object assetToUnload) { }
-        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true };
     }
 
     // Builds GameObjects from view files (JSON): {"name", "tag", "layer", "active", "position",
-    // "rotation", "scale", "components": [{"type", ...members}], "children": [...]}.
+    // "components": [{"type", ...members}], "children": [...]}.
     internal static class Views
     {
         const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
@@ -134,10 +112,7 @@ namespace UnityEngine
             if (Str(e, "tag") is string tag) go.tag = tag;
             if (e.TryGetProperty("layer", out var layer)) go.layer = layer.ValueKind == JsonValueKind.String ? LayerMask.NameToLayer(layer.GetString()) : layer.GetInt32();
             if (e.TryGetProperty("active", out var active)) go.m_ActiveSelf = active.GetBoolean();
-            var t = go.m_Transform;
-            if (e.TryGetProperty("position", out var pos)) t.m_LocalPosition = (Vector3)Convert(pos, typeof(Vector3), null);
-            if (e.TryGetProperty("rotation", out var rot)) t.m_LocalRotation = (Quaternion)Convert(rot, typeof(Quaternion), null);
-            if (e.TryGetProperty("scale", out var scale)) t.m_LocalScale = (Vector3)Convert(scale, typeof(Vector3), null);
+            if (e.TryGetProperty("position", out var pos)) go.m_Transform.m_LocalPosition = (Vector3)Convert(pos, typeof(Vector3), null);
             if (e.TryGetProperty("components", out var comps))
                 foreach (var ce in comps.EnumerateArray())
                 {
@@ -172,7 +147,7 @@ namespace UnityEngine
             if (type.IsEnum) return v.ValueKind == JsonValueKind.String ? Enum.Parse(type, v.GetString()) : Enum.ToObject(type, v.GetInt64());
             if (type == typeof(string)) return v.ValueKind == JsonValueKind.String ? v.GetString() : v.GetRawText();
             if (type == typeof(bool)) return v.GetBoolean();
-            if (type.IsPrimitive || type == typeof(decimal)) return System.Convert.ChangeType(v.GetDouble(), type);
+            if (type.IsPrimitive) return System.Convert.ChangeType(v.GetDouble(), type);
             if (typeof(Object).IsAssignableFrom(type))
             {
                 string path = v.GetString();
@@ -186,11 +161,6 @@ namespace UnityEngine
                 float N(int i) => n != null && i < n.Length ? n[i] : 0;
                 if (type == typeof(Vector2)) return new Vector2(N(0), N(1));
                 if (type == typeof(Vector3)) return new Vector3(N(0), N(1), N(2));
-                if (type == typeof(Vector4)) return new Vector4(N(0), N(1), N(2), N(3));
-                if (type == typeof(Quaternion)) return n != null && n.Length == 4 ? new Quaternion(N(0), N(1), N(2), N(3)) : Quaternion.Euler(N(0), N(1), N(2));
-                if (type == typeof(Color)) return new Color(N(0), N(1), N(2), n != null && n.Length > 3 ? N(3) : 1);
-                if (type == typeof(Color32)) return new Color32((byte)N(0), (byte)N(1), (byte)N(2), (byte)(n != null && n.Length > 3 ? N(3) : 255));
-                if (type == typeof(Rect)) return new Rect(N(0), N(1), N(2), N(3));
                 Type elem = type.IsArray ? type.GetElementType() : type.IsGenericType ? type.GetGenericArguments()[0] : null;
                 if (elem != null)
                 {

@@ -5,17 +5,14 @@ namespace UnityEngine
     public static class Time
     {
         static double s_Time, s_FixedTime, s_Unscaled;
-        static float s_Delta, s_TimeScale = 1f, s_LevelStart;
+        static float s_Delta, s_TimeScale = 1f;
         internal static bool s_InFixed;
 
         public static float time => s_InFixed ? (float)s_FixedTime : (float)s_Time;
-        public static float fixedTime => (float)s_FixedTime;
         public static float deltaTime => s_InFixed ? fixedDeltaTime : s_Delta;
-        public static float smoothDeltaTime => deltaTime;
         public static float unscaledTime => (float)s_Unscaled;
         public static float unscaledDeltaTime => Player.FrameTime;
         public static float realtimeSinceStartup => (float)s_Unscaled;
-        public static float timeSinceLevelLoad => time - s_LevelStart;
         public static int frameCount { get; private set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float maximumDeltaTime { get; set; } = 1f / 3f;
@@ -23,7 +20,7 @@ namespace UnityEngine
 
         internal static void ResetClock()
         {
-            s_Time = s_FixedTime = s_Unscaled = 0; s_Delta = 0; s_TimeScale = 1; s_LevelStart = 0; s_InFixed = false;
+            s_Time = s_FixedTime = s_Unscaled = 0; s_Delta = 0; s_TimeScale = 1; s_InFixed = false;
             frameCount = 0; fixedDeltaTime = 0.02f;
         }
         internal static void BeginFrame()
@@ -42,6 +39,5 @@ namespace UnityEngine
             s_InFixed = true;
             return true;
         }
-        internal static void LevelLoaded() { s_LevelStart = (float)s_Time; }
     }
 }

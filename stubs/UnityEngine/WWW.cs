@@ -16,10 +16,8 @@ namespace UnityEngine
         byte[] m_Bytes = new byte[0];
         string m_Error;
 
-        public WWW(string url) : this(url, null, null) { }
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
-            this.url = url;
             Interlocked.Increment(ref s_InFlight);
             m_Task = Fetch(url, postData, headers);
         }
@@ -43,26 +41,16 @@ namespace UnityEngine
                     }
                 using var resp = await s_Client.SendAsync(req).ConfigureAwait(false);
                 m_Bytes = await resp.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-                var h = new Dictionary<string, string> { ["STATUS"] = "HTTP/1.1 " + (int)resp.StatusCode + " " + resp.ReasonPhrase };
-                foreach (var kv in resp.Headers) h[kv.Key.ToUpperInvariant()] = string.Join(", ", kv.Value);
-                foreach (var kv in resp.Content.Headers) h[kv.Key.ToUpperInvariant()] = string.Join(", ", kv.Value);
-                responseHeaders = h;
                 if (!resp.IsSuccessStatusCode) m_Error = (int)resp.StatusCode + " " + resp.ReasonPhrase;
             }
             catch (Exception e) { m_Error = e.GetBaseException().Message; }
             finally { Interlocked.Decrement(ref s_InFlight); }
         }
 
-        public string url { get; }
         public bool isDone => m_Task.IsCompleted;
-        public float progress => isDone ? 1f : 0f;
         public string error => isDone ? m_Error : null;
-        public byte[] bytes => isDone ? m_Bytes : new byte[0];
         public string text => isDone ? System.Text.Encoding.UTF8.GetString(m_Bytes) : "";
-        public Dictionary<string, string> responseHeaders { get; private set; } = new Dictionary<string, string>();
         public override bool keepWaiting => !isDone;
         public void Dispose() { }
-        public static string EscapeURL(string s) => Uri.EscapeDataString(s);
-        public static string UnEscapeURL(string s) => Uri.UnescapeDataString(s);
     }
 }

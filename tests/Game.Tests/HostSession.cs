@@ -9,6 +9,9 @@ using System.Text.RegularExpressions;
 
 public static class HostSession
 {
+    /// <summary>The main menu's way into the hub (RushModPanel).</summary>
+    public const string Hub = "click Canvas/MainPanel/RushModeBtn";
+
     /// <summary>A new empty save folder.</summary>
     public static string NewSaveDir()
     {

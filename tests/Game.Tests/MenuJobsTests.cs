@@ -1,15 +1,11 @@
 // The hub's menus through the host: the shop and its currency checks, the gift offer's cancel path,
 // tasks, the daily sign-in and the settings (toggles, gift codes, about, support).
 using System;
-using System.IO;
-using System.Text.RegularExpressions;
 using Xunit;
 using static HostSession;
 
 public class MenuJobsTests
 {
-    const string Hub = "click Canvas/MainPanel/RushModeBtn";
-
     static (string, string)[] Yesterday(params (string, string)[] more)
     {
         DateTime y = DateTime.Now.AddDays(-1);

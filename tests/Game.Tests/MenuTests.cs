@@ -4,13 +4,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Xunit;
 using static HostSession;
 
 public class MenuTests
 {
-    const string Hub = "click Canvas/MainPanel/RushModeBtn", Levels = "Canvas/PassSelectPanel/PassScrollView/Content/";
+    const string Levels = "Canvas/PassSelectPanel/PassScrollView/Content/";
     const string Gold = "show Canvas/CommonPanel/BarInfo/GoldBtn/Num", Tip = "show Canvas/TipPanel/Text";
 
     [Fact]

@@ -14,7 +14,6 @@ using static HostSession;
 
 public class PlatformTests
 {
-    const string Hub = "click Canvas/MainPanel/RushModeBtn";
     const string Tab = "Canvas/ActivityGamePanel/Tab/", Cube = Tab + "ImageList/ActivityCubeZhuanPan/", Code = Tab + "ImageList/ActivityExchange/";
 
     static int Score(string answer) => int.Parse(Regex.Match(answer, "NowScore \"(\\d+)\"").Groups[1].Value);

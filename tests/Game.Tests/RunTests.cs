@@ -22,14 +22,14 @@ public class RunTests
     static string[] Level(int pass, params string[] then)
     {
         string item = (pass % 5 == 0 ? "LevelBossItem" : "LevelItem") + pass.ToString("00");
-        return new[] { "wait 1", "click Canvas/MainPanel/RushModeBtn", "wait 1", "click Canvas/RushModPanel/BeginBtn", "wait 1",
+        return new[] { "wait 1", HostSession.Hub, "wait 1", "click Canvas/RushModPanel/BeginBtn", "wait 1",
             "click Canvas/PassSelectPanel/PassScrollView/Content/" + item, "wait 1", "click Canvas/PassInfoPanel/DetailBoard/StartBtn", "wait 1" }
             .Concat(then).ToArray();
     }
 
     static string[] Endless(params string[] then)
     {
-        return new[] { "wait 1", "click Canvas/MainPanel/RushModeBtn", "wait 1", "click Canvas/RushModPanel/EndlessModeBtn", "wait 1",
+        return new[] { "wait 1", HostSession.Hub, "wait 1", "click Canvas/RushModPanel/EndlessModeBtn", "wait 1",
             "click Canvas/EndlessPanel/StartBtn", "wait 1" }.Concat(then).ToArray();
     }
 

@@ -3,20 +3,10 @@
 using System;
 using System.Globalization;
 using Xunit;
+using static HostSession;
 
 public class StartTests
 {
-    static string MenuSave(params (string, string)[] more)
-    {
-        string dir = HostSession.NewSaveDir();
-        var changes = new (string, string)[more.Length + 2];
-        changes[0] = ("GuideGroup:1", "1");
-        changes[1] = ("GuideGroup:2", "1");
-        more.CopyTo(changes, 2);
-        HostSession.SeedSave(dir, changes);
-        return dir;
-    }
-
     [Fact]
     public void FreshSaveStartsTheTutorialsFirstLevel()
     {
@@ -30,7 +20,7 @@ public class StartTests
     public void RushModeShowsTheSavedGoldDiamondsAndEnergy()
     {
         string dir = MenuSave(("PropDataInfo:10041", "1234"), ("PropDataInfo:10042", "56"), ("PropDataInfo:10040", "21"));
-        string output = HostSession.Run(dir, "wait 1", "show", "click Canvas/MainPanel/RushModeBtn", "wait 1", "show",
+        string output = HostSession.Run(dir, "wait 1", "show", Hub, "wait 1", "show",
             "show Canvas/CommonPanel/BarInfo/GoldBtn/Num", "show Canvas/CommonPanel/BarInfo/DiamondBtn/Num", "show Canvas/CommonPanel/BarInfo/EnergyBtn/Num");
         Assert.Contains("\n  MainPanel\n", HostSession.Answer(output, 1));
         Assert.Contains("\n  RushModPanel\n", HostSession.Answer(output, 4));
@@ -53,7 +43,7 @@ public class StartTests
     {
         string since = DateTime.Now.AddMinutes(-11).ToString(CultureInfo.InvariantCulture);
         string dir = MenuSave(("PropDataInfo:10040", "12"), ("EngeryTime", since));
-        string output = HostSession.Run(dir, "wait 1", "click Canvas/MainPanel/RushModeBtn", "wait 1", "show Canvas/CommonPanel/BarInfo/EnergyBtn/Num");
+        string output = HostSession.Run(dir, "wait 1", Hub, "wait 1", "show Canvas/CommonPanel/BarInfo/EnergyBtn/Num");
         Assert.StartsWith("Num \"14\"\n", HostSession.Answer(output, 3));
     }
 }

@@ -28,12 +28,6 @@ namespace UnityEngine.EventSystems
     public class EventSystem : UIBehaviour
     {
         public static EventSystem current { get; set; }
-        public GameObject currentSelectedGameObject { get; private set; }
-        public bool sendNavigationEvents { get; set; } = true;
-        public int pixelDragThreshold { get; set; } = 5;
-        public void SetSelectedGameObject(GameObject selected) => currentSelectedGameObject = selected;
-        public bool IsPointerOverGameObject() => false;
-        public bool IsPointerOverGameObject(int pointerId) => false;
         protected override void OnEnable() { current = this; }
 
         // The object the pointer went down on, per button, and the event data of that press.
@@ -43,9 +37,7 @@ namespace UnityEngine.EventSystems
         /// that took it (or else the click handler) becomes the pressed one.</summary>
         public static void PointerDown(GameObject go, PointerEventData.InputButton button = PointerEventData.InputButton.Left)
         {
-            var data = new PointerEventData(current) { button = button, pointerEnter = go, eligibleForClick = true, clickTime = Time.unscaledTime, clickCount = 1 };
-            data.position = data.pressPosition = Position(go);
-            data.rawPointerPress = go;
+            var data = new PointerEventData(current) { button = button, eligibleForClick = true };
             data.pointerPress = Send<IPointerDownHandler>(go, data, (h, d) => h.OnPointerDown(d)) ?? Handler<IPointerClickHandler>(go);
             s_Presses[button] = data;
         }
@@ -55,8 +47,6 @@ namespace UnityEngine.EventSystems
         {
             if (!s_Presses.TryGetValue(button, out var data)) data = new PointerEventData(current) { button = button, pointerPress = Handler<IPointerUpHandler>(go) };
             s_Presses.Remove(button);
-            data.pointerEnter = go;
-            data.position = Position(go);
             if (data.pointerPress != null) Send<IPointerUpHandler>(data.pointerPress, data, (h, d) => h.OnPointerUp(d));
             s_Last = data;
         }
@@ -67,14 +57,10 @@ namespace UnityEngine.EventSystems
         {
             var data = s_Last != null && s_Last.button == button ? s_Last : new PointerEventData(current) { button = button, pointerPress = Handler<IPointerClickHandler>(go), eligibleForClick = true };
             s_Last = null;
-            data.pointerEnter = go;
-            data.position = Position(go);
             var target = Handler<IPointerClickHandler>(go);
             if (target != null && target == data.pointerPress && data.eligibleForClick) Send<IPointerClickHandler>(target, data, (h, d) => h.OnPointerClick(d));
         }
         static PointerEventData s_Last;
-
-        static Vector2 Position(GameObject go) => new Vector2(go.transform.position.x, go.transform.position.y);
 
         // The object itself or its nearest ancestor with an active, enabled handler of type T.
         static GameObject Handler<T>(GameObject go)
@@ -101,36 +87,19 @@ namespace UnityEngine.EventSystems
 
     public abstract class AbstractEventData
     {
-        protected bool m_Used;
-        public virtual bool used => m_Used;
-        public virtual void Use() => m_Used = true;
-        public virtual void Reset() => m_Used = false;
     }
 
     public class BaseEventData : AbstractEventData
     {
-        public BaseEventData(EventSystem eventSystem) { currentInputModule = eventSystem; }
-        internal EventSystem currentInputModule { get; }
-        public GameObject selectedObject { get; set; }
+        public BaseEventData(EventSystem eventSystem) { }
     }
 
     public class PointerEventData : BaseEventData
     {
         public enum InputButton { Left, Right, Middle }
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-        public int pointerId { get; set; } = -1;
-        public Vector2 position { get; set; }
-        public Vector2 delta { get; set; }
-        public Vector2 pressPosition { get; set; }
-        public float clickTime { get; set; }
-        public int clickCount { get; set; }
         public bool eligibleForClick { get; set; }
         public InputButton button { get; set; }
-        public GameObject pointerEnter { get; set; }
         public GameObject pointerPress { get; set; }
-        public GameObject rawPointerPress { get; set; }
-        public GameObject pointerDrag { get; set; }
-        public bool dragging { get; set; }
-        public List<GameObject> hovered { get; } = new List<GameObject>();
     }
 }
