@@ -1,8 +1,9 @@
 /*
  * The boss battle of a boss level (PassData.BattleSpaceId). The gate at the end of the level
  * switches the run into the battle space (GSBattleSpace), which builds the battle course on from
- * there (LevelConfig row 100 + boss id), with the finish at its end, and brings in the boss. When
- * the boss is dead the run goes on in the level's state, to the finish.
+ * there (LevelConfig row 100 + boss id) and brings in the boss. While the boss lives the course
+ * goes on and there is no finish; when it is dead the finish stands at the course's end and the
+ * run goes on in the level's state, to the finish.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -16,6 +17,8 @@ public class CreateBattleSpaceManager : SingletonNoMono<CreateBattleSpaceManager
     private const float RETURN_DELAY = 3f;
 
     private List<Section> mSectionList = new List<Section>();
+    private List<string> mCourseIds;
+    private bool mBossDead;
 
     /// <summary>
     /// The end of the battle course, from where it starts (x is its length).
@@ -44,12 +47,26 @@ public class CreateBattleSpaceManager : SingletonNoMono<CreateBattleSpaceManager
         GameData.Instance.BattleStartX = start.x;
 
         mSectionList.Clear();
-        Vector3 end = CreateSectionManager.CreateSections(SECTION_DEFINE, LevelConfig.Instance.GetSectionIDList(BATTLE_LEVEL_BASE + bossId), start, mSectionList);
+        mBossDead = false;
+        mCourseIds = LevelConfig.Instance.GetSectionIDList(BATTLE_LEVEL_BASE + bossId);
+        Vector3 end = CreateSectionManager.CreateSections(SECTION_DEFINE, mCourseIds, start, mSectionList);
         pEndPoint = end - start;
-        CreateSectionManager.PlaceEnd(CreateSectionManager.FINISH_PATH, end);
 
         MonoSingleton<PropManager>.Instance.RegisterNotify(this);
         GameInterface.Instance.StartCoroutine(BossEnter(bossId));
+    }
+
+    /// <summary>
+    /// While the boss lives, the role reaching the middle of the last section (its enter
+    /// collider col) lays the course's sections once more after it.
+    /// </summary>
+    public void CheckCourse(Transform col)
+    {
+        Section last = mSectionList[mSectionList.Count - 1];
+        if (!mBossDead && col == last.mEnterCollider)
+        {
+            CreateSectionManager.CreateSections(SECTION_DEFINE, mCourseIds, last.mEndPosition.position, mSectionList);
+        }
     }
 
     IEnumerator BossEnter(int bossId)
@@ -69,7 +86,8 @@ public class CreateBattleSpaceManager : SingletonNoMono<CreateBattleSpaceManager
     }
 
     /// <summary>
-    /// The boss's death (3101) counts the kill; a little later the run goes back to its state.
+    /// The boss's death (3101) counts the kill and puts the finish at the course's end; a little
+    /// later the run goes back to its state.
     /// </summary>
     public void PropDetailInfo(PropTotalInfo val)
     {
@@ -77,6 +95,8 @@ public class CreateBattleSpaceManager : SingletonNoMono<CreateBattleSpaceManager
         {
             MonoSingleton<PropManager>.Instance.UnRegisterNotify(this);
             GameData.Instance.KillBossNum++;
+            mBossDead = true;
+            CreateSectionManager.PlaceEnd(CreateSectionManager.FINISH_PATH, mSectionList[mSectionList.Count - 1].mEndPosition.position);
             GameInterface.Instance.StartCoroutine(ReturnToRun());
         }
     }

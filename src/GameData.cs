@@ -153,8 +153,8 @@ public class GameData
     }
 
     /// <summary>
-    /// Counts a picked item; a heart gives back a point of health, stars and coins count for the
-    /// endless tasks.
+    /// Counts a picked item; a heart gives back a point of health, stars count for the endless
+    /// tasks.
     /// </summary>
     public void AddProp(int itemId)
     {
@@ -179,9 +179,6 @@ public class GameData
                 break;
             case 10003:
                 EndlessTaskManager.Instance.SendTaskMsg(EnumDataDef.EndlessTaskType.CopperStar);
-                break;
-            case 10027:
-                EndlessTaskManager.Instance.SendTaskMsg(EnumDataDef.EndlessTaskType.Bouns);
                 break;
         }
         RefreshBars();

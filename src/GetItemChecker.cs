@@ -2,7 +2,8 @@
  * Reacts to trigger contacts: an Item-tagged collider carrying ItemBase is collected through
  * GetItem, and touching RoadDeadLine tells the running role it left the road. The finish wins
  * the level, the battle gate leads into the boss battle, and in an endless run the sections'
- * enter and leave colliders bring the next section and put away the one behind.
+ * enter and leave colliders bring the next section and put away the one behind; in a boss
+ * battle they lay more of its course while the boss lives.
  */
 using UnityEngine;
 
@@ -45,6 +46,10 @@ public class GetItemChecker : MonoBehaviour
             {
                 CreateEndlessSectionManager.Instance.RecyclePreSection();
             }
+        }
+        else if (GameStateManager.Instance.pCurrentGS.pGameState == EGameState.GSBattleSpace)
+        {
+            CreateBattleSpaceManager.Instance.CheckCourse(col.transform);
         }
     }
 }

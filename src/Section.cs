@@ -4,6 +4,8 @@
  * placed by the group tables. The section then knows its length: mEndPosition is where the next
  * section starts, mLeaveCollider (near its start) and mEnterCollider (half way) tell the endless
  * run where the role is, and the dead line under its roads catches a role that falls off.
+ * Taking every coin of one placed item group gives that group's coin score once more as a bonus
+ * (BounsGroup, 3081).
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -20,6 +22,7 @@ public class Section : MonoBehaviour
     public List<RoadBase> pRoadList = new List<RoadBase>();
 
     private List<ItemBase> mItemList = new List<ItemBase>();
+    private List<List<ItemBase>> mCoinGroups = new List<List<ItemBase>>();
     private List<Transform> mSceneryList = new List<Transform>();
 
     /// <summary>
@@ -76,6 +79,7 @@ public class Section : MonoBehaviour
     {
         ItemBase[] items = mItemList.ToArray();
         mItemList.Clear();
+        mCoinGroups.Clear();
         for (int i = 0; i < items.Length; i++)
         {
             if (items[i] != null)
@@ -106,6 +110,14 @@ public class Section : MonoBehaviour
     public void RemoveItem(ItemBase item)
     {
         mItemList.Remove(item);
+        List<ItemBase> group = mCoinGroups.Find(g => g.Contains(item));
+        if (group != null && !group.Exists(mItemList.Contains))
+        {
+            mCoinGroups.Remove(group);
+            int score = group.Count * ConfigDataT<PropData>.dataMap[(int)EnumDataDef.PropDataName.Gold].getScore;
+            GameData.Instance.AddScore(score);
+            MonoSingleton<PropManager>.Instance.PropDetailItem(new PropTotalInfo((int)EnumDataDef.GameOtherInfo.BounsGroup, item.transform.position, score, EnumDataDef.GameOtherInfo.ModeBarInfo));
+        }
     }
 
     void SpawnRoads(string define, ItemContentStru group, List<ItemContentStru> roads)
@@ -123,6 +135,7 @@ public class Section : MonoBehaviour
 
     void SpawnItems(string define, string sectionId, ItemContentStru group, List<ItemContentStru> items)
     {
+        List<ItemBase> coins = new List<ItemBase>();
         for (int i = 0; items != null && i < items.Count; i++)
         {
             Transform trans = SpawnManager.Instance.SpawnItem(define, items[i].id);
@@ -140,7 +153,15 @@ public class Section : MonoBehaviour
                 item.SetDetailInfo(sectionId, i);
                 item.Init();
                 AddItem(item);
+                if (item.id == (int)EnumDataDef.PropDataName.Gold)
+                {
+                    coins.Add(item);
+                }
             }
+        }
+        if (coins.Count > 0)
+        {
+            mCoinGroups.Add(coins);
         }
     }
 

@@ -12,6 +12,10 @@ public static class HostSession
     /// <summary>The main menu's way into the hub (RushModPanel).</summary>
     public const string Hub = "click Canvas/MainPanel/RushModeBtn";
 
+    /// <summary>Presses the battle space's attack button every quarter second for the given seconds.</summary>
+    public static string[] FightTheBoss(int seconds) =>
+        Enumerable.Range(0, seconds * 4).SelectMany(i => new[] { "click Canvas/BattleSpacePanel/PlayerCtr/FightBtn", "wait 0.25" }).ToArray();
+
     /// <summary>A new empty save folder.</summary>
     public static string NewSaveDir()
     {

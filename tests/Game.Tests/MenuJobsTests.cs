@@ -1,6 +1,7 @@
 // The hub's menus through the host: the shop and its currency checks, the gift offer's cancel path,
 // tasks, the daily sign-in and the settings (toggles, gift codes, about, support).
 using System;
+using System.Linq;
 using Xunit;
 using static HostSession;
 
@@ -118,15 +119,18 @@ public class MenuJobsTests
     public void AWonLevelCountsItsRunTowardsTheAchievements()
     {
         const string ctr = "Canvas/GamePanel/PlayerCtr/";
-        string output = HostSession.Run(MenuSave(), "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/BeginBtn", "wait 1",
+        string output = HostSession.Run(MenuSave(), new[] { "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/BeginBtn", "wait 1",
             "click Canvas/PassSelectPanel/PassScrollView/Content/LevelItem01", "wait 1", "click Canvas/PassInfoPanel/DetailBoard/StartBtn", "wait 3",
-            "down " + ctr + "JumpBtn", "up " + ctr + "JumpBtn", "wait 0.3", "down " + ctr + "JumpBtn", "up " + ctr + "JumpBtn", "wait 30",
+            "down " + ctr + "JumpBtn", "up " + ctr + "JumpBtn", "wait 0.3", "down " + ctr + "JumpBtn", "up " + ctr + "JumpBtn", "wait 22" }
+            .Concat(FightTheBoss(20)).Concat(new[] { "wait 30",
             "click Canvas/VictoryPanel/CloseBtn", "wait 2", Hub, "wait 1", "click Canvas/RushModPanel/ListInfo/DutyBtn", "wait 1",
-            "click Canvas/TaskPanel/Tab/TabHead3_AchieveTacks", "show Canvas/TaskPanel/Tab/TabChild3_AchieveTacks/Viewport/Content");
-        string list = HostSession.Answer(output, 22);
+            "click Canvas/TaskPanel/Tab/TabHead3_AchieveTacks", "show Canvas/TaskPanel/Tab/TabChild3_AchieveTacks/Viewport/Content" }).ToArray());
+        string list = HostSession.Answer(output, 183);
         Assert.Contains("AchieveTxt \"Double jump 10 times\"\n    ProcessSlider\n    ProcessTxt \"1/10\"", list);
         Assert.Contains("AchieveTxt \"Get 1 gold stars\"\n    ProcessSlider\n    ProcessTxt \"1/1\"", list);
         Assert.Matches("Run 500 meters\"\n    ProcessSlider\n    ProcessTxt \"[1-9]\\d*/500\"", list);
         Assert.Contains("AchieveTxt \"Three stars on level 1\"\n    ProcessSlider\n    ProcessTxt \"1/3\"", list);
+        // The coin groups taken in full count once each (the level and its battle course hold 8).
+        Assert.Matches("Collect 10 coin groups\"\n    ProcessSlider\n    ProcessTxt \"[1-8]/10\"", list);
     }
 }

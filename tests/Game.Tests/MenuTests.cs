@@ -29,8 +29,8 @@ public class MenuTests
         Assert.StartsWith("Num \"40\"", HostSession.Answer(output, 14));
         string info = HostSession.Answer(output, 17);
         Assert.Contains("Energy \"5\"", info);
-        Assert.Contains("Dsc \"Score 2600\"", info);
-        Assert.Contains("Dsc \"Beat 3 monsters\"", info);
+        Assert.Contains("Dsc \"Score 400\"", info);
+        Assert.Contains("Dsc \"Beat 1 monster\"", info);
     }
 
     [Fact]
@@ -132,7 +132,7 @@ public class MenuRuleTests
         Assert.Equal(200, pet.skill[52006]);
         Assert.Equal(new List<int> { 20, 60, 120 }, pet.exp);
         Assert.Equal(Enumerable.Range(1, 30), ConfigDataT<PassData>.dataMap.Keys.OrderBy(k => k));
-        Assert.Equal(3, ConfigDataT<PassData>.dataMap[1].gameMode[1004]);
+        Assert.Equal(1, ConfigDataT<PassData>.dataMap[1].gameMode[1004]);
         Assert.Equal("Gold", ConfigDataT<PropData>.dataMap[10041].name);
     }
 

@@ -137,6 +137,11 @@ public class PlatformTests
         Repeat(12, "down " + Ctr + "FightBtn", "up " + Ctr + "FightBtn");
         Repeat(8, "down " + Ctr + "Magic1Btn", "up " + Ctr + "Magic1Btn");
         Repeat(10, "click " + Ctr + "JumpBtn");
+        const string Battle = "Canvas/BattleSpacePanel/PlayerCtr/";
+        Repeat(30); // the boss comes: step 22 stops the battle at the special skill
+        commands.AddRange(new[] { "down " + Battle + "SpecialBtn", "up " + Battle + "SpecialBtn", "wait 1", "show " + Battle + "FightBtn",
+            "down " + Battle + "FightBtn", "up " + Battle + "FightBtn" });
+        commands.AddRange(FightTheBoss(20));
         Repeat(50, "show Canvas/VictoryPanel/ScoreBoard/Btn/NextLvBtn");
         commands.AddRange(new[] { "click Canvas/VictoryPanel/ScoreBoard/Btn/NextLvBtn", "wait 2", "show Canvas/PassInfoPanel/DetailBoard/StartBtn",
             "click Canvas/PassInfoPanel/DetailBoard/StartBtn" });
@@ -146,13 +151,13 @@ public class PlatformTests
         string dir = HostSession.NewSaveDir();
         string output = HostSession.Run(dir, commands.ToArray());
         int at = 0;
-        foreach (string step in new[] { "Img01", "Img02", "Img03", "Img04_1", "Img04_2", "NextLvBtn\n  tempPoint", "StartBtn\n  Energy \"5\"\n  tempPoint",
+        foreach (string step in new[] { "Img01", "Img02", "Img03", "Img04_1", "Img04_2", "Img09", "FightBtn\n  tempPoint", "NextLvBtn\n  tempPoint", "StartBtn\n  Energy \"5\"\n  tempPoint",
             "Img23", "CloseBtn\n  tempPoint" })
         {
             at = output.IndexOf(step, at);
             Assert.True(at >= 0, step + " did not come in its turn");
         }
-        Assert.Equal(("1", "1", "23"), (Saved(dir, "GuideGroup:1"), Saved(dir, "GuideGroup:2"), Saved(dir, "FinishedGuides")));
+        Assert.Equal(("1", "1", "22*21*23"), (Saved(dir, "GuideGroup:1"), Saved(dir, "GuideGroup:2"), Saved(dir, "FinishedGuides")));
     }
 
     [Fact]

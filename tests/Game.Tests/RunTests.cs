@@ -53,24 +53,25 @@ public class RunTests
     public void ALevelPlaysFromItsInfoPageToTheVictory()
     {
         string dir = LevelSave(1, ("PropDataInfo:10044", "1"), ("PropDataInfo:10042", "20"));
-        string output = HostSession.Run(dir, Level(1,
+        string output = HostSession.Run(dir, Level(1, new[] {
             "down " + Hud + "JumpBtn", "up " + Hud + "JumpBtn", "wait 0.3", "down " + Hud + "JumpBtn", "up " + Hud + "JumpBtn", "wait 1.5",
             "click " + Hud + "Magic1Btn", "click " + Hud + "ShieldBtn", "click " + Hud + "MagentBtn", "wait 2",
             "show Canvas/GamePanel/NowScore", "show " + Hud.TrimEnd('/'),
-            "down " + Hud + "FightBtn", "wait 6", "up " + Hud + "FightBtn", "show Canvas/GamePanel/InfoList/StarScore",
-            "wait 20", "show Canvas/VictoryPanel/ScoreBoard"));
+            "down " + Hud + "FightBtn", "wait 6", "up " + Hud + "FightBtn", "show Canvas/GamePanel/InfoList/StarScore", "wait 12" }
+            .Concat(HostSession.FightTheBoss(20)).Concat(new[] { "wait 30", "show Canvas/VictoryPanel/ScoreBoard" }).ToArray()));
         Assert.True(Number(HostSession.Answer(output, 19)) > 0);
         // The shield, the magnet and the skill were used: their buttons count down.
         Assert.Matches("ShieldBtn\n +InfoImg\n +CD_Img\n", HostSession.Answer(output, 20));
         Assert.Matches("MagentBtn\n +InfoImg\n +CD_Img\n", HostSession.Answer(output, 20));
         Assert.Matches("Magic1Btn\n +CD_Img\n", HostSession.Answer(output, 20));
         Assert.Contains("ScoreTxt \"<color=orange>1/</color>", HostSession.Answer(output, 24));
-        Assert.Contains("\n  Star1\n", HostSession.Answer(output, 26));
+        // Played well, level 1 (its boss beaten) gives its 3 stars and their 5 diamonds.
+        Assert.Contains("\n  Star3\n", HostSession.Answer(output, 187));
 
         string save = Save(dir);
-        Assert.Contains("<PassInfo>1:1|2:0|", save);
+        Assert.Contains("<PassInfo>1:3|2:0|", save);
         Assert.Contains("<curUnlockPass>2<", save);
-        Assert.Matches("\\|10042:10\\|", save);
+        Assert.Matches("\\|10042:15\\|", save);
         Assert.DoesNotMatch("\\|10041:0\\|", save);
     }
 
@@ -108,9 +109,9 @@ public class RunTests
         string output = HostSession.Run(dir, Endless("wait 25", "show Canvas/GamePanel/InfoList/EndlessScore",
             "click " + Hud + "PauseBtn", "wait 1", "click Canvas/PausePanel/InfoList/BackMapBtn", "wait 3"));
         string task = HostSession.Answer(output, 8);
-        Assert.Contains("Name \"Collect coins\"", task);
-        // The first section holds 20 coins: more were found on the sections after it.
-        Assert.True(int.Parse(Regex.Match(task, "orange>(\\d+)/").Groups[1].Value) > 20);
+        Assert.Contains("Name \"Collect coin groups\"", task);
+        // The first section holds 4 coin groups: more were completed on the sections after it.
+        Assert.True(int.Parse(Regex.Match(task, "orange>(\\d+)/").Groups[1].Value) > 4);
 
         string save = Save(dir);
         Assert.Contains("<EndlessState>52501:2|52502:1|", save);
@@ -130,6 +131,16 @@ public class RunTests
         Assert.Contains("HPNum \"x", HostSession.Answer(output, 11 + 48));
         Assert.Contains("ScoreTxt \"<color=orange>1/</color><color=yellow>1</color>\"", HostSession.Answer(output, commands.Length - 3));
         Assert.Contains("\n  Star2\n", HostSession.Answer(output, commands.Length - 1));
+    }
+
+    [Fact]
+    public void ABossLeftAliveLeavesNoFinishToReach()
+    {
+        string dir = LevelSave(5, ("RoleLevelDic:1101", "6")); // five hearts: the role outlives the battle course
+        string shown = HostSession.Answer(HostSession.Run(dir, Level(5, "wait 90", "show")), 10);
+        Assert.Contains("\n  ReBornPanel\n", shown);
+        Assert.DoesNotContain("VictoryPanel", shown);
+        Assert.Contains("|5:0|", Save(dir));
     }
 
     [Fact]
