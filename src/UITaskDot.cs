@@ -313,7 +313,6 @@ public class UITaskDot : UIElement
                 {
                     CanChangePropList.Add(int.Parse(Taskstruct.GetProp), int.Parse(Taskstruct.GetPropCount));
                 }
-                transform.parent.parent.parent.parent.parent.GetComponent<TaskPanel>().TabHandleTip();
 
                 var mmContext = new GetPropContextInfo(CanChangePropList, "Image/CommonIcon/", "TitleCongratulationsGet");
                 ShowPanel<GetPropPanel>(mmContext);

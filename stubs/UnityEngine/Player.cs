@@ -436,10 +436,12 @@ namespace UnityEngine
         }
 
         /// <summary>Whether a lenient object adds a missing component of this type: a concrete component
-        /// class that no loaded class derives from.</summary>
+        /// class that no loaded class derives from, and no page (the game's UIBoxBase), which only the
+        /// code that shows a page adds.</summary>
         public static bool IsPlaceholderType(Type type)
         {
             if (type.IsAbstract || type.IsInterface || !typeof(Component).IsAssignableFrom(type) || typeof(Transform).IsAssignableFrom(type)) return false;
+            for (var b = type; b != null; b = b.BaseType) if (b.Name == "UIBoxBase") return false;
             var asms = AppDomain.CurrentDomain.GetAssemblies();
             if (s_Bases == null || asms.Length != s_BaseAsmCount)
             {

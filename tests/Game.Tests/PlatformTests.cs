@@ -79,7 +79,8 @@ public class PlatformTests
         using var server = new ActivityServerProcess();
         string dir = MenuSave();
         string output = HostSession.Run(dir, server.Environment, 60, "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/ListInfo/AchieveBtn", "wait 2",
-            "show " + Tab + "BtnList",
+            "show " + Tab + "BtnList", "click " + Tab + "ImageList/ActivityOnlineDay/FirstScroll/Viewport/Content/OnlineDay0/GetBtn", "wait 1",
+            "show Canvas/GetPropPanel", "click Canvas/GetPropPanel/BG",
             "click " + Tab + "BtnList/ActivityExchange", "type " + Code + "InputField TOTEM9", "click " + Code + "SureBtn", "wait 1", "show Canvas/GetPropPanel",
             "type " + Code + "InputField TOTEM9", "click " + Code + "SureBtn", "wait 1", "show Canvas/TipPanel/Text", "click Canvas/TipPanel/ButtonContain/Confirm",
             "type " + Code + "InputField NOSUCHCODE", "click " + Code + "SureBtn", "wait 1", "show Canvas/TipPanel/Text", "click Canvas/TipPanel/ButtonContain/Confirm",
@@ -87,13 +88,14 @@ public class PlatformTests
         string tabs = HostSession.Answer(output, 5);
         Assert.Contains("ActivityCubeZhuanPan", tabs);
         Assert.Contains("ActivityExchange", tabs);
-        Assert.Contains("Text \"x9\"", HostSession.Answer(output, 10));
-        Assert.Contains("兑换无效", HostSession.Answer(output, 14));
-        Assert.Contains("兑换无效", HostSession.Answer(output, 19));
-        Assert.Contains("OwnTotem \"图腾数:9\"", HostSession.Answer(output, 22));
-        Assert.Contains("OwnTotem \"图腾数:6\"", HostSession.Answer(output, 25));
-        Assert.Matches("GetPropPanel|ExchangeGiftPanel", HostSession.Answer(output, 26)); // the award the server saved
-        Assert.Equal("6", Saved(dir, "PropDataInfo:10046"));
+        Assert.Contains("Text \"x300\"", HostSession.Answer(output, 8)); // the first online day's reward, claimed
+        Assert.Contains("Text \"x9\"", HostSession.Answer(output, 14));
+        Assert.Contains("兑换无效", HostSession.Answer(output, 18));
+        Assert.Contains("兑换无效", HostSession.Answer(output, 23));
+        Assert.Contains("OwnTotem \"图腾数:9\"", HostSession.Answer(output, 26));
+        Assert.Contains("OwnTotem \"图腾数:6\"", HostSession.Answer(output, 29));
+        Assert.Matches("GetPropPanel|ExchangeGiftPanel", HostSession.Answer(output, 30)); // the award the server saved
+        Assert.Equal(("6", "300", "0:2"), (Saved(dir, "PropDataInfo:10046"), Saved(dir, "PropDataInfo:10041"), Saved(dir, "FirstActivityStateDic").Substring(0, 3)));
     }
 
     [Fact]

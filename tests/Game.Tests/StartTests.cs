@@ -39,6 +39,22 @@ public class StartTests
     }
 
     [Fact]
+    public void EscapeAsksNothingWhileADialogOrOfferIsUp()
+    {
+        string output = HostSession.Run(MenuSave(), "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/BeginBtn", "wait 1",
+            "click Canvas/PassSelectPanel/PassScrollView/Content/LevelItem01", "wait 1", "click Canvas/PassInfoPanel/DetailBoard/StartBtn", "wait 3",
+            "click Canvas/GamePanel/PlayerCtr/ShieldBtn", "key Escape", "wait 1", "show", // a run with the gift offer up
+            "click Canvas/SkillGiftPanel/ConfirmBtn", "wait 1", "click Canvas/GamePanel/PlayerCtr/PauseBtn", "wait 1",
+            "click Canvas/PausePanel/InfoList/BackMapBtn", "wait 3", "click Canvas/PassSelectPanel/BackBtn", "wait 1",
+            "click Canvas/RushModPanel/ListInfo/SystemBtn", "key Escape", "wait 1", "show"); // the main menu with the settings up
+        Assert.Contains("\n  SkillGiftPanel\n", HostSession.Answer(output, 12));
+        Assert.DoesNotContain("PausePanel", HostSession.Answer(output, 12));
+        Assert.Contains("\n  MainPanel\n", HostSession.Answer(output, 24));
+        Assert.Contains("\n  SettingPanel\n", HostSession.Answer(output, 24));
+        Assert.DoesNotContain("TipPanel", HostSession.Answer(output, 24));
+    }
+
+    [Fact]
     public void EnergyComesBackOverTime()
     {
         string since = DateTime.Now.AddMinutes(-11).ToString(CultureInfo.InvariantCulture);
