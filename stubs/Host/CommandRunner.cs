@@ -153,14 +153,19 @@ public sealed class CommandRunner
         return found;
     }
 
+    /// <summary>A step NAME#N takes the N-th (from 0) shown child named NAME, as show lists them.</summary>
     static GameObject Descend(Transform t, string[] names, int i)
     {
         if (i == names.Length) return t.gameObject;
+        string name = names[i];
+        int hash = name.LastIndexOf('#'), nth, seen = 0;
+        if (hash > 0 && int.TryParse(name.Substring(hash + 1), out nth)) name = name.Substring(0, hash);
+        else nth = -1;
         GameObject any = null;
         for (int c = 0; c < t.childCount; c++)
         {
             Transform ch = t.GetChild(c);
-            if (ch.name != names[i]) continue;
+            if (ch.name != name || nth >= 0 && (!IsShownHere(ch.gameObject) || seen++ != nth)) continue;
             GameObject go = Descend(ch, names, i + 1);
             if (go != null && IsShown(go)) return go;
             any = any ?? go;
@@ -212,6 +217,7 @@ public sealed class CommandRunner
         string line = new string(' ', depth * 2) + go.name;
         foreach (Text text in go.GetComponents<Text>()) line += " \"" + text.text.Replace("\n", "\\n") + "\"";
         foreach (InputField field in go.GetComponents<InputField>()) line += " [" + field.text + "]";
+        foreach (Image image in go.GetComponents<Image>()) if (image.overrideSprite != null) line += " <" + image.overrideSprite.name + ">";
         mOut.WriteLine(line);
         for (int c = 0; c < t.childCount; c++)
         {

@@ -14,7 +14,8 @@ using static HostSession;
 
 public class PlatformTests
 {
-    const string Tab = "Canvas/ActivityGamePanel/Tab/", Cube = Tab + "ImageList/ActivityCubeZhuanPan/", Code = Tab + "ImageList/ActivityExchange/";
+    const string Tab = "Canvas/ActivityGamePanel/Tab/", Cube = Tab + "ImageList/ActivityCubeZhuanPan/", Code = Tab + "ImageList/ActivityExchange/",
+        Day = Tab + "ImageList/ActivityOnlineDay/FirstScroll/Viewport/Content/OnlineDay0/";
 
     static int Score(string answer) => int.Parse(Regex.Match(answer, "NowScore \"(\\d+)\"").Groups[1].Value);
 
@@ -79,8 +80,7 @@ public class PlatformTests
         using var server = new ActivityServerProcess();
         string dir = MenuSave();
         string output = HostSession.Run(dir, server.Environment, 60, "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/ListInfo/AchieveBtn", "wait 2",
-            "show " + Tab + "BtnList", "click " + Tab + "ImageList/ActivityOnlineDay/FirstScroll/Viewport/Content/OnlineDay0/GetBtn", "wait 1",
-            "show Canvas/GetPropPanel", "click Canvas/GetPropPanel/BG",
+            "show " + Tab + "BtnList", "click " + Day + "GetBtn", "wait 1", "show Canvas/GetPropPanel", "click Canvas/GetPropPanel/BG", "show " + Day + "GetBtn",
             "click " + Tab + "BtnList/ActivityExchange", "type " + Code + "InputField TOTEM9", "click " + Code + "SureBtn", "wait 1", "show Canvas/GetPropPanel",
             "type " + Code + "InputField TOTEM9", "click " + Code + "SureBtn", "wait 1", "show Canvas/TipPanel/Text", "click Canvas/TipPanel/ButtonContain/Confirm",
             "type " + Code + "InputField NOSUCHCODE", "click " + Code + "SureBtn", "wait 1", "show Canvas/TipPanel/Text", "click Canvas/TipPanel/ButtonContain/Confirm",
@@ -89,12 +89,13 @@ public class PlatformTests
         Assert.Contains("ActivityCubeZhuanPan", tabs);
         Assert.Contains("ActivityExchange", tabs);
         Assert.Contains("Text \"x300\"", HostSession.Answer(output, 8)); // the first online day's reward, claimed
-        Assert.Contains("Text \"x9\"", HostSession.Answer(output, 14));
-        Assert.Contains("兑换无效", HostSession.Answer(output, 18));
-        Assert.Contains("兑换无效", HostSession.Answer(output, 23));
-        Assert.Contains("OwnTotem \"图腾数:9\"", HostSession.Answer(output, 26));
-        Assert.Contains("OwnTotem \"图腾数:6\"", HostSession.Answer(output, 29));
-        Assert.Matches("GetPropPanel|ExchangeGiftPanel", HostSession.Answer(output, 30)); // the award the server saved
+        Assert.StartsWith("GetBtn <BtnGameHadGet>", HostSession.Answer(output, 10));
+        Assert.Contains("Text \"x9\"", HostSession.Answer(output, 15));
+        Assert.Contains("兑换无效", HostSession.Answer(output, 19));
+        Assert.Contains("兑换无效", HostSession.Answer(output, 24));
+        Assert.Contains("OwnTotem \"图腾数:9\"", HostSession.Answer(output, 27));
+        Assert.Contains("OwnTotem \"图腾数:6\"", HostSession.Answer(output, 30));
+        Assert.Matches("GetPropPanel|ExchangeGiftPanel", HostSession.Answer(output, 31)); // the award the server saved
         Assert.Equal(("6", "300", "0:2"), (Saved(dir, "PropDataInfo:10046"), Saved(dir, "PropDataInfo:10041"), Saved(dir, "FirstActivityStateDic").Substring(0, 3)));
     }
 
@@ -114,17 +115,49 @@ public class PlatformTests
     }
 
     [Fact]
-    public void TheTileMiniGameMatchesTilesAndResets()
+    public void TheTileMiniGameIsPlayedByColourToTheNextLevelAndToItsEnd()
     {
-        var commands = new List<string> { "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/ListInfo/MiniGameBtn", "wait 1" };
-        // The first tile on the board until it has a neighbour of its colour; a reset deals new tiles.
-        for (int i = 0; i < 8; i++)
-            commands.AddRange(new[] { "down Canvas/UnusePanel/Frame/Units/unit", "wait 2", "show Canvas/UnusePanel/RecordBoard/Score/Text",
-                "click Canvas/UnusePanel/Resetting", "click Canvas/TipPanel/ButtonContain/Confirm", "wait 2", "show Canvas/UnusePanel/RecordBoard/Score/Text" });
+        const string Board = "Canvas/UnusePanel/Frame/Units", Record = "Canvas/UnusePanel/RecordBoard/";
+        var commands = new List<string> { "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/ListInfo/MiniGameBtn", "wait 1", "show " + Board };
+        for (int k = 0; k < 100; k++) commands.AddRange(new[] { "down " + Board + "/unit#" + k, "wait 2", "show " + Record + "Score/Text" });
+        for (int sweep = 0; sweep < 8; sweep++)
+        {
+            for (int k = 0; k < 100; k++) commands.AddRange(new[] { "down " + Board + "/unit#" + k, "wait 0.2" });
+            commands.AddRange(new[] { "wait 3", "show " + Record + "Level/Text" });
+        }
+        commands.AddRange(new[] { "show Canvas/UnusePanel/Tips", "show " + Record + "Score/Text", "click Canvas/UnusePanel/Tips/Reborn", "wait 2",
+            "show Canvas/UnusePanel/Tips", "show " + Record + "Score/Text",
+            "click Canvas/UnusePanel/Resetting", "click Canvas/TipPanel/ButtonContain/Confirm", "wait 2", "show " + Record.TrimEnd('/') });
         string output = HostSession.Run(MenuSave(), commands.ToArray());
-        var scores = Enumerable.Range(0, 8).Select(i => HostSession.Answer(output, 7 + i * 7)).ToList();
-        Assert.Contains(scores, s => !s.StartsWith("Text \"0\"\n"));
-        for (int i = 0; i < 8; i++) Assert.StartsWith("Text \"0\"\n", HostSession.Answer(output, 11 + i * 7));
+        int at = commands.Count - 1;
+
+        // The board as shown: ten rows of ten tiles, a tile's colour its sprite. Pressed in turn, the
+        // first tile with a neighbour of its colour clears its group of n for 5·n².
+        string[] tiles = Regex.Matches(HostSession.Answer(output, 5), "unit <(\\d)>").Select(m => m.Groups[1].Value).ToArray();
+        Assert.Equal(100, tiles.Length);
+        int first = Enumerable.Range(0, 100).First(k => Group(tiles, k) > 1), n = Group(tiles, first);
+        Assert.StartsWith("Text \"" + 5 * n * n + "\"\n", HostSession.Answer(output, 8 + first * 3));
+        // Cleared to its end, level 1 is won and level 2 begins; a later level ends in the game over.
+        Assert.Contains(Enumerable.Range(0, 8), i => HostSession.Answer(output, 306 + i * 202 + 201).StartsWith("Text \"2\""));
+        Assert.Contains("游戏结束", HostSession.Answer(output, at - 9));
+        // Its revive goes to the billing stand-in, which answers unpaid: the game stays over.
+        Assert.Contains("游戏结束", HostSession.Answer(output, at - 5));
+        Assert.Equal(HostSession.Answer(output, at - 8), HostSession.Answer(output, at - 4));
+        Assert.Matches("Score\n +Text \"0\"\n(.*\n){3} +Text \"1\"", HostSession.Answer(output, at)); // a reset starts over
+    }
+
+    /// <summary>The size of the same-coloured group of tile k on a board of ten rows of ten.</summary>
+    static int Group(string[] tiles, int k)
+    {
+        var found = new HashSet<int> { k };
+        var todo = new Stack<int>(found);
+        while (todo.Count > 0)
+        {
+            int t = todo.Pop();
+            foreach (int u in new[] { t % 10 > 0 ? t - 1 : -1, t % 10 < 9 ? t + 1 : -1, t - 10, t + 10 })
+                if (u >= 0 && u < 100 && tiles[u] == tiles[t] && found.Add(u)) todo.Push(u);
+        }
+        return found.Count;
     }
 
     [Fact]
