@@ -121,8 +121,7 @@ public class RunTests
     [Fact]
     public void TheBossOfABossLevelEntersFightsAndDies()
     {
-        var fight = Enumerable.Range(0, 60).SelectMany(i => i == 24 ? new[] { "show Canvas/BattleSpacePanel/InfoList/BossAims" }
-            : new[] { "click Canvas/BattleSpacePanel/PlayerCtr/FightBtn", "wait 0.25" });
+        var fight = HostSession.FightTheBoss(6).Append("show Canvas/BattleSpacePanel/InfoList/BossAims").Concat(HostSession.FightTheBoss(9));
         string dir = LevelSave(5);
         string[] commands = Level(5, new[] { "wait 25", "show Canvas/BattleSpacePanel/InfoList" }.Concat(fight)
             .Concat(new[] { "show Canvas/GamePanel/InfoList/StarScore", "wait 25", "show Canvas/VictoryPanel/ScoreBoard" }).ToArray());
