@@ -1,7 +1,8 @@
 /*
  * The game's start: the host puts this component on the first scene's object. It keeps itself
  * across level loads, hosts the game's coroutines (Instance), starts the systems once and hands
- * them the frame calls, the level loads and the quit.
+ * them the frame calls, the level loads and the quit. On quit the session's time is added to the
+ * saved online time, which the online-time activity counts over sessions.
  */
 using UnityEngine;
 
@@ -42,6 +43,9 @@ public class GameInterface : MonoBehaviour
 
     void OnApplicationQuit()
     {
+        PlayerData playerData = DataCenter.Instance.PlayerData;
+        playerData.LandFifthActivtyGameTime += Time.realtimeSinceStartup;
+        playerData.SaveConfigData();
         SystemManager.Instance.Destroy();
     }
 }

@@ -100,6 +100,21 @@ public class PlatformTests
     }
 
     [Fact]
+    public void OnlineTimeCountsOverSessionsToItsPrizeClaimedOnce()
+    {
+        using var server = new ActivityServerProcess();
+        string dir = MenuSave(), online = Tab + "ImageList/ActivityOnlineTime/", get = online + "FifthScroll/Viewport/Content/OnlineTime0/GetBtn";
+        HostSession.Run(dir, server.Environment, 60, "wait 360");
+        string output = HostSession.Run(dir, server.Environment, 60, "wait 300", Hub, "wait 1", "click Canvas/RushModPanel/ListInfo/AchieveBtn", "wait 2",
+            "click " + Tab + "BtnList/ActivityOnlineTime", "show " + online + "TimeTxt", "click " + get, "wait 1", "show Canvas/GetPropPanel",
+            "click Canvas/GetPropPanel/BG", "click " + get, "wait 1", "show");
+        Assert.Matches("TimeTxt \"在 线 时 长 :11:0\\d\"", HostSession.Answer(output, 6));
+        Assert.Contains("Text \"x200\"", HostSession.Answer(output, 9));
+        Assert.DoesNotContain("GetPropPanel", HostSession.Answer(output, 13)); // the second claim gives nothing
+        Assert.Equal(("200", "10:2"), (Saved(dir, "PropDataInfo:10041"), Saved(dir, "FifthActivityStateDic").Substring(0, 4)));
+    }
+
+    [Fact]
     public void TappingTheBossDownOpensAGiftOfGold()
     {
         var commands = new List<string> { "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/ListInfo/AchieveBtn", "wait 1" };
