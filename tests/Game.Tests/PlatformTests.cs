@@ -77,7 +77,7 @@ public class PlatformTests
     [Fact]
     public void ActivitiesComeFromTheActivityServer()
     {
-        using var server = new ActivityServerProcess();
+        using var server = new ActivityServerProcess("--weights 0,0,1,0,0,0,0,0"); // the third prize: 10 diamonds
         string dir = MenuSave();
         string output = HostSession.Run(dir, server.Environment, 60, "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/ListInfo/AchieveBtn", "wait 2",
             "show " + Tab + "BtnList", "click " + Day + "GetBtn", "wait 1", "show Canvas/GetPropPanel", "click Canvas/GetPropPanel/BG", "show " + Day + "GetBtn",
@@ -96,7 +96,8 @@ public class PlatformTests
         Assert.Contains("OwnTotem \"图腾数:9\"", HostSession.Answer(output, 27));
         Assert.Contains("OwnTotem \"图腾数:6\"", HostSession.Answer(output, 30));
         Assert.Matches("GetPropPanel|ExchangeGiftPanel", HostSession.Answer(output, 31)); // the award the server saved
-        Assert.Equal(("6", "300", "0:2"), (Saved(dir, "PropDataInfo:10046"), Saved(dir, "PropDataInfo:10041"), Saved(dir, "FirstActivityStateDic").Substring(0, 3)));
+        Assert.Equal(("6", "300", "10", "0:2"), (Saved(dir, "PropDataInfo:10046"), Saved(dir, "PropDataInfo:10041"), Saved(dir, "PropDataInfo:10042"),
+            Saved(dir, "FirstActivityStateDic").Substring(0, 3)));
     }
 
     [Fact]
