@@ -906,6 +906,7 @@ public class ActivityGamePanel : UIBoxBase
                 else
                 {
                     InActionPlay = false;
+                    ReturnCubeConsume();
                     TipData tipData = new TipData(EnumDataDef.TipType.Confirm, UILanguage.LotteryException);
                     TipPanel tp = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<TipPanel>(tipData);
                     tp.Show();
@@ -915,10 +916,19 @@ public class ActivityGamePanel : UIBoxBase
         else
         {
             InActionPlay = false;
+            ReturnCubeConsume();
             TipData data = new TipData(EnumDataDef.TipType.Confirm, UILanguage.LotteryException);
             TipPanel tp = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<TipPanel>(data);
             tp.Show();
         }
+    }
+
+    // 抽奖失败时退还图腾
+    void ReturnCubeConsume()
+    {
+        DataCenter.Instance.PlayerData.PropDataInfo[10046] += 3;
+        OwnTotem.SetText("图腾数:" + DataCenter.Instance.PlayerData.PropDataInfo[10046]);
+        DataCenter.Instance.PlayerData.SaveConfigData();
     }
 
     public int ThirdActivityRandom()

@@ -143,7 +143,7 @@ public class CodeActivityPanel : UIBoxBase
     }
     void TipDataShow(string xString)
     {
-        TipData xTipData = new TipData(EnumDataDef.TipType.Confirm, UILanguage.ExchangeError, null);
+        TipData xTipData = new TipData(EnumDataDef.TipType.Confirm, xString, null);
         TipPanel tipPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<TipPanel>(xTipData);
         tipPanel.Show();
     }

@@ -132,7 +132,7 @@ public class ExchangeGiftPanel : UIBoxBase
 
     public bool IsHandset(string str_handset)
     {
-        return Regex.IsMatch(str_handset, @"^[1]+[3,4,5,6,7,8,9]+\d{9}");
+        return Regex.IsMatch(str_handset, @"^1[3-9]\d{9}$");
     }
 
     //获取当前ExchangeDate对应的道具内容

@@ -21,7 +21,7 @@ public class GuidStep5DoubleJump : GuideBase
     {
         GuideID = 5;
         GroupID = 1;
-        NextGuideID = 5;
+        NextGuideID = 22;
         JumpStep = 0;
         this.JumpBtn = JumpBtn;
     }

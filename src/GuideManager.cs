@@ -58,7 +58,7 @@ public class GuideManager : SystemBase
         if (pd.GuideGroup.ContainsKey(groupID) && pd.GuideGroup[groupID] != 0) return;
         // For example, step 7 is in group 2, so it starts only after GuideGroup[1] is nonzero.
         // Steps in groups 0 and 1 have no prerequisite.
-        if (groupID > 1 && pd.GuideGroup[groupID - 1] == 0) return;
+        if (groupID > 1 && (!pd.GuideGroup.ContainsKey(groupID - 1) || pd.GuideGroup[groupID - 1] == 0)) return;
 
         // The step is registered before Start runs, so a step can call FinishGuide from inside its
         // own Start, as step 1 does.

@@ -241,6 +241,18 @@ public class PlatformTests
         Assert.DoesNotContain("ExchangeGiftPanel", shown);
         Assert.DoesNotContain("TipPanel", shown);
     }
+
+    [Fact]
+    public void ADrawTheServersChancesCannotPlaceGivesTheTotemsBack()
+    {
+        using var server = new ActivityServerProcess("--weights 1,1,1"); // three chances, not eight
+        string dir = MenuSave(("PropDataInfo:10046", "3"));
+        string output = HostSession.Run(dir, server.Environment, 60, "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/ListInfo/AchieveBtn", "wait 2",
+            "click " + Tab + "BtnList/ActivityCubeZhuanPan", "click " + Cube + "CubeChooseBtn", "wait 2", "show Canvas/TipPanel/Text", "show " + Cube + "TotemInfo");
+        Assert.Contains("抽奖异常", HostSession.Answer(output, 8));
+        Assert.Contains("OwnTotem \"图腾数:3\"", HostSession.Answer(output, 9));
+        Assert.Equal("3", Saved(dir, "PropDataInfo:10046"));
+    }
 }
 
 // The activity server stand-in on a free port of this machine, for one test; the game reaches it
