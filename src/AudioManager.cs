@@ -45,7 +45,7 @@ public class AudioManager : SystemBase
         }
 
         AudioItem item;
-        if (AudioDic.ContainsKey(audioId) == false)
+        if (AudioDic.ContainsKey(audioId) == false || AudioDic[audioId] == null)
         {
             Object obj = Resources.Load(string.Format( "Audio/{0}", audioId), typeof(AudioClip));
             if (obj == null)
@@ -68,7 +68,7 @@ public class AudioManager : SystemBase
             {
                 audioSrc.Play();
             }
-            AudioDic.Add(audioId, item);
+            AudioDic[audioId] = item;
         }
 
         item = AudioDic[audioId];

@@ -16,7 +16,7 @@ public class GameStateManager : SystemBase {
     protected List<GameState> mJumpGSList = null;
     /// <summary>
     /// States left through SwitchGS, deactivated but not destroyed. New entries go at the end and
-    /// are taken from index 0.
+    /// PopSwitchGS takes them from the end.
     /// </summary>
     protected List<GameState> mSwitchGSList = null;
 
@@ -101,16 +101,19 @@ public class GameStateManager : SystemBase {
 			mCurrentGS.Deactivity();
 		}
 		GameState tempGS = null;
-		// Index 0 holds the earliest saved state. For example, after switching A to B to C the
-		// list holds A and B, and a pop makes A current. When the list is empty, the error is
-		// logged and the state that was just deactivated stays current.
+		// The last saved state comes back: after switching A to B to C the list holds A and B, and
+		// a pop destroys C and makes B current. When the list is empty, the error is logged and the
+		// state that was just deactivated stays current.
 		if(mSwitchGSList.Count > 0) {
-			tempGS = mSwitchGSList[0];
-			mSwitchGSList.RemoveAt(0);
+			tempGS = mSwitchGSList[mSwitchGSList.Count - 1];
+			mSwitchGSList.RemoveAt(mSwitchGSList.Count - 1);
 		}
 		else {
             Logger.Error("operation Error!!!!!SwitchGSList is 0");
 			return;
+		}
+		if(mCurrentGS != null) {
+			mCurrentGS.Destroy();
 		}
 		mCurrentGS = tempGS;
 		mCurrentGS.SwitchGS();

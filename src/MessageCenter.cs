@@ -73,7 +73,7 @@ public class MessageCenter : SingletonNoMono<MessageCenter>
     {
         if (EventDic.ContainsKey(StrFunctionKey))
         {
-            List<Delegate> delegates = EventDic [StrFunctionKey];
+            List<Delegate> delegates = new List<Delegate>(EventDic [StrFunctionKey]);
             for (int i = 0, imax = delegates.Count; i < imax; ++i)
             {
                 Delegate actionNoReturn = delegates [i];

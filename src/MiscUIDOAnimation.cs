@@ -15,7 +15,7 @@ public class MiscUIDOAnimation
     }
     private static void HideTween()
     {
-        DOTween.Kill(BtnId);
+        DOTween.Kill(BtnId, true);
     }
 
     #endregion

@@ -60,11 +60,11 @@ public class QualityHelper : SystemBase
 
                 if (fps <= 22.5f && fps >= 17.5)
                 {
-                    mCurrentQuality = mCurrentQuality;
+                    mCurrentQuality = mCurrentQuality + 1;
                 }
                 else if (fps < 17.5f)
                 {
-                    mCurrentQuality = mCurrentQuality;
+                    mCurrentQuality = mCurrentQuality + 2;
                 }
 
                 UpdateQualitySettings();

@@ -187,6 +187,10 @@ public class SpawnManager : SystemBase
             }
         }
 
+        if (item == null)
+        {
+            return null;
+        }
         // The panel component is taken from the spawned object, and added at run time if the
         // prefab does not carry it.
         T uiBox = item.GetComponent<T>();
@@ -436,6 +440,10 @@ public class SpawnManager : SystemBase
     public void SpawnPopUpNum(string name, Transform node, int num)
     {
         Transform uiadditionText = SpawnSingleItem(name, 5);
+        if (uiadditionText == null)
+        {
+            return;
+        }
         Vector3 pos = new Vector3(node.position.x + UnityEngine.Random.Range(0f, 2f), node.transform.position.y + UnityEngine.Random.Range(2f, 3f),  node.position.z - 1f);
 
         uiadditionText.position = pos;
@@ -463,6 +471,10 @@ public class SpawnManager : SystemBase
     public void SpawnPopUpNum01(string name, Transform node, int num, bool crit = false)
     {
         Transform uiadditionText = SpawnSingleItem(name, 5);
+        if (uiadditionText == null)
+        {
+            return;
+        }
         Vector3 pos = new Vector3(node.position.x + UnityEngine.Random.Range(-0.2f, 0.2f), node.transform.position.y + UnityEngine.Random.Range(0.2f, 0.4f), node.position.z - 1f);
 
         uiadditionText.position = pos;

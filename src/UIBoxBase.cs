@@ -253,7 +253,7 @@ public class UIBoxBase : UIBase
         {
             if (num >= Mathf.Pow(10, Digit + kDigit))
             {
-                result = (Mathf.Pow(10, Digit + kDigit) - 1).ToString() + "k";
+                result = (Mathf.Pow(10, Digit) - 1).ToString() + "k";
             }
             else if (num >= Mathf.Pow(10, kDigit))
             {

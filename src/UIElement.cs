@@ -36,7 +36,7 @@ public class UIElement : UIBase
         }
         set
         {
-            CanvasGroup com = GetComponent(typeof(CanvasGroup)) as CanvasGroup;
+            CanvasGroup com = rootObj.GetComponent(typeof(CanvasGroup)) as CanvasGroup;
             if (com == null)
             {
                 com = rootObj.AddComponent(typeof(CanvasGroup)) as CanvasGroup;

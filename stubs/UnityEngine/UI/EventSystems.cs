@@ -1,5 +1,5 @@
 // Stands in for Unity's UnityEngine.EventSystems types the game uses (EventSystem, BaseEventData,
-// PointerEventData, the pointer handler interfaces, UIBehaviour). Nothing is ray-cast: the host
+// PointerEventData, the pointer and select handler interfaces, UIBehaviour). Nothing is ray-cast: the host
 // names the object a pointer goes down on, and EventSystem.PointerDown/PointerUp/PointerClick send
 // the events to the handlers on it (or, as Unity does, on its nearest ancestor that has one).
 using System;
@@ -14,6 +14,8 @@ namespace UnityEngine.EventSystems
     public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
     public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
     public interface IScrollHandler : IEventSystemHandler { void OnScroll(PointerEventData eventData); }
+    public interface ISelectHandler : IEventSystemHandler { void OnSelect(BaseEventData eventData); }
+    public interface IUpdateSelectedHandler : IEventSystemHandler { void OnUpdateSelected(BaseEventData eventData); }
 
     public abstract class UIBehaviour : MonoBehaviour
     {
