@@ -67,8 +67,7 @@ public class IData
             // is skipped and left out of DataRow.
             if (strWord[r][0] == "\n" || strWord[r][0] == string.Empty) // 没有编辑到的行
             {
-                rowNum--;
-                DataRow = rowNum - 1;
+                DataRow--;
                 continue;
             }
             string id = strWord[r][0].Trim();//每行最开头的数据（必填数据）
@@ -76,8 +75,7 @@ public class IData
             // and since "Id" is not a number it adds 0 to IDList.
             if (id == "Id") //重复的标题
             {
-                rowNum--;
-                DataRow = rowNum - 1;
+                DataRow--;
                 rowTitle = r;
             }
             try

@@ -36,6 +36,7 @@ public class ItemGroupData : IData
     /// </summary>
     public void RefreshData()
     {
+       mDictContent.Clear();
        this.InitData(CONFIG_PATH);
     }
 

@@ -63,11 +63,11 @@ public class PetDataHandle
 	//增加某个宠物的经验
 	public bool AddPetExp(int id, int exp)
 	{
-		int oldlv = CheckOutPetLv (id);
 		if(!PetExpDic.ContainsKey(id))
 		{
 			return false;
 		}
+		int oldlv = CheckOutPetLv (id);
 		int testexp = PetExpDic [id] + exp;
 		//是否升级
 		if (CheckIsLevelMax (id)) {
@@ -222,11 +222,11 @@ public class PetDataHandle
 		int nCurNum = 0;
 		int[] skillArr = new int[4];
 		int curState = PetStateDic[petId];
-		for(int i = 0; i < 12; ++i)
+		for(int i = 1; i <= skillArr.Length; ++i)
 		{
 			if((curState & (1 << i)) > 0)
 			{
-				skillArr[nCurNum] = i + 1;
+				skillArr[nCurNum] = i;
 				nCurNum++;
 			}
 		}

@@ -91,7 +91,7 @@ public class PlayerData
     public Dictionary<int, int> PropDataInfo = new Dictionary<int, int>();
     public int GameSpaceState;
     public int GameBattleSpaceState;
-    public Dictionary<int, int> ChallengeTimesInfo { get; set; }
+    public Dictionary<int, int> ChallengeTimesInfo { get; set; } = new Dictionary<int, int>();
 
     public Transform UICameraTrans;
 
@@ -383,9 +383,9 @@ public class PlayerData
 
 	public void FirstActivityClean()
 	{
-        foreach(KeyValuePair<int,int> data in FirstActivityStateDic)
+        foreach(int key in new List<int>(FirstActivityStateDic.Keys))
         {
-            FirstActivityStateDic[data.Key] = 0;
+            FirstActivityStateDic[key] = 0;
         }
 	}
 

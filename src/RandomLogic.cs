@@ -16,7 +16,7 @@ public class RandomLogic
 
         List<int> list = new List<int>();//准备容器
 
-        System.Random ran = new System.Random(DateTime.Now.DayOfYear + DateTime.Now.Minute);
+        System.Random ran = new System.Random();
         for (int i = 0; i < n; ++i)
         {
             array[i] = i + start;

@@ -28,6 +28,7 @@ public class RoadGroupData : IData
 
     public void RefreshData()
     {
+        mDictContent.Clear();
         InitData(CONFIG_PATH);
     }
 

@@ -27,6 +27,7 @@ public class SceneryGroupData : IData
     }
     public void RefreshData()
     {
+        mDictContent.Clear();
         InitData(CONFIG_PATH);
     }
 

@@ -27,6 +27,7 @@ public class SectionData : IData
     }
     public void RefreshData()
     {
+        mDictContent.Clear();
         InitData(CONFIG_PATH);
     }
 

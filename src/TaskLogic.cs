@@ -222,7 +222,7 @@ public class TaskLogic : UIBoxBase
                 MonsterKillCountIndex.Add(i);
             }
         }
-        AddCountIndex_DayMissionData(MonsterKillCountIndex, true, count, true);
+        AddCountIndex_DayMissionData(MonsterKillCountIndex, true, count, Saveflag);
     }
     public void ObstacleCount(int count, bool Saveflag = true)
     {

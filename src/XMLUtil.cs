@@ -133,6 +133,7 @@ public class XMLUtil
         }
         catch (Exception error)
         {
+            Utils.Log("LoadXML error: ", error.Message);
         }
         return xmlInfo;
     }

@@ -119,7 +119,8 @@ public class MenuJobsTests
     public void AWonLevelCountsItsRunTowardsTheAchievements()
     {
         const string ctr = "Canvas/GamePanel/PlayerCtr/";
-        string output = HostSession.Run(MenuSave(), new[] { "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/BeginBtn", "wait 1",
+        string dir = MenuSave(("DailyNum", "52101*52103*52105*52107*52109*52111*52113*52115"), ("TaskCount:52107", "2"));
+        string output = HostSession.Run(dir, new[] { "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/BeginBtn", "wait 1",
             "click Canvas/PassSelectPanel/PassScrollView/Content/LevelItem01", "wait 1", "click Canvas/PassInfoPanel/DetailBoard/StartBtn", "wait 3",
             "down " + ctr + "JumpBtn", "up " + ctr + "JumpBtn", "wait 0.3", "down " + ctr + "JumpBtn", "up " + ctr + "JumpBtn", "wait 22" }
             .Concat(FightTheBoss(20)).Concat(new[] { "wait 30",
@@ -132,5 +133,7 @@ public class MenuJobsTests
         Assert.Contains("AchieveTxt \"Three stars on level 1\"\n    ProcessSlider\n    ProcessTxt \"1/3\"", list);
         // The coin groups taken in full count once each (the level and its battle course hold 8).
         Assert.Matches("Collect 10 coin groups\"\n    ProcessSlider\n    ProcessTxt \"[1-8]/10\"", list);
+        // The daily monster task adds the run's kills to the day's count so far.
+        Assert.Equal(int.Parse(Saved(dir, "TaskCount:52234")) + 2, int.Parse(Saved(dir, "TaskCount:52107")));
     }
 }

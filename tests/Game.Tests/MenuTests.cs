@@ -1,5 +1,6 @@
 // The menu jobs through the host (choosing a level, characters, pets, energy, the save kept between
-// starts), then the rules they rest on, in-process: table values, the save file, levels and costs.
+// starts), then the rules they rest on, in-process: table values, the save file, levels and costs,
+// and the framework under them: game states, messages, sounds.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -136,6 +137,24 @@ public class MenuRuleTests
         Assert.Equal("Gold", ConfigDataT<PropData>.dataMap[10041].name);
     }
 
+    class CsvTable : IData
+    {
+        public CsvTable(string path) { InitData(path); }
+        public string Cell(string name, int id) => GetProperty(name, id);
+    }
+
+    [Fact]
+    public void CsvTablesReadTheRowsAfterABlankLineAndARepeatedTitle()
+    {
+        string file = Path.Combine(UnityEngine.Resources.Root, "Data", "Tests", Guid.NewGuid().ToString("N") + ".csv");
+        Directory.CreateDirectory(Path.GetDirectoryName(file));
+        File.WriteAllText(file, "Id,Content\r\n1,a\r\n\r\nId,Content\r\n2,b\r\n3,c\r\n");
+        var table = new CsvTable("Data/Tests/" + Path.GetFileNameWithoutExtension(file));
+        File.Delete(file);
+        Assert.Equal("c", table.Cell("Content", 3));
+        Assert.Contains(3, table.pIDList);
+    }
+
     [Fact]
     public void TheSaveIsWrittenReadBackAndACutOffOneFallsBackToDefaults()
     {
@@ -195,6 +214,8 @@ public class MenuRuleTests
         Assert.Equal(130, pets.PetExpDic[50001]);
         Assert.Equal(4, pets.CheckOutPetLv(50001));
         Assert.True(pets.CheckPetSkillUnlock(50001, 3));
+        pets.UnlockPet(50001);
+        Assert.Equal(new[] { 1, 2, 3, 4 }, pets.GetPetSkills(50001));
     }
 
     [Fact]
@@ -212,5 +233,82 @@ public class MenuRuleTests
         pets.PetFoodDic[54004] = 0;
         Assert.False(pets.MinusPetFood(54004));
         Assert.Equal(0, pets.PetFoodDic[54004]);
+    }
+
+    [Fact]
+    public void ThePlayerIsReset()
+    {
+        PlayerData player = DataCenter.Instance.PlayerData;
+        player.ReInitPlayerData();
+        Assert.Equal(0, player.GoldNum);
+    }
+
+    [Fact]
+    public void NumbersInThousandsAreCappedToTheirDigits()
+    {
+        Assert.Equal("99k", new UIBoxBase().LocalNum(123456, 2, true));
+        Assert.Equal("12k", new UIBoxBase().LocalNum(12345, 2, true));
+    }
+
+    [Fact]
+    public void TwoDrawsOfTheDailyTasksDiffer()
+    {
+        Assert.NotEqual(new RandomLogic().RandomArray(52101, 52122, 8), new RandomLogic().RandomArray(52101, 52122, 8));
+    }
+
+    class Screen : GameState
+    {
+        public bool Destroyed;
+        protected override void OnGameStateDestroy() { Destroyed = true; }
+    }
+
+    [Fact]
+    public void PoppingASwitchedStateGoesBackOneAndDestroysTheStateLeft()
+    {
+        var states = new GameStateManager();
+        Screen a = new Screen(), b = new Screen(), c = new Screen();
+        states.SwitchGS(a);
+        states.SwitchGS(b);
+        states.SwitchGS(c);
+        states.PopSwitchGS();
+        Assert.Same(b, states.pCurrentGS);
+        Assert.True(c.Destroyed);
+        states.PopSwitchGS();
+        Assert.Same(a, states.pCurrentGS);
+    }
+
+    [Fact]
+    public void AListenerLeavingDuringABroadcastLetsTheOthersHearIt()
+    {
+        var messages = new MessageCenter();
+        int heard = 0;
+        CyMessageDelegate<object> once = null;
+        once = o => messages.RemoveListener("GuideCheck", once);
+        messages.AddListener("GuideCheck", once);
+        messages.AddListener<object>("GuideCheck", o => heard++);
+        messages.Run<object>("GuideCheck", 3);
+        Assert.Equal(1, heard);
+    }
+
+    [Fact]
+    public void ASoundPlaysAgainAfterTheObjectItFirstPlayedOnIsGone()
+    {
+        var audio = new AudioManager();
+        var first = new UnityEngine.GameObject("Boss");
+        audio.PlayAudio("background_battle", first.transform, true, false, EnumDataDef.AudioType.Music);
+        UnityEngine.Object.DestroyImmediate(first);
+        audio.PlayAudio("background_battle", new UnityEngine.GameObject("Boss").transform, true, false, EnumDataDef.AudioType.Music);
+        Assert.True(audio.IsAudioPlaying("background_battle"));
+    }
+
+    [Fact]
+    public void AnElementsPenetrationIsSetAndReadOnItsRoot()
+    {
+        var element = new UnityEngine.GameObject("Element").AddComponent<UIElement>();
+        element.Root = new UnityEngine.GameObject("Root").transform;
+        element.Penetration = false;
+        Assert.False(element.Penetration);
+        element.Penetration = true;
+        Assert.True(element.Penetration);
     }
 }
