@@ -21,6 +21,7 @@ public class EffectItem : MonoBehaviour
         gameObject.SetActive(false);
         EffectId = effectId;
         TargetPos = pos;
+        mIsAsChild = isAsChild;
 
         if (null == particle)
         {
@@ -30,10 +31,10 @@ public class EffectItem : MonoBehaviour
         if (particles == null)
         {
             particles = gameObject.GetComponentsInChildren<ParticleSystem>(true);
-            foreach (ParticleSystem particle in particles)
-            {
-                particle.loop = loop;
-            }
+        }
+        foreach (ParticleSystem particle in particles)
+        {
+            particle.loop = loop;
         }
     }
 
@@ -118,6 +119,8 @@ public class EffectItem : MonoBehaviour
         {
             ScaleParticleSystem((1f / bigger));
             bigger = 1f;
+            // The scale back sets IsBigger again; the effect is back at its own size.
+            IsBigger = false;
         }
     }
 

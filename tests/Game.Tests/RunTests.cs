@@ -187,4 +187,19 @@ public class RunTests
         HostSession.Run(dir, Endless(new[] { "wait 8" }.Concat(leave).ToArray()));
         Assert.Contains("<curEndlessTaskID>52502<", Save(dir));
     }
+
+    [Fact]
+    public void APooledEffectTakesTheLoopAndScaleOfEachPlay()
+    {
+        var effect = new UnityEngine.GameObject("40004").AddComponent<EffectItem>();
+        var particle = effect.gameObject.AddComponent<UnityEngine.ParticleSystem>();
+        effect.InitEffect("40004", UnityEngine.Vector3.zero, true);
+        effect.InitEffect("40004", UnityEngine.Vector3.zero, false);
+        Assert.False(particle.loop);
+
+        effect.ScaleParticleSystem(2f);
+        effect.RecoverBigger();
+        effect.ScaleParticleSystem(2f);
+        Assert.Equal(2f, particle.startSize);
+    }
 }
