@@ -22,7 +22,7 @@ public class BossBullet : MonoBehaviour
 
     public void DoMove(float distance, float durantion)
     {
-        transform.DOMoveX(transform.position.x - distance, duration).SetEase(Ease.OutQuad).OnComplete(SelfDestroy);
+        transform.DOMoveX(transform.position.x - distance, durantion).SetEase(Ease.OutQuad).OnComplete(SelfDestroy);
     }
 
     public void OnTriggerEnter(Collider other)

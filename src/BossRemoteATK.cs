@@ -35,6 +35,10 @@ public class BossRemoteATK : MonoBehaviour, SkillInterface
             tempBullet.rotation = Quaternion.identity;
             tempBullet.localScale = Vector3.one;
         }
+        else
+        {
+            return;
+        }
         bullet = tempBullet.GetComponent<BossBullet>();
         bullet.Init(Distance, Durantion, id);
 

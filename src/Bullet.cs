@@ -100,6 +100,10 @@ public class Bullet : MagicHitBoxChecker
     public void SelfDestroy()
     {
         StopCoroutine("SetFireTime");
+        if (moveTween != null)
+        {
+            moveTween.Kill();
+        }
         SpawnManager.Instance.DespawnItem(transform);
     }
     /// <summary>

@@ -240,8 +240,11 @@ public class CreateEndlessSectionManager : SystemBase
 	/// <param name="ID"></param>
 	private Section CreateSection(string ID, bool useRecordPos, int sectionIndex)
 	{
-		//每第五个 section 换成特殊 section
-		SectionCount++;
+		//每第五个 section 换成特殊 section; a rebuilt section keeps the id recorded for it
+		if (!useRecordPos)
+		{
+			SectionCount++;
+		}
 		if (SectionCount > 4)
 		{
 			int specialIndex = Random.Range(1, 5);
@@ -261,6 +264,7 @@ public class CreateEndlessSectionManager : SystemBase
 					break;
 			}
 			SectionCount = 0;
+			mSectionIDList[sectionIndex] = ID;
 		}
 
 		Transform archerTrans = SpawnManager.Instance.SpawnItemByPath(SECTION_OBJECT_PATH, 5);

@@ -1,9 +1,9 @@
 /*
  * Runs a melee monster with state-driven animation clips. ML_3DMonsterLogic scales HP with the
- * stage, plays the stand, run, attack, hit and dead clips, and hurts the runner once on trigger
- * stay. On death it counts the kill, reports it to the prop and endless task systems, and recycles
+ * stage, plays the stand, run, attack, hit and dead clips, and hurts the runner once a life on
+ * trigger stay. On death it counts the kill, reports it to the prop and endless task systems, and recycles
  * after 0.8 seconds. mStabState gates attacks: Attack allows a new one, End blocks it, and injury
- * sets None. ML_3DNoob stands at start and attacks when a leftward raycast finds a target within
+ * sets None until the hit clip is over. ML_3DNoob stands at start and attacks when a leftward raycast finds a target within
  * hurt distance.
  */
 using System.Collections;
@@ -117,12 +117,12 @@ public class ML_3DMonsterLogic : ObstacleLogic
 	#region Stand
 	protected void PlayStand()
 	{
-		mCurrentState = EMonsterState.Stand;
         QueueMode qm = QueueMode.PlayNow;
         if (mCurrentState == EMonsterState.Run)
         {
             qm =  QueueMode.CompleteOthers;
         }
+		mCurrentState = EMonsterState.Stand;
         
         // PlayQueued returns the state of the queued clip; it is stored so that fixed update can
         // set its speed.
@@ -274,8 +274,8 @@ public class ML_3DMonsterLogic : ObstacleLogic
 		base.NotifyTriggerStay(thisGameObject, collider);
         
         var role = collider.gameObject.GetComponentInParent<Role>();
-        // Neither class here clears mIsAttacked, so damage is dealt at most once. It is set even
-        // when damage was skipped, so a contact while invincible or while canAtk is false uses up
+        // mIsAttacked is cleared only on recycle, so damage is dealt at most once a life. It is set
+        // even when damage was skipped, so a contact while invincible or while canAtk is false uses up
         // the attack.
         if (null != role && !mIsAttacked)
         {
@@ -295,6 +295,7 @@ public class ML_3DMonsterLogic : ObstacleLogic
 		base.OnRecycleObject();
 		// Re-arms the monster when it is reused.
 		mStabState = EStabState.Attack;
+		mIsAttacked = false;
 	}
 }
 
@@ -327,8 +328,10 @@ public class ML_3DNoob : ML_3DMonsterLogic
 	{
 		base.OnInjury(hpDecrease, hitBack);
 
-		// The base override has already set mStabState to None before the hit clip plays.
+		// The base override has already set mStabState to None before the hit clip plays; the
+		// attack is re-armed once the clip is over.
 		PlayHitDown();
+		mInjuryTimer = Timer.CreateTimer(mAnimationState.length, HitDownFinish);
 	}
 
 	protected override void OnDead()

@@ -50,6 +50,7 @@ public class ML_3DMove : ML_3DMonsterLogic
     {
         base.OnInjury(hpDecrease, hitBack);
         PlayHitDown();
+        mInjuryTimer = Timer.CreateTimer(mAnimationState.length, HitDownFinish);
     }
 
     protected override void NotifyTriggerEnter(GameObject thisGameObject, Collider collider)

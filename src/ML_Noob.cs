@@ -54,7 +54,7 @@ public class ML_Noob : ObstacleLogic
         base.OnInjury(hpDecrease, hitBack);
 
         //材质改变
-        if (InjuryMaterial != null)
+        if (InjuryMaterial != null && null != mRenderer)
         {
             mRenderer.sharedMaterial = InjuryMaterial.pMaterial;
         }

@@ -4,7 +4,7 @@
  * loads normal, walk and injury materials, and applies the normal one. OnLogicFixedUpdate does the
  * range check and the movement. OnInjury halts the monster and shows the injury material. On death
  * it awards the kill score and, after 0.8 seconds, despawns into the item pool; OnRecycleObject
- * then restores the normal material and the Attack state for reuse. Its body is kinematic only
+ * then restores the normal material, the Attack state and the standing wait for reuse. Its body is kinematic only
  * once a role has touched it.
  */
 using System.Collections;
@@ -59,7 +59,7 @@ public class ML_TriggerMove : ObstacleLogic
 		// been hit stops walking.
 		mAttachObstacle.isActive = false;
 
-		if (InjuryMaterial != null)
+		if (InjuryMaterial != null && null != mRenderer)
 		{
 			mRenderer.sharedMaterial = InjuryMaterial.pMaterial;
 		}
@@ -101,7 +101,7 @@ public class ML_TriggerMove : ObstacleLogic
 					{
 						mIsStand = false;
 
-						if(WalkMaterial != null)
+						if(WalkMaterial != null && null != mRenderer)
 						{
 							mRenderer.sharedMaterial = WalkMaterial.pMaterial;
 						}
@@ -171,10 +171,11 @@ public class ML_TriggerMove : ObstacleLogic
 	protected override void OnRecycleObject()
 	{
 		base.OnRecycleObject();
-		if (NormalMaterial != null)
+		if (NormalMaterial != null && null != mRenderer)
 		{
 			mRenderer.sharedMaterial = NormalMaterial.pMaterial;
 		}
 		mStabState = EStabState.Attack;
+		mIsStand = true;
 	}
 }

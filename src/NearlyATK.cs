@@ -24,7 +24,7 @@ public class NearlyATK : MonoBehaviour, SkillInterface
         if (bullet == null)
         {
             bullet = Instantiate(transform);
-            Destroy(bullet.GetComponent<RemoteATK>());
+            Destroy(bullet.GetComponent<NearlyATK>());
             bullet.SetParent(transform.parent);
             bullet.localPosition = Vector3.zero;
             bullet.rotation = Quaternion.identity;

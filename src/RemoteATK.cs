@@ -1,10 +1,10 @@
 /*
  * Launches a pooled projectile for a skill id. DoSkill spawns the bullet by id at the parent's
  * position, picks a release delay from the id, and initialises its Bullet with Distance, Durantion
- * and the id. It then schedules ReleaseSkill, which detaches the bullet and starts its move. Only
- * the most recently spawned bullet is held, so every pending release acts on whatever tempBullet
- * holds when it runs.
+ * and the id. It then schedules ReleaseSkill, which detaches the bullet and starts its move. The
+ * spawned bullets wait in a queue, so each pending release acts on the bullet of its own call.
  */
+using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 
@@ -12,6 +12,7 @@ public class RemoteATK : MonoBehaviour,SkillInterface {
     private int id;
     private Bullet bullet;
     private Transform tempBullet;
+    private Queue<Transform> pendingBullets = new Queue<Transform>();
     public float Delay = 1f;
     public float Distance = 10;
     public float Durantion = 1;
@@ -61,11 +62,13 @@ public class RemoteATK : MonoBehaviour,SkillInterface {
         bullet = tempBullet.GetComponent<Bullet>();
         bullet.Init(Distance,Durantion,id);
 
+        pendingBullets.Enqueue(tempBullet);
         Invoke( "ReleaseSkill", Delay );
     }
 
     private void ReleaseSkill()
     {
+        tempBullet = pendingBullets.Dequeue();
         if (tempBullet == null)
         {
             return;

@@ -430,7 +430,7 @@ public class Role : Entity
         //进入结算的时候加金币
         if (PetSkillUtil.IsHasSkill(52009))
         {
-            int coin = DataCenter.Instance.PlayerData.GoldNum * (int)(ConfigDataT<PetData>.dataMap[DataCenter.Instance.PetDataHandle.curPetId].skill[52009] * 0.001f);
+            int coin = (int)(DataCenter.Instance.PlayerData.GoldNum * ConfigDataT<PetData>.dataMap[DataCenter.Instance.PetDataHandle.curPetId].skill[52009] * 0.001f);
             DataCenter.Instance.PlayerData.AddGold(coin);
         }
 
@@ -698,7 +698,7 @@ public class Role : Entity
     //立刻停止所有buff
     public void InterruptAllBuff()
     {
-        for (int i = 0; i < buffs.Count; i++)
+        for (int i = buffs.Count - 1; i >= 0; i--)
         {
             RemoveBuff(buffs[i]);
         }

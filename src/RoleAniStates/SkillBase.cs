@@ -8,7 +8,10 @@ namespace RoleAniStates
 		{
 			base.Enter();
 			GameData.Instance.UsingSkillId = skillID;
-			skillTarget.DoSkill(effectName);
+			if (skillTarget != null)
+			{
+				skillTarget.DoSkill(effectName);
+			}
 			GameData.Instance.FlyUseNum++;
 			EndlessTaskManager.Instance.SendTaskMsg(
 				EnumDataDef.EndlessTaskType.SprintCnt, 1);
@@ -17,7 +20,10 @@ namespace RoleAniStates
 		public override void Exit()
 		{
 			base.Exit();
-			skillTarget.EndSkill();
+			if (skillTarget != null)
+			{
+				skillTarget.EndSkill();
+			}
 		}
 
 		protected void initBoxs()

@@ -24,8 +24,11 @@ namespace RoleBuffStates
 		public override void Interrupted()
 		{
 			base.Interrupted();
+			this.curRole.SetXMoveDelta(3f);
 			this.curRole.DefaultAnimate = AnimNameDefine.Run;
 			this.curRole.SendInputEvent(RoleAniStates.RoleEventType.DashEnd);
+			GameData.Instance.normalFsm.RecoverCamera();
+			AudioManager.Instance.StopAudio("eggskill_Cheeta");
 		}
 
 		public override void Exit()
