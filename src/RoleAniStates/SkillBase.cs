@@ -8,10 +8,7 @@ namespace RoleAniStates
 		{
 			base.Enter();
 			GameData.Instance.UsingSkillId = skillID;
-			if (skillTarget != null)
-			{
-				skillTarget.DoSkill(effectName);
-			}
+			skillTarget.DoSkill(effectName);
 			GameData.Instance.FlyUseNum++;
 			EndlessTaskManager.Instance.SendTaskMsg(
 				EnumDataDef.EndlessTaskType.SprintCnt, 1);
@@ -20,10 +17,7 @@ namespace RoleAniStates
 		public override void Exit()
 		{
 			base.Exit();
-			if (skillTarget != null)
-			{
-				skillTarget.EndSkill();
-			}
+			skillTarget.EndSkill();
 		}
 
 		protected void initBoxs()

@@ -1,8 +1,11 @@
 // Playing runs through the host: a level from its info page to the victory, losing and the free
 // revive, pause, the endless run and its task, a boss battle; then the rules the run rests on
-// (damage and invincibility, falling off the road, star counting, the endless task's count).
+// (damage and invincibility, falling off the road, star counting, the endless task's count, the
+// buffs ended at a win or loss, pooled effects reused).
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -201,5 +204,29 @@ public class RunTests
         effect.RecoverBigger();
         effect.ScaleParticleSystem(2f);
         Assert.Equal(2f, particle.startSize);
+    }
+
+    class Buff : RoleBuffStates.IBuffFSM
+    {
+        public string Ends = "";
+        public void Enter() { }
+        public bool Execute() { return true; }
+        public void Interrupted() { Ends += "interrupted"; }
+        public void Exit() { Ends += "exit"; }
+    }
+
+    [Fact]
+    public void AWinOrALossEndsEveryBuffAlike()
+    {
+        Role role = new UnityEngine.GameObject("role").AddComponent<Role>();
+        Buff first = new Buff(), second = new Buff();
+        typeof(Role).GetField("buffs", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(role, new List<int>());
+        typeof(Role).GetField("buffsDic", BindingFlags.NonPublic | BindingFlags.Instance)
+            .SetValue(role, new Dictionary<int, RoleBuffStates.IBuffFSM> { { 53001, first }, { 53002, second } });
+        role.DoEggSkill(53001);
+        role.DoEggSkill(53002);
+        role.InterruptAllBuff();
+        Assert.Equal("exit", first.Ends);
+        Assert.Equal("exit", second.Ends);
     }
 }
