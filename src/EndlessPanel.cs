@@ -187,7 +187,7 @@ public class EndlessPanel : UIBoxBase
     {
         GainReward();
         SetTaskBoard();
-        TowerTasks[ConfigDataT<MissionNoEndData>.dataMap[curSelectTask.id].order - 1].SetFinishActive(true);
+        curSelectTask.SetFinishActive(true);
     }
 
     private void GainReward()
@@ -298,7 +298,10 @@ public class EndlessPanel : UIBoxBase
         endHeight = (TowerTasks.Count * 139) + 30;
         contentRect.sizeDelta = new Vector2(contentRect.sizeDelta.x, endHeight);
 
-        TowerScroll.verticalNormalizedPosition = 0.5f + (((ThisTask + 4) - curSelectTask.id) * 0.2f);
+        if (curSelectTask != null)
+        {
+            TowerScroll.verticalNormalizedPosition = 0.5f + (((ThisTask + 4) - curSelectTask.id) * 0.2f);
+        }
     }
 
     private Transform Beselected;
@@ -357,8 +360,8 @@ public class EndlessPanel : UIBoxBase
             DataCenter.Instance.PlayerData = pd;
         }
 
-        WeeklyScore.SetText(pd.HistoryHighScore.ToString());
-        HighScore.SetText(pd.WeeklyHighScore.ToString());
+        WeeklyScore.SetText(pd.WeeklyHighScore.ToString());
+        HighScore.SetText(pd.HistoryHighScore.ToString());
     }
 
     private DateTime CheckPreScoreFreshTime()

@@ -122,6 +122,18 @@ public class RunTests
     }
 
     [Fact]
+    public void TheEndlessPanelShowsItsHighScoresAndGivesALaterTasksReward()
+    {
+        var tasks = Enumerable.Range(52501, 8).Select(id => ("EndlessState:" + id, "2")).Concat(new[] { ("curEndlessTaskID", "52509"),
+            ("HistoryHighScore", "900"), ("WeeklyHighScore", "400"), ("EndlessRefreshTime", System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture)) });
+        string output = HostSession.Run(HostSession.MenuSave(tasks.ToArray()), "wait 1", HostSession.Hub, "wait 1", "click Canvas/RushModPanel/EndlessModeBtn", "wait 1",
+            "show Canvas/EndlessPanel/Score", "click Canvas/EndlessPanel/TowerScroll/Content/TaskItem8", "click Canvas/EndlessPanel/TaskBoard/GainGrid/GainRewBtn",
+            "show Canvas/EndlessPanel/TowerScroll/Content/TaskItem8");
+        Assert.Contains("HighScore \"900\"\n  WeeklyScore \"400\"", HostSession.Answer(output, 5));
+        Assert.Contains("\n  Finish\n", HostSession.Answer(output, 8)); // the ninth task's window starts at the fifth
+    }
+
+    [Fact]
     public void TheBossOfABossLevelEntersFightsAndDies()
     {
         var fight = HostSession.FightTheBoss(6).Append("show Canvas/BattleSpacePanel/InfoList/BossAims").Concat(HostSession.FightTheBoss(9));
