@@ -297,10 +297,13 @@ public class ReBornPackPanel : UIBoxBase
 
     private void OnBuyGoodsSuceess(int id)
     {
-        // Only product 51 revives, and it always returns to GamePanel whatever the game state.
+        // Only product 51 revives, into the panel for the current state.
         if (id != 51)
             return;
-        BuyAction<GamePanel>();
+        if (GameStateManager.Instance.pCurrentGS.pGameState == EGameState.GSBattleSpace)
+            BuyAction<BattleSpacePanel>();
+        else
+            BuyAction<GamePanel>();
     }
 
 

@@ -518,7 +518,8 @@ public class UnusePanel : UIBoxBase
             {
                 RemoveAnimation(SurplusList[i], false, i, false);
             }
-            Invoke("GameOverCheck",SurplusList.Count * 0.05f);
+            //最后一组的得分特效在消除后 spacetime * 2 飞到，结算等它们加完
+            Invoke("GameOverCheck",SurplusList.Count * 0.05f + spacetime * 3);
         }
 
         RemoveList.Clear();

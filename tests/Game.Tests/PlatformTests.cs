@@ -75,6 +75,20 @@ public class PlatformTests
     }
 
     [Fact]
+    public void APaidReviveInABossBattleGoesOnInTheBattle()
+    {
+        var commands = new List<string> { "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/BeginBtn", "wait 1",
+            "click Canvas/PassSelectPanel/PassScrollView/Content/LevelBossItem05", "wait 0.5", "click Canvas/PassInfoPanel/DetailBoard/StartBtn" };
+        for (int i = 0; i < 40; i++) commands.AddRange(new[] { "wait 1", "click Canvas/ReBornPackPanel/PackInfo/BuyBtn" }); // lost in the battle near 32 s
+        commands.Add("show");
+        string dir = MenuSave(("PassInfo:1", "3"), ("PassInfo:2", "3"), ("PassInfo:3", "3"), ("PassInfo:4", "3"), ("PassInfo:5", "0"),
+            ("curUnlockPass", "5"), ("PropDataInfo:10043", "0"));
+        string shown = HostSession.Answer(RunPaid(dir, commands.ToArray()), commands.Count - 1);
+        Assert.Contains("\n  BattleSpacePanel\n", shown);
+        Assert.DoesNotContain("GamePanel", shown);
+    }
+
+    [Fact]
     public void ActivitiesComeFromTheActivityServer()
     {
         using var server = new ActivityServerProcess("--weights 0,0,1,0,0,0,0,0"); // the third prize: 10 diamonds
@@ -160,6 +174,20 @@ public class PlatformTests
         Assert.Contains("游戏结束", HostSession.Answer(output, at - 5));
         Assert.Equal(HostSession.Answer(output, at - 8), HostSession.Answer(output, at - 4));
         Assert.Matches("Score\n +Text \"0\"\n(.*\n){3} +Text \"1\"", HostSession.Answer(output, at)); // a reset starts over
+    }
+
+    [Fact]
+    public void TheTileGamesBestScoreHoldsThePointsOfItsLastGroup()
+    {
+        const string Board = "Canvas/UnusePanel/Frame/Units";
+        var commands = new List<string> { "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/ListInfo/MiniGameBtn", "wait 1" };
+        for (int sweep = 0; sweep < 10; sweep++, commands.Add("wait 3")) // column by column: it ends with 9 tiles left
+            for (int k = 0; k < 100; k++) commands.AddRange(new[] { "down " + Board + "/unit#" + (k % 10 * 10 + k / 10), "wait 0.2" });
+        commands.AddRange(new[] { "show Canvas/UnusePanel/Tips", "show Canvas/UnusePanel/RecordBoard" });
+        string output = HostSession.Run(MenuSave(), commands.ToArray());
+        Assert.Contains("游戏结束", HostSession.Answer(output, commands.Count - 2));
+        var board = Regex.Match(HostSession.Answer(output, commands.Count - 1), "Score\n +Text \"(\\d+)\"(.*\n)+ +MaxScore\n +Text \"(\\d+)\"");
+        Assert.Equal(board.Groups[1].Value, board.Groups[3].Value);
     }
 
     /// <summary>The size of the same-coloured group of tile k on a board of ten rows of ten.</summary>
