@@ -295,6 +295,7 @@ public class BattleSpacePanel : UIBoxBase, IProp
 			GetElement<UIImage>("InfoList/BossAims/BossHPSlider/Background").SetSprit(ObjectLoader.GetSpriteBySpriteHolder("Image/BattleSpacePanel/" + HPT[2]));
 			GetElement<UIImage>("InfoList/BossAims/BossHPSlider/Fill Area/Fill").SetSprit(ObjectLoader.GetSpriteBySpriteHolder("Image/BattleSpacePanel/" + HPT[1]));
 			GetElement<UIText>("InfoList/BossAims/HPNum").SetText("x2");
+			GetElement<UIText>("InfoList/BossAims/HPNum").gameObject.SetActive(value: true);
 			BossHPSlider.value = (((float)CurHP - 2f * num > 0f) ? (((float)CurHP - 2f * num) / num) : 0f);
 		}
 		else if ((float)CurHP >= 1f * num && (float)CurHP < 2f * num)
@@ -302,6 +303,7 @@ public class BattleSpacePanel : UIBoxBase, IProp
 			GetElement<UIImage>("InfoList/BossAims/BossHPSlider/Background").SetSprit(ObjectLoader.GetSpriteBySpriteHolder("Image/BattleSpacePanel/" + HPT[3]));
 			GetElement<UIImage>("InfoList/BossAims/BossHPSlider/Fill Area/Fill").SetSprit(ObjectLoader.GetSpriteBySpriteHolder("Image/BattleSpacePanel/" + HPT[2]));
 			GetElement<UIText>("InfoList/BossAims/HPNum").SetText("x1");
+			GetElement<UIText>("InfoList/BossAims/HPNum").gameObject.SetActive(value: true);
 			BossHPSlider.value = (((float)CurHP - num > 0f) ? (((float)CurHP - num) / num) : 0f);
 		}
 		else if (CurHP >= 0 && (float)CurHP < num)

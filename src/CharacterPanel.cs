@@ -274,9 +274,14 @@ public class CharacterPanel : UIBoxBase
                 skillItemList.Add(skillItem);
             }
             skillItem = skillItemList[j];
+            skillItem.gameObject.SetActive(true);
             skillItem.SetColor(roleHandle.CheckRoleSkillUnlock(OnshowRoleID, j + 1) ? Color.white : Color.cyan);
             skillItem.SetLock(!roleHandle.CheckRoleSkillUnlock(OnshowRoleID, j + 1));
             skillItem.SetSkill(skillList[j]);
+        }
+        for (int j = skillList.Count; j < skillItemList.Count; j++)
+        {
+            skillItemList[j].gameObject.SetActive(false);
         }
 
         for (int j = 0, jmax = RoleIdList.Count; j < jmax; j++)

@@ -239,6 +239,7 @@ public class PassSelectPanel : UIBoxBase
     {
         //销毁所有动态添加的元素
         base.RemoveDynamicElements(true);
+        passItems.Clear();
         SingletonNoMono<SystemCaller>.Instance.OnEvent("useract", "selectlevel", "2");
         //隐藏TOP层级
         this.HidePanel<CommonPanel>();

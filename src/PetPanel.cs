@@ -555,6 +555,7 @@ public class PetPanel : UIBoxBase
             bool lockState = DataCenter.Instance.PetDataHandle.CheckPetSkillUnlock(onShowPetID, i+1);
             int countSkillLock = ConfigDataT<PetData>.dataMap[onShowPetID].skillLockGrade[i];
 
+            petSkillList[i].gameObject.SetActive(true);
             petSkillList[i].SetSkill(item.Key, lockState, countSkillLock);
 
             // Unescape turns escape sequences stored in the config text into real characters; the
@@ -565,6 +566,11 @@ public class PetPanel : UIBoxBase
             petSkillList[i].SetDscTex(sb2.ToString());
 
             i++;
+        }
+        // Items left over from a pet with more skills are hidden.
+        for (; i < petSkillList.Count; i++)
+        {
+            petSkillList[i].gameObject.SetActive(false);
         }
     }
 

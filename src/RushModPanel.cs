@@ -650,6 +650,8 @@ public class RushModPanel : UIBoxBase, IProp {
 
             if (DataCenter.Instance.RoleDataHandle.CheckRoleUnlock(OnshowRoleID)) {
                 UIImageDotListRefresh();
+            } else {
+                UPRoleBtn.Refresh("Image/RushModPanel/Get", UIButtonDotMode.Get);
             }
 
             RoleRefresh();
