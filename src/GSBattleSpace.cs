@@ -40,12 +40,11 @@ public class GSBattleSpace : GameState
     }
 
     /// <summary>
-    /// A battle space is left for good (PopSwitchGS drops it), so its pages go with it.
+    /// A battle space is left for good: PopSwitchGS then destroys it, and its pages go with it.
     /// </summary>
     protected override void OnDeactivity()
     {
         base.OnDeactivity();
         AudioManager.Instance.StopAudio(AudioNameDef.background_battle);
-        Destroy();
     }
 }
