@@ -41,7 +41,7 @@ public class AudioItem : MonoBehaviour
         {
             if (audioType == EnumDataDef.AudioType.Music)
             {
-                if (CurAudioSrc.isPlaying == true && CurAudioSrc.volume < 1)
+                if (CurAudioSrc.isPlaying && CurAudioSrc.volume < 1)
                 {
                     if(CurAudioSrc.volume > 0.95f)
                     {

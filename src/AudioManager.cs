@@ -35,36 +35,36 @@ public class AudioManager : SystemBase
     {
         if (type == EnumDataDef.AudioType.Music)
         {
-            if (DataCenter.Instance.PlayerData.IsMusicOpen == false)
+            if (!DataCenter.Instance.PlayerData.IsMusicOpen)
                 return;
         }
         else
         {
-            if (DataCenter.Instance.PlayerData.IsSoundOpen == false)
+            if (!DataCenter.Instance.PlayerData.IsSoundOpen)
                 return;
         }
 
         AudioItem item;
-        if (AudioDic.ContainsKey(audioId) == false || AudioDic[audioId] == null)
+        if (!AudioDic.ContainsKey(audioId) || AudioDic[audioId] == null)
         {
-            Object obj = Resources.Load(string.Format( "Audio/{0}", audioId), typeof(AudioClip));
-            if (obj == null)
+            Object clip = Resources.Load(string.Format( "Audio/{0}", audioId), typeof(AudioClip));
+            if (clip == null)
                 return;
 
             GameObject audiogo = new GameObject(string.Format("Audio_{0}", audioId));
             audiogo.transform.SetParent(sender);
             audiogo.transform.position = sender.transform.position;
 
-            AudioSource audioSrc = audiogo.AddComponent<AudioSource>() as AudioSource;
-            item = audiogo.AddComponent<AudioItem>() as AudioItem;
+            AudioSource audioSrc = audiogo.AddComponent<AudioSource>();
+            item = audiogo.AddComponent<AudioItem>();
             item.InitAudio(type, audioSrc);
 
-            audioSrc.clip = obj as AudioClip;
+            audioSrc.clip = clip as AudioClip;
             audioSrc.loop = loop;
             audioSrc.playOnAwake = isPlayOnAwake;
             audioSrc.volume = volume;
 
-            if (isPlayOnAwake == true)
+            if (isPlayOnAwake)
             {
                 audioSrc.Play();
             }

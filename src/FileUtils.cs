@@ -4,7 +4,6 @@
  * empty string for a missing file instead of throwing. CopyFolder walks subfolders recursively and
  * builds each destination path by plain string concatenation.
  */
-using System;
 using System.IO;
 
 public class FileUtils {
@@ -103,7 +102,7 @@ public class FileUtils {
 			{
 				if (streamWriter != null)
 				{
-					((IDisposable)streamWriter).Dispose();
+					streamWriter.Dispose();
 				}
 			}
 			fileStream.Close();
@@ -112,7 +111,7 @@ public class FileUtils {
 		{
 			if (fileStream != null)
 			{
-				((IDisposable)fileStream).Dispose();
+				fileStream.Dispose();
 			}
 		}
 	}
@@ -135,7 +134,7 @@ public class FileUtils {
 		{
 			if (streamReader != null)
 			{
-				((IDisposable)streamReader).Dispose();
+				streamReader.Dispose();
 			}
 		}
 		return result;

@@ -9,10 +9,8 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using TObject = System.Object;
 using System.Reflection;
 using System.Runtime.InteropServices;
-using LitJson;
 using System.Text;
 
 public class GameCommand
@@ -36,12 +34,12 @@ public class GameCommand
         // Returns null when the path has no asset or the asset is not a GameObject.
         GameObject vPrefab = Resources.Load(vPrefabPath) as GameObject;
         if (vPrefab == null) return null;
-        vPrefab = UnityEngine.Object.Instantiate(vPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+        vPrefab = UnityEngine.Object.Instantiate(vPrefab, Vector3.zero, Quaternion.identity);
         RectTransform stageui = vPrefab.GetComponent<RectTransform>();
         // Objects with a RectTransform are parented without keeping their world pose, which
         // preserves their UI layout values. The resets below then place any object at the parent's
         // origin with unit scale and no rotation.
-        vPrefab.transform.SetParent(vParent, null == stageui ? true : false);
+        vPrefab.transform.SetParent(vParent, null == stageui);
 
         vPrefab.transform.localPosition = Vector3.zero;
         vPrefab.transform.localScale = Vector3.one;
@@ -55,9 +53,7 @@ public class GameCommand
     public static string GetFilePathWithoutExtention(string fileName)
     {
         //1.获取  文件路径名 去掉后缀名后  文件全名的字符数
-        string fileAllNameWithoutChar = fileName.Substring(0, fileName.LastIndexOf('.'));
-
-        return fileAllNameWithoutChar;
+        return fileName.Substring(0, fileName.LastIndexOf('.'));
     }
 
     /// <summary>
@@ -98,7 +94,7 @@ public class GameCommand
     /// 转换数据对象。即将xml 文本格式的数据 转换为 type类型
     /// </summary>
     /// <param name="value">字符串形式的数据</param>
-    public static TObject GetValue(string value, Type type)
+    public static object GetValue(string value, Type type)
     {
         if (type != null)
         {
@@ -137,7 +133,7 @@ public class GameCommand
 
             // Only the exact string "0" is false; "false" and an empty string both give true.
             if (type == typeof(bool))
-                return value == "0" ? false : true;
+                return value != "0";
 
             // Enums are parsed as their underlying integer type, so the boxed result is an
             // integer, not an enum value.
@@ -173,11 +169,11 @@ public class GameCommand
                 {
                     Type elementType = type.GetGenericArguments()[0];
                     List<string> elements = StringExtension.ParseList(value, '*');
-                    TObject obj = type.GetConstructor(Type.EmptyTypes).Invoke(null);
+                    object obj = type.GetConstructor(Type.EmptyTypes).Invoke(null);
                     foreach (string subVal in elements)
                     {
-                        TObject val = GetValue(subVal, elementType);
-                        type.GetMethod("Add").Invoke(obj, new TObject[] { val });
+                        object val = GetValue(subVal, elementType);
+                        type.GetMethod("Add").Invoke(obj, new object[] { val });
                     }
                     return obj;
                 }
@@ -188,12 +184,12 @@ public class GameCommand
                 {
                     Type[] elementType = type.GetGenericArguments();
                     Dictionary<string, string> elements = StringExtension.ParseMap(value, ':', '|');
-                    TObject obj = type.GetConstructor(Type.EmptyTypes).Invoke(null);
+                    object obj = type.GetConstructor(Type.EmptyTypes).Invoke(null);
                     foreach (KeyValuePair<string, string> subVal in elements)
                     {
-                        TObject key = GetValue(subVal.Key, elementType[0]);
-                        TObject val = GetValue(subVal.Value, elementType[1]);
-                        type.GetMethod("Add").Invoke(obj, new TObject[] { key, val });
+                        object key = GetValue(subVal.Key, elementType[0]);
+                        object val = GetValue(subVal.Value, elementType[1]);
+                        type.GetMethod("Add").Invoke(obj, new object[] { key, val });
                     }
                     return obj;
                 }
@@ -245,11 +241,10 @@ public class GameCommand
     {
         Type type = typeof(GameGlobalData);
         GameGlobalData currData = GameGlobalData.Instance;
-        PropertyInfo[] properties = type.GetProperties((BindingFlags)(BindingFlags.Public | BindingFlags.Instance));
+        PropertyInfo[] properties = type.GetProperties(BindingFlags.Public | BindingFlags.Instance);
         for (int i = 0; i < properties.Length; i++)
         {
             PropertyInfo cur = properties[i];
-            int d = ConfigDataT<GlobalData>.dataMap.Count<KeyValuePair<int, GlobalData>>();
             foreach (KeyValuePair<int, GlobalData> pair in ConfigDataT<GlobalData>.dataMap)
             {
                 if (pair.Value.type == cur.Name)
@@ -267,7 +262,7 @@ public class GameCommand
     public static void CreateDeadFlyItems(bool isOutofRoadDead, List<Transform> FlyTransList)
     {
         // Looks up the spawn pool named "ItemPool" from PoolsManager.
-        PathologicalGames.SpawnPool itemObjs = MonoSingleton<PoolsManager>.Instance.GetPoolByName("ItemPool");
+        MonoSingleton<PoolsManager>.Instance.GetPoolByName("ItemPool");
 
         // dieFly maps an item id to a count for the current pass. A pass with no config row throws
         // KeyNotFoundException.
@@ -307,7 +302,7 @@ public class GameCommand
                 dieTrans.Rotate(new Vector3(-90f, 0, 0));
                 dieTrans.localScale = Vector3.one;
 
-                dieTrans.transform.position = mainRoleTrans.position + new Vector3(1.61f,0,0);
+                dieTrans.position = mainRoleTrans.position + new Vector3(1.61f,0,0);
 
                 PropsBase propBase = dieTrans.GetComponent<PropsBase>();
 
@@ -326,7 +321,6 @@ public class GameCommand
                     nearestSafeSec.AddItem(propBase);
 
                     propBase.SetParentSection(nearestSafeSec);
-                    nearestSafeSec.AddItem(propBase);
                     propBase.SetDetailInfo(string.Empty, -1);
                 }
                 // The caller's list is appended to, not cleared, so items from earlier calls stay

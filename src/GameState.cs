@@ -71,7 +71,7 @@ public abstract class GameState : SystemBase
                 return mGSUIPage[i] as T;
             }
         }
-        return UIManager.Instance.GetUIPage<T>() as T;
+        return UIManager.Instance.GetUIPage<T>();
     }
 
     public UIBoxBase CreateAndGetUIPage(System.Type type, object data = null, UIBoxBase prePanel = null)

@@ -57,11 +57,10 @@ public class GameStateManager : SystemBase {
 	/// </summary>
 	/// <typeparam name="T">要切换到的GameState</typeparam>
 	public void ChangeGS<T>() where T : GameState, new() {
-		GSLoading lGS = new GSLoading ();
-		mJumpGSList.Add (lGS);
-        var nexGS = new T();
-		mJumpGSList.Add (nexGS);
-		lGS.JumpGS ();
+		GSLoading loadingGS = new GSLoading ();
+		mJumpGSList.Add (loadingGS);
+		mJumpGSList.Add (new T());
+		loadingGS.JumpGS ();
 	}
 
     /// <summary>
@@ -71,10 +70,10 @@ public class GameStateManager : SystemBase {
     /// <param name="state"></param>
     public void ChangeGS(GameState state)
     {
-        GSLoading lGS = new GSLoading();
-        mJumpGSList.Add(lGS);
+        GSLoading loadingGS = new GSLoading();
+        mJumpGSList.Add(loadingGS);
         mJumpGSList.Add(state);
-        lGS.JumpGS();
+        loadingGS.JumpGS();
     }
 
     /// <summary>
@@ -148,15 +147,13 @@ public class GameStateManager : SystemBase {
         // If group 1 is not finished, the first tutorial step runs, and that step changes to the
         // game state itself. If group 1 is done but group 2 is not, the main state gets a command
         // that opens the level-select page. Otherwise the main state starts with no command.
-        if(DataCenter.Instance.PlayerData.GuideGroup[1] == 0)
+        if(DataCenter.Instance.PlayerData.GuideGroup[(int)GuideGroup.FirstStart] == 0)
         {
-            GuidStep1Start start = new GuidStep1Start();
-            GuideManager.Instance.StartGuide(start);
+            GuideManager.Instance.StartGuide(new GuidStep1Start());
         }
-        else if (DataCenter.Instance.PlayerData.GuideGroup[2] == 0)
+        else if (DataCenter.Instance.PlayerData.GuideGroup[(int)GuideGroup.Second] == 0)
         {
-            GSMain gs = new GSMain(new jumpPageCommand());
-            Instance.ChangeGS(gs);
+            Instance.ChangeGS(new GSMain(new jumpPageCommand()));
         }
         else 
             this.ChangeGS<GSMain> ();

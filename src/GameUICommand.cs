@@ -4,8 +4,6 @@
  */
 using UnityEngine;
 using System;
-using LitJson;
-using TObject = System.Object;
 
 public class GameUICommand
 {
@@ -14,11 +12,11 @@ public class GameUICommand
 	{
 		GameObject vPrefab = Resources.Load(vPrefabPath) as GameObject;
 		if (vPrefab == null) return null;
-		vPrefab = UnityEngine.Object.Instantiate(vPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+		vPrefab = UnityEngine.Object.Instantiate(vPrefab, Vector3.zero, Quaternion.identity);
 		RectTransform stageui = vPrefab.GetComponent<RectTransform>();
 		// UI roots skip keeping their world pose. The three resets below override position, scale
 		// and rotation for every object.
-		vPrefab.transform.SetParent(vParent, null == stageui ? true : false);
+		vPrefab.transform.SetParent(vParent, null == stageui);
 
 		vPrefab.transform.localPosition = Vector3.zero;
 		vPrefab.transform.localScale = Vector3.one;
@@ -28,8 +26,6 @@ public class GameUICommand
 	public static string GetFilePathWithoutExtention(string fileName)
 	{
 		//1.获取  文件路径名 去掉后缀名后  文件全名的字符数
-		string fileAllNameWithoutChar = fileName.Substring(0, fileName.LastIndexOf('.'));
-
-		return fileAllNameWithoutChar;
+		return fileName.Substring(0, fileName.LastIndexOf('.'));
 	}
 }

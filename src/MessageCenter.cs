@@ -23,10 +23,10 @@ public class MessageCenter : SingletonNoMono<MessageCenter>
         }
         else
         {
-            List<Delegate> tmpDelegate = EventDic[StrKey];
-            for(int i = 0, count = tmpDelegate.Count; i < count; ++i)
+            List<Delegate> listeners = EventDic[StrKey];
+            for(int i = 0, count = listeners.Count; i < count; ++i)
             {
-                if (tmpDelegate[i] == AddingDelegate)
+                if (listeners[i] == AddingDelegate)
                 {
                     return false;
                 }
@@ -48,13 +48,13 @@ public class MessageCenter : SingletonNoMono<MessageCenter>
         if (!EventDic.ContainsKey(StrFunctionKey))
         {return;}
 
-        List<Delegate> dele = EventDic[StrFunctionKey];
-        for (int i = 0, count = dele.Count; i < count; ++i)
+        List<Delegate> listeners = EventDic[StrFunctionKey];
+        for (int i = 0, count = listeners.Count; i < count; ++i)
         {
-            if(dele[i] == FunctionPointer)
+            if(listeners[i] == FunctionPointer)
             {
-                dele.Remove(FunctionPointer);
-                if(dele.Count <= 0)
+                listeners.Remove(FunctionPointer);
+                if(listeners.Count <= 0)
                 {
                     EventDic.Remove(StrFunctionKey);
                 }
@@ -76,8 +76,7 @@ public class MessageCenter : SingletonNoMono<MessageCenter>
             List<Delegate> delegates = new List<Delegate>(EventDic [StrFunctionKey]);
             for (int i = 0, imax = delegates.Count; i < imax; ++i)
             {
-                Delegate actionNoReturn = delegates [i];
-                var messageListener = (CyMessageDelegate<T>)actionNoReturn;
+                var messageListener = (CyMessageDelegate<T>)delegates [i];
                 if (messageListener != null)
                 {
                     messageListener (Parameter);

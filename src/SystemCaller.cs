@@ -383,20 +383,20 @@ public class SystemCaller : SingletonNoMono<SystemCaller>
 			string name = ConfigDataT<PropData>.dataMap [id].name;
 			string type = ConfigDataT<PropData>.dataMap [id].type;
 			int left = 0;
-			string cur = DataCenter.Instance.PassData.curGamePass.ToString ();
+			string levelId = DataCenter.Instance.PassData.curGamePass.ToString ();
 			if (!DataCenter.Instance.PlayerData.PropDataInfo.TryGetValue (id, out left)) {
 				UnityEngine.Debug.LogError ("prop not found");
 			}
 
 			DCItem.consume (name, type, number, "not define");
-			if (id == (int)EConsumeItemType.Gold || id == (int)EConsumeItemType.Gold) {
+			if (id == (int)EConsumeItemType.Gold) {
 				DCCoin.lost (name, type, number, left);
 				if (IsInGame ()) {
-					DCCoin.lostInLevel (name, type, number, left, cur);
+					DCCoin.lostInLevel (name, type, number, left, levelId);
 				}
 			}
 			if (IsInGame ()) {
-				DCItem.consumeInLevel (name, type, number, "not define", cur);
+				DCItem.consumeInLevel (name, type, number, "not define", levelId);
 			}
 
 		} catch {
@@ -451,16 +451,15 @@ public class SystemCaller : SingletonNoMono<SystemCaller>
 	public void GainCoin (int id, int gain)
 	{
 		string mode = "not specify";
-		string kind = "not define";
 		int left = 0;
 
-		kind = ConfigDataT<PropData>.dataMap [id].name;
+		string kind = ConfigDataT<PropData>.dataMap [id].name;
 		if (!DataCenter.Instance.PlayerData.PropDataInfo.TryGetValue (id, out left)) {
 			UnityEngine.Debug.LogError ("target prop not found");
 		}
 		DCCoin.gain (mode, kind, gain, left);
 		if (IsInGame ()) {
-			GainInLevel ("not define", kind, gain, left, (DataCenter.Instance.PassData.curGamePass).ToString ());
+			GainInLevel ("not define", kind, gain, left, DataCenter.Instance.PassData.curGamePass.ToString ());
 		}
 
 	}
@@ -517,10 +516,10 @@ public class SystemCaller : SingletonNoMono<SystemCaller>
 		string itemName = shopdata.name;
 		string vituralItemName = ConfigDataT<PropData>.dataMap [itemId].name;
 		int vituralCurrency = (int)shopdata.costValue;
-		string currencyType = GameStateManager.Instance.pCurrentGS.ToString ();
+		string consumePoint = GameStateManager.Instance.pCurrentGS.ToString ();
 		string levelId = DataCenter.Instance.PassData.curGamePass.ToString ();
 		DCItem.buyInLevel (itemName, itemType,
-			itemCnt, vituralCurrency, vituralItemName, currencyType, levelId);
+			itemCnt, vituralCurrency, vituralItemName, consumePoint, levelId);
 	}
 
 	/// <summary>
@@ -558,24 +557,24 @@ public class SystemCaller : SingletonNoMono<SystemCaller>
 		if (SoldaTroInterface.Instance.IsSupportExit()) {
 			SoldaTroInterface.Instance.SDKExit();
 		} else {
-			quitDlg.OnTipCancel = GoBackground02;
+			quitDlg.OnTipCancel = GoBackground;
 			quitDlg.Show ();
 		}
 	}
 
-	private void GoBackground01 ()
+	private void GoBackground ()
 	{
 		SoldaTroInterface.Instance.OnBackground ();
 	}
 
-	private void GoBackground02 (UnityEngine.GameObject go)
+	private void GoBackground (UnityEngine.GameObject go)
 	{
 		SoldaTroInterface.Instance.OnBackground ();
 	}
 
 	private void OnQuitCancle (UnityEngine.GameObject go)
 	{
-		if (UnityEngine.Application.loadedLevelName != "GameScreen") {
+		if (UnityEngine.Application.loadedLevelName != GSGame.SCENE_NAME) {
 			GameSceneManager.Instance.GameContinue ();
 		}
 	}
@@ -592,8 +591,7 @@ public class SystemCaller : SingletonNoMono<SystemCaller>
 	{
 		Logger.Log ("GameInsideQuit");
 		GameSceneManager.Instance.GameContinue ();
-		GSMain new_gs_ = new GSMain (new jumpPageCommand ()); 
-		GameStateManager.Instance.ChangeGS (new_gs_);
+		GameStateManager.Instance.ChangeGS (new GSMain (new jumpPageCommand ()));
 	}
 
 	/// <summary>
@@ -618,6 +616,6 @@ public class SystemCaller : SingletonNoMono<SystemCaller>
 	private bool IsInGame ()
 	{
 		EGameState gameState = GameStateManager.Instance.pCurrentGS.pGameState;
-		return (gameState == EGameState.GSGame || gameState == EGameState.GSGame);
+		return (gameState == EGameState.GSGame);
 	}
 }

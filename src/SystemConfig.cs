@@ -107,8 +107,7 @@ public class SystemConfig
         get
         {
             // Strips "Assets" from the data folder, so "C:/Game/Assets" becomes "C:/Game/".
-            string path = Application.dataPath.Replace("Assets", string.Empty);
-            return path;
+            return Application.dataPath.Replace("Assets", string.Empty);
         }
     }
 
@@ -116,8 +115,7 @@ public class SystemConfig
     {
         get
         {
-            string path = Application.persistentDataPath + "/GameRes";
-            return path;
+            return Application.persistentDataPath + "/GameRes";
         }
     }
 
@@ -125,8 +123,7 @@ public class SystemConfig
     {
         get
         {
-            string path =  Application.persistentDataPath + "/GameRes";
-            return path;
+            return Application.persistentDataPath + "/GameRes";
         }
     }
 
@@ -167,7 +164,7 @@ public class SystemConfig
             else
             {
                 // Any platform not listed, such as macOS or Linux players, gets an empty folder.
-                path = string.Empty;;//not found platform!
+                path = string.Empty;//not found platform!
 
             }
             return path;
