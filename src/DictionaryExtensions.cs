@@ -24,18 +24,15 @@ public static class DictionaryExtensions
 
     public static T Get<T>(this T[] array, int index)
     {
-        T item = (array != null && array.Length > index) ? array[index] : ((object)default(T) == null ? GetDefaultValue<T>() : default(T));
-        return item;
+        return (array != null && array.Length > index) ? array[index] : ((object)default(T) == null ? GetDefaultValue<T>() : default(T));
     }
     public static T Get<T>(this List<T> list, int index)
     {
-        T item = (list != null && list.Count > index) ? list[index] : ((object)default(T) == null ? GetDefaultValue<T>() : default(T));
-        return item;
+        return (list != null && list.Count > index) ? list[index] : ((object)default(T) == null ? GetDefaultValue<T>() : default(T));
     }
     public static TValue Get<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key)
     {
-        TValue item = (dictionary != null && dictionary.ContainsKey(key)) ? dictionary[key] : ((object)default(TValue) == null ? GetDefaultValue<TValue>() : default(TValue));
-        return item;
+        return (dictionary != null && dictionary.ContainsKey(key)) ? dictionary[key] : ((object)default(TValue) == null ? GetDefaultValue<TValue>() : default(TValue));
     }
     public static T GetDefaultValue<T>()
     {

@@ -58,9 +58,9 @@ public class EndlessModeData : ConfigDataT<EndlessModeData>
         // Walks the keys in enumeration order; with keys 10, 20, 30 and randomIndex 1, the loop
         // stops on the second key and returns row 20.
         var index = 0;
-        foreach (var configInt in ConfigDataT<EndlessModeData>.dataMap.Keys)
+        foreach (var id in ConfigDataT<EndlessModeData>.dataMap.Keys)
         {
-            retEndlessModeData = ConfigDataT<EndlessModeData>.dataMap[configInt];
+            retEndlessModeData = ConfigDataT<EndlessModeData>.dataMap[id];
             if (index == randomIndex) break;
             ++index;
         }

@@ -111,8 +111,6 @@ public class GameGlobalData : SingletonNoMono<GameGlobalData>
     /// </summary>
     public int endlessModelUnlock
     {
-        // endlessModelUnlock is an ordinary int auto-property like the rest, only written across
-        // several lines; it stays 0 until something sets it.
         get;
         set;
     }

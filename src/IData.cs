@@ -40,7 +40,7 @@ public class IData
     /// Init Data
     /// </summary>
     /// <param name="fileName">
-    /// 数据文本*.bytems
+    /// 数据文本*.csv
     /// </param>
     protected void InitData(string fileName)
     {

@@ -40,13 +40,12 @@ public static class IEnumerableExtension
     public static int Count<TSource>(this IEnumerable<TSource> source) 
     {
         if (source == null) throw new Exception("source");
-        ICollection<TSource> collectionoft = source as ICollection<TSource>;
-        if (collectionoft != null) return collectionoft.Count;
+        ICollection<TSource> collection = source as ICollection<TSource>;
+        if (collection != null) return collection.Count;
         int count = 0;
-        IEnumerator<TSource> tor = source.GetEnumerator();
-        using (tor)
+        using (IEnumerator<TSource> enumerator = source.GetEnumerator())
         {
-            while (tor.MoveNext()) 
+            while (enumerator.MoveNext()) 
             {
                 count++;
             }

@@ -41,7 +41,7 @@ public class PassDataHandle
     public PassDataHandle()
     {
         // PlayerData reads the save first, so the copies below are the loaded values, not defaults.
-        PlayerData loaded = DataCenter.Instance.PlayerData;
+        _ = DataCenter.Instance.PlayerData;
         LoadConfigData();
     }
 

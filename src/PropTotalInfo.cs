@@ -11,7 +11,7 @@ public class PropTotalInfo : AbstractStruct
     public int count;
     public EnumDataDef.GameOtherInfo SubMode;
 
-    public PropTotalInfo(int id, Vector3 vpos, int count, EnumDataDef.GameOtherInfo sub, EnumDataDef.GameOtherInfo other = 0)
+    public PropTotalInfo(int id, Vector3 vpos, int count, EnumDataDef.GameOtherInfo sub, EnumDataDef.GameOtherInfo other = EnumDataDef.GameOtherInfo.None)
     {
         ID = id;
         this.vpos = vpos;

@@ -10,8 +10,7 @@ public class XMLUtil
     public static Dictionary<int, T> LoadXML<T>(string path, bool isLocal = false)
     {
         string text = FileUtils.LoadFile(path);
-        Dictionary<int, T> xmlInfo = LoadXMLText<T>(text, isLocal);
-        return xmlInfo;
+        return LoadXMLText<T>(text, isLocal);
     }
 
     public static void SavePublicXMLList<T>(string path, List<T> data, string attrName = "item")
@@ -90,7 +89,7 @@ public class XMLUtil
         Dictionary<int, T> xmlInfo = new Dictionary<int, T>();
         try
         {
-            if (string.IsNullOrEmpty(text) == false)
+            if (!string.IsNullOrEmpty(text))
             {
                 Type type = typeof(T);
                 SecurityElement se = XMLParser.LoadXML(text);
@@ -111,10 +110,9 @@ public class XMLUtil
                         }
                         try
                         {
-                            if (pair.Value.ContainsKey(info.Name) == true)
+                            if (pair.Value.ContainsKey(info.Name))
                             {
-                                object value = GameCommand.GetValue(pair.Value[info.Name], info.PropertyType);
-                                info.SetValue(t, value, null);
+                                info.SetValue(t, GameCommand.GetValue(pair.Value[info.Name], info.PropertyType), null);
                             }
                         }
                         catch (Exception error)
