@@ -72,16 +72,13 @@ public class GiftManager : MonoSingleton<GiftManager> {
 
 	public int GetGiftType ()
 	{
-		int giftType = 63;
-
-		return giftType;
+		return 63;
 	}
 	
 	public void OpenSignleCharaGiftUI (int roleId)
 	{
 		int giftId=ConfigDataT<RoleData>.dataMap[roleId].giftID;
-		RolePackagePanel rolePackagePane=GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RolePackagePanel>(giftId,null);
-		rolePackagePane.Show();
+		GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RolePackagePanel>(giftId,null).Show();
 	}
 
 	public void OpenSignlePetGiftUI (int petId)

@@ -175,9 +175,9 @@ public class LocalSetting
 		if(FirstActivityStateDic == null)
 		{
 			FirstActivityStateDic = new Dictionary<int, int>();
-			foreach(KeyValuePair<int, FirstActivityData> Data in ConfigDataT<FirstActivityData>.dataMap)
+			foreach(KeyValuePair<int, FirstActivityData> item in ConfigDataT<FirstActivityData>.dataMap)
 			{
-				FirstActivityStateDic.Add(Data.Value.ActivityTimeID, 0);
+				FirstActivityStateDic.Add(item.Value.ActivityTimeID, 0);
 			}
 		}
 		//第二次活动
@@ -192,10 +192,10 @@ public class LocalSetting
 		{
 			FifthActivityStateDic = new Dictionary<int, int>();
 			FifthActivityStateEx = new Dictionary<int, int>();
-			foreach(KeyValuePair<int, FifthActivityData> Data in ConfigDataT<FifthActivityData>.dataMap)
+			foreach(KeyValuePair<int, FifthActivityData> item in ConfigDataT<FifthActivityData>.dataMap)
 			{
-				FifthActivityStateDic.Add(Data.Value.ActivityTimeID, 0);
-				FifthActivityStateEx.Add(Data.Value.ActivityTimeID, 	0);
+				FifthActivityStateDic.Add(item.Value.ActivityTimeID, 0);
+				FifthActivityStateEx.Add(item.Value.ActivityTimeID, 	0);
 			}
 		}
 
@@ -208,13 +208,13 @@ public class LocalSetting
 			{
 				PropDataInfo.Add(i, 0);
 				//体力初始化
-				if(i == 10040)
+				if(i == (int)EnumDataDef.PropDataName.OwnEnergy)
 				{
 					PropDataInfo [i] = EnergyManager.Instance.EneryInit ();
 				}
 
 				//初始化每日复活次数
-				if(i == 10043)
+				if(i == (int)EnumDataDef.PropDataName.OwnReborn)
 				{
                     PropDataInfo[i] = GameGlobalData.Instance.initialFreeResurgenceTime;
 				}
@@ -289,7 +289,7 @@ public class LocalSetting
 			{
 				PetFoodDic.Add(item.Key, 0);
 				//初始赠送一份食物
-				if(item.Key == 54004)
+				if(item.Key == (int)EnumDataDef.PropDataName.OwnChocolate)
 				{
 					PetFoodDic [item.Key] = 1;
 				}
@@ -409,7 +409,7 @@ public class LocalSetting
 			{
 				if(nCount == 0)
 				{
-					curEndlessTaskID = (int)item.Key;
+					curEndlessTaskID = item.Key;
 					CurEndlessTaskCnt = 0;
 					EndlessState.Add (item.Key, 1);
 				}

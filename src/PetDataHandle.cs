@@ -12,7 +12,7 @@ public class PetDataHandle
 	public PetDataHandle()
 	{
 		// PlayerData reads the save first, so the copies below are the loaded values, not defaults.
-		PlayerData loaded = DataCenter.Instance.PlayerData;
+		_ = DataCenter.Instance.PlayerData;
 		LoadConfigData ();
 	}
 

@@ -330,7 +330,7 @@ public class PlayerData
     }
     public void DailyFlagClean()
     {
-        DailyRegistration = DailyRegistration & (~(1 << 8));
+        DailyRegistration = DailyRegistration & (~(1 << (int)EnumDataDef.Daily.Flag));
         SaveConfigData();
     }
 
@@ -341,7 +341,7 @@ public class PlayerData
 
     public void ActivityIndexAdd(int index,bool flag = true)
     {
-        if(flag == true)
+        if(flag)
             ActivityControl = ActivityControl | (1 << index);
     }
     public void ActivityIndexClean()
@@ -471,28 +471,28 @@ public class PlayerData
         }
         if (PropDataInfo[id] < num)
         {
-            if (id == 10042)
+            if (id == (int)EnumDataDef.PropDataName.OwnDiamond)
             {
 				StringBuilder strBuilder = new StringBuilder();
 				strBuilder.AppendFormat("{0}不足！", ConfigDataT<PropData>.dataMap[id].name);
 				TipData tipData = new TipData(EnumDataDef.TipType.Confirm, strBuilder.ToString());
-                TipPanel diamond = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<TipPanel>(tipData);
+                TipPanel diamondTip = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<TipPanel>(tipData);
 				if (GameStateManager.Instance.pCurrentGS.pGameMode != EGameMode.UI)
 				{
 					GameSceneManager.Instance.GameStop();
 				}
 
-                SkillGiftPanel mSkillGiftPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<SkillGiftPanel>();
+                SkillGiftPanel skillGiftPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<SkillGiftPanel>();
                 PlayerData pdata = DataCenter.Instance.PlayerData;
                 if (pdata.IsGiftShow(id))
                 {
                     if (num > 220)
                     {
-                        mSkillGiftPanel.ShowPanel<SkillGiftPanel>(33);
+                        skillGiftPanel.ShowPanel<SkillGiftPanel>((int)EnumDataDef.SkillGiftPage.SuperDiamond);
                     }
                     else
                     {
-                        mSkillGiftPanel.ShowPanel<SkillGiftPanel>(32);
+                        skillGiftPanel.ShowPanel<SkillGiftPanel>((int)EnumDataDef.SkillGiftPage.BigDiamond);
                     }
                 }
                 else
@@ -500,27 +500,27 @@ public class PlayerData
                     
                     if (num > 220)
                     {
-                        diamond.OnTipConfirm = diamond.JumpGiftSuperDiamond;
+                        diamondTip.OnTipConfirm = diamondTip.JumpGiftSuperDiamond;
                     }
                     else
                     {
-                        diamond.OnTipConfirm = diamond.JumpGiftBigDiamond;
+                        diamondTip.OnTipConfirm = diamondTip.JumpGiftBigDiamond;
                     }
-                    diamond.Show();
+                    diamondTip.Show();
                 }
             }
-            else if (id == 10041)
+            else if (id == (int)EnumDataDef.PropDataName.OwnGold)
             {
 				StringBuilder strBuilder = new StringBuilder();
 				strBuilder.AppendFormat("{0}不足！", ConfigDataT<PropData>.dataMap[id].name);
 				TipData tipData = new TipData(EnumDataDef.TipType.Confirm, strBuilder.ToString());
-                TipPanel gold = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<TipPanel>(tipData);
+                TipPanel goldTip = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<TipPanel>(tipData);
                 if ((GameStateManager.Instance.pCurrentGS.pGameState != EGameState.GSGame)//非游戏内
                     && (GameStateManager.Instance.pCurrentGS.pGameState != EGameState.GSEndless))
                 {
-                    gold.OnTipConfirm = gold.JumpShopGold;
+                    goldTip.OnTipConfirm = goldTip.JumpShopGold;
                 }
-                gold.Show();
+                goldTip.Show();
             }
             else
             {
@@ -559,7 +559,7 @@ public class PlayerData
         if (PropDataInfo.ContainsKey(id))
         {
             AddProp(id,num);
-            if(id == 10042 || id == 10041)
+            if(id == (int)EnumDataDef.PropDataName.OwnDiamond || id == (int)EnumDataDef.PropDataName.OwnGold)
                 SingletonNoMono<SystemCaller>.Instance.GainCoin(id,num);
             DataCenter.Instance.PlayerData = data;
             name = "道具";
@@ -575,7 +575,7 @@ public class PlayerData
             pdh.UnlockPet(id);
             pdh.curPetId = id;
             DataCenter.Instance.PetDataHandle = pdh;
-            if (id == 50003)
+            if (id == GameParam.GIFT_MONKEY)
             { 
                 MonoSingleton<GiftManager>.Instance.RemovePetGift(); 
             }
@@ -610,16 +610,14 @@ public class PlayerData
         CurEndlessTaskCnt = 0;
         if (GameData.Instance != null)
         {
-            int curHighScore = GameData.Instance.CurScore;
-            int prevHigh = HistoryHighScore;
-            int prevWeeklyHighScore = WeeklyHighScore;
-            if (curHighScore > prevHigh)
+            int curScore = GameData.Instance.CurScore;
+            if (curScore > HistoryHighScore)
             {
-                HistoryHighScore = curHighScore;
+                HistoryHighScore = curScore;
             }
-            if (curHighScore > prevWeeklyHighScore)
+            if (curScore > WeeklyHighScore)
             {
-                WeeklyHighScore = curHighScore;
+                WeeklyHighScore = curScore;
             }
         }
 		EndlessRefreshTime = DateTime.Now;

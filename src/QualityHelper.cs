@@ -56,9 +56,9 @@ public class QualityHelper : SystemBase
 
             if (mTimePass >= DETECT_TIME)
             {
-                float fps = System.Convert.ToSingle(mFrameCount) * 4f / MIN_SECONDS;
+                float fps = mFrameCount * 4f / MIN_SECONDS;
 
-                if (fps <= 22.5f && fps >= 17.5)
+                if (fps <= 22.5f && fps >= 17.5f)
                 {
                     mCurrentQuality = mCurrentQuality + 1;
                 }

@@ -6,7 +6,7 @@ public class RoleDataHandle
     public RoleDataHandle()
     {
         // PlayerData reads the save first, so the copies below are the loaded values, not defaults.
-        PlayerData loaded = DataCenter.Instance.PlayerData;
+        _ = DataCenter.Instance.PlayerData;
         LoadConfigData();
     }
 
@@ -74,7 +74,7 @@ public class RoleDataHandle
             return false;
         }
         int lv = RoleLevelDic[id];
-        return (lv + upLv >= ConfigDataT<RoleData>.dataMap[id].maxGrde) ? true : false;
+        return lv + upLv >= ConfigDataT<RoleData>.dataMap[id].maxGrde;
     }
 
     public int BindIdWithLevel(int id)

@@ -131,22 +131,22 @@ public class TaskLogic : UIBoxBase
     //可领奖励
     public void TaskLogicCanGetProp(int index)
     {
-        Dictionary<int, int> curD = new Dictionary<int, int>();//任务奖励
-        PlayerData TemporaryPlayerData = DataCenter.Instance.PlayerData;
+        Dictionary<int, int> rewards = new Dictionary<int, int>();//任务奖励
+        PlayerData playerData = DataCenter.Instance.PlayerData;
 
         if (ConfigDataT<DayMissionData>.dataMap.ContainsKey(index))
-        { curD = ConfigDataT<DayMissionData>.dataMap[index].reward; }
+        { rewards = ConfigDataT<DayMissionData>.dataMap[index].reward; }
         else if (ConfigDataT<GrowMissionData>.dataMap.ContainsKey(index))
-        { curD = ConfigDataT<GrowMissionData>.dataMap[index].reward; }
+        { rewards = ConfigDataT<GrowMissionData>.dataMap[index].reward; }
         else if (ConfigDataT<RecordMissionData>.dataMap.ContainsKey(index))
-        { curD = ConfigDataT<RecordMissionData>.dataMap[index].reward; }
+        { rewards = ConfigDataT<RecordMissionData>.dataMap[index].reward; }
 
-        foreach (var item in curD)
-        { TemporaryPlayerData.AllAdd(item.Key, item.Value); }
-        TemporaryPlayerData.TaskState[index] = 2;
+        foreach (var item in rewards)
+        { playerData.AllAdd(item.Key, item.Value); }
+        playerData.TaskState[index] = 2;
 
-        DataCenter.Instance.PlayerData = TemporaryPlayerData;
-        PropTotalInfo propInfo = new PropTotalInfo(3110,
+        DataCenter.Instance.PlayerData = playerData;
+        PropTotalInfo propInfo = new PropTotalInfo((int)GameOtherInfo.TaskAppear,
                                                    Vector3.zero, 0,
                                                    GameOtherInfo.TaskInfo,
                                                    GameOtherInfo.None);
@@ -213,11 +213,11 @@ public class TaskLogic : UIBoxBase
     public void MonsterKillCount(int count, bool Saveflag = true)
     {
         if (MonsterKillCountIndex != null) { MonsterKillCountIndex.Clear(); }
-        RandomLogic randomList = new RandomLogic();
+        RandomLogic randomLogic = new RandomLogic();
         for (int i = 52107; i <= 52108; i++)
         {
             if ((DataCenter.Instance.PlayerData.TaskState[i] == 0) &&
-                randomList.RandomArrayContain(DataCenter.Instance.PlayerData.DailyNum,i))
+                randomLogic.RandomArrayContain(DataCenter.Instance.PlayerData.DailyNum,i))
             {
                 MonsterKillCountIndex.Add(i);
             }
@@ -227,11 +227,11 @@ public class TaskLogic : UIBoxBase
     public void ObstacleCount(int count, bool Saveflag = true)
     {
         if (ObstacleCountIndex != null) { ObstacleCountIndex.Clear(); }
-        RandomLogic randomList = new RandomLogic();
+        RandomLogic randomLogic = new RandomLogic();
         for (int i = 52109; i <= 52110; i++)
         {
             if ((DataCenter.Instance.PlayerData.TaskState[i] == 0) &&
-                randomList.RandomArrayContain(DataCenter.Instance.PlayerData.DailyNum, i))
+                randomLogic.RandomArrayContain(DataCenter.Instance.PlayerData.DailyNum, i))
             {
                 ObstacleCountIndex.Add(i);
             }
@@ -241,11 +241,11 @@ public class TaskLogic : UIBoxBase
     public void BounsCount(int count, bool Saveflag = true)
     {
         if (BounsCountIndex != null) { BounsCountIndex.Clear(); }
-        RandomLogic randomList = new RandomLogic();
+        RandomLogic randomLogic = new RandomLogic();
         for (int i = 52111; i <= 52112; i++)
         {
             if ((DataCenter.Instance.PlayerData.TaskState[i] == 0) &&
-                randomList.RandomArrayContain(DataCenter.Instance.PlayerData.DailyNum, i))
+                randomLogic.RandomArrayContain(DataCenter.Instance.PlayerData.DailyNum, i))
             {
                 BounsCountIndex.Add(i);
             }
@@ -255,11 +255,11 @@ public class TaskLogic : UIBoxBase
     public void DistanceCount(int count, bool Saveflag = true)
     {
         if (DistanceCountIndex != null) { DistanceCountIndex.Clear(); }
-        RandomLogic randomList = new RandomLogic();
+        RandomLogic randomLogic = new RandomLogic();
         for (int i = 52113; i <= 52114; i++)
         {
             if ((DataCenter.Instance.PlayerData.TaskState[i] == 0) &&
-                randomList.RandomArrayContain(DataCenter.Instance.PlayerData.DailyNum, i))
+                randomLogic.RandomArrayContain(DataCenter.Instance.PlayerData.DailyNum, i))
             {
                 DistanceCountIndex.Add(i);
             }
@@ -269,11 +269,11 @@ public class TaskLogic : UIBoxBase
     public void GoldCount(int count, bool Saveflag = true)
     {
         if (GoldCountIndex != null) { GoldCountIndex.Clear(); }
-        RandomLogic randomList = new RandomLogic();
+        RandomLogic randomLogic = new RandomLogic();
         for (int i = 52115; i <= 52116; i++)
         {
             if ((DataCenter.Instance.PlayerData.TaskState[i] == 0) &&
-                randomList.RandomArrayContain(DataCenter.Instance.PlayerData.DailyNum, i))
+                randomLogic.RandomArrayContain(DataCenter.Instance.PlayerData.DailyNum, i))
             {
                 GoldCountIndex.Add(i);
             }
@@ -283,11 +283,11 @@ public class TaskLogic : UIBoxBase
     public void SilverCount(int count, bool Saveflag = true)
     {
         if (SilverCountIndex != null) { SilverCountIndex.Clear(); }
-        RandomLogic randomList = new RandomLogic();
+        RandomLogic randomLogic = new RandomLogic();
         for (int i = 52117; i <= 52118; i++)
         {
             if ((DataCenter.Instance.PlayerData.TaskState[i] == 0) &&
-                randomList.RandomArrayContain(DataCenter.Instance.PlayerData.DailyNum, i))
+                randomLogic.RandomArrayContain(DataCenter.Instance.PlayerData.DailyNum, i))
             {
                 SilverCountIndex.Add(i);
             }
@@ -297,11 +297,11 @@ public class TaskLogic : UIBoxBase
     public void CopperCount(int count, bool Saveflag = true)
     {
         if (CopperCountIndex != null) { CopperCountIndex.Clear(); }
-        RandomLogic randomList = new RandomLogic();
+        RandomLogic randomLogic = new RandomLogic();
         for (int i = 52119; i <= 52120; i++)
         {
             if ((DataCenter.Instance.PlayerData.TaskState[i] == 0) &&
-                randomList.RandomArrayContain(DataCenter.Instance.PlayerData.DailyNum, i))
+                randomLogic.RandomArrayContain(DataCenter.Instance.PlayerData.DailyNum, i))
             {
                 CopperCountIndex.Add(i);
             }
@@ -311,11 +311,11 @@ public class TaskLogic : UIBoxBase
     public void PassGameCount(bool Saveflag = true)
     {
         if (PassGameCountIndex != null) { PassGameCountIndex.Clear(); }
-        RandomLogic randomList = new RandomLogic();
+        RandomLogic randomLogic = new RandomLogic();
         for (int i = 52105; i <= 52106; i++)
         {
             if ((DataCenter.Instance.PlayerData.TaskState[i] == 0) &&
-                randomList.RandomArrayContain(DataCenter.Instance.PlayerData.DailyNum, i))
+                randomLogic.RandomArrayContain(DataCenter.Instance.PlayerData.DailyNum, i))
             {
                 PassGameCountIndex.Add(i);
             }
@@ -325,11 +325,11 @@ public class TaskLogic : UIBoxBase
     public void ScoreCount(int count)
     {
         if (ScoreCountIndex != null) { ScoreCountIndex.Clear(); }
-        RandomLogic randomList = new RandomLogic();
+        RandomLogic randomLogic = new RandomLogic();
         for (int i = 52121; i <= 52122; i++)
         {
             if ((DataCenter.Instance.PlayerData.TaskState[i] == 0) &&
-                randomList.RandomArrayContain(DataCenter.Instance.PlayerData.DailyNum, i))
+                randomLogic.RandomArrayContain(DataCenter.Instance.PlayerData.DailyNum, i))
             {
                 ScoreCountIndex.Add(i);
             }
@@ -339,11 +339,11 @@ public class TaskLogic : UIBoxBase
     public void PetFeedingCount(int count)
     {
         if (PetFeedingCountIndex != null) { PetFeedingCountIndex.Clear(); }
-        RandomLogic randomList = new RandomLogic();
+        RandomLogic randomLogic = new RandomLogic();
         for (int i = 52103; i <= 52104; i++)
         {
             if ((DataCenter.Instance.PlayerData.TaskState[i] == 0) &&
-                randomList.RandomArrayContain(DataCenter.Instance.PlayerData.DailyNum, i))
+                randomLogic.RandomArrayContain(DataCenter.Instance.PlayerData.DailyNum, i))
             {
                 PetFeedingCountIndex.Add(i);
             }
@@ -354,11 +354,11 @@ public class TaskLogic : UIBoxBase
     public void RoleUpdateCount(int count)
     {
         if (RoleUpdataCountIndex != null) { RoleUpdataCountIndex.Clear(); }
-        RandomLogic randomList = new RandomLogic();
+        RandomLogic randomLogic = new RandomLogic();
         for (int i = 52101; i <= 52102; i++)
         {
             if ((DataCenter.Instance.PlayerData.TaskState[i] == 0) &&
-                randomList.RandomArrayContain(DataCenter.Instance.PlayerData.DailyNum, i))
+                randomLogic.RandomArrayContain(DataCenter.Instance.PlayerData.DailyNum, i))
             {
                 RoleUpdataCountIndex.Add(i);
             }
@@ -585,8 +585,7 @@ public class TaskLogic : UIBoxBase
 
     public int CountPassGame()
     {
-        int count = 0;
-        count = DataCenter.Instance.PassData.curUnlockPass;
+        int count = DataCenter.Instance.PassData.curUnlockPass;
         if (DataCenter.Instance.PassData.PassInfo[count] <= 0)
         {
             count -= 1;
@@ -601,9 +600,7 @@ public class TaskLogic : UIBoxBase
     }
     public int CountUnlockPassGame()
     {
-        int count = 0;
-        count = DataCenter.Instance.PassData.curUnlockPass;
-        return count;
+        return DataCenter.Instance.PassData.curUnlockPass;
     }
 
     //累计击杀怪物计数
@@ -828,51 +825,51 @@ public class TaskLogic : UIBoxBase
 
     public void ActivityFirstTime_Init(int DayTime)
     {
-        PlayerData TmpPlayerDataFirst = DataCenter.Instance.PlayerData;
+        PlayerData playerData = DataCenter.Instance.PlayerData;
         foreach (var item in ConfigDataT<FirstActivityData>.dataMap)
         {
             if (DayTime >= item.Value.Time)
             {
-                if (TmpPlayerDataFirst.FirstActivityStateDic.ContainsKey(item.Value.ActivityTimeID))
+                if (playerData.FirstActivityStateDic.ContainsKey(item.Value.ActivityTimeID))
                 {
-                    if (TmpPlayerDataFirst.FirstActivityStateDic[item.Value.ActivityTimeID] == 0)
+                    if (playerData.FirstActivityStateDic[item.Value.ActivityTimeID] == 0)
                     {
-                        TmpPlayerDataFirst.FirstActivityStateDic[item.Value.ActivityTimeID] = 1;
+                        playerData.FirstActivityStateDic[item.Value.ActivityTimeID] = 1;
                     }
 
                 }
             }
         }
-        TmpPlayerDataFirst.SaveConfigData();
+        playerData.SaveConfigData();
 
     }
 
     public void ActivityFifthTime_Init(float Time)
     {
-        PlayerData TmpPlayerDataFirst = DataCenter.Instance.PlayerData;
-        int TimeTemp = (int)Time / 60;
+        PlayerData playerData = DataCenter.Instance.PlayerData;
+        int minutes = (int)Time / 60;
         foreach (var item in ConfigDataT<FifthActivityData>.dataMap)
         {
-            if (TimeTemp >= item.Value.Time)
+            if (minutes >= item.Value.Time)
             {
-                if (TmpPlayerDataFirst.FifthActivityStateDic.ContainsKey(item.Value.ActivityTimeID))
+                if (playerData.FifthActivityStateDic.ContainsKey(item.Value.ActivityTimeID))
                 {
-                    if (TmpPlayerDataFirst.FifthActivityStateDic[item.Value.ActivityTimeID] == 0)
+                    if (playerData.FifthActivityStateDic[item.Value.ActivityTimeID] == 0)
                     {
-                        TmpPlayerDataFirst.FifthActivityStateDic[item.Value.ActivityTimeID] = 1;
+                        playerData.FifthActivityStateDic[item.Value.ActivityTimeID] = 1;
                     }
 
                 }
             }
         }
-        TmpPlayerDataFirst.SaveConfigData();
+        playerData.SaveConfigData();
     }
 
     //领取方法
     public void ActivityFifthCanGet(int x_index)
     {
-        PlayerData TmpPlayerDataFirst = DataCenter.Instance.PlayerData;
-        Dictionary<int, int> DictoryTmp = new Dictionary<int, int>();
+        PlayerData playerData = DataCenter.Instance.PlayerData;
+        Dictionary<int, int> rewards = new Dictionary<int, int>();
         bool flag = false;
         if (!flag)
         {
@@ -880,8 +877,8 @@ public class TaskLogic : UIBoxBase
             {
                 if (ConfigDataT<FifthActivityData>.dataMap[item.Key].ActivityTimeID == x_index)
                 {
-                    DictoryTmp = ConfigDataT<FifthActivityData>.dataMap[item.Key].Reward;
-                    TmpPlayerDataFirst.FifthActivityStateDic[x_index] = 2;
+                    rewards = ConfigDataT<FifthActivityData>.dataMap[item.Key].Reward;
+                    playerData.FifthActivityStateDic[x_index] = 2;
                     flag = true;
                     break;
                 }
@@ -893,8 +890,8 @@ public class TaskLogic : UIBoxBase
             {
                 if (ConfigDataT<FirstActivityData>.dataMap[item.Key].ActivityTimeID == x_index)
                 {
-                    DictoryTmp = ConfigDataT<FirstActivityData>.dataMap[item.Key].Reward;
-                    TmpPlayerDataFirst.FirstActivityStateDic[x_index] = 2;
+                    rewards = ConfigDataT<FirstActivityData>.dataMap[item.Key].Reward;
+                    playerData.FirstActivityStateDic[x_index] = 2;
                     flag = true;
                     break;
                 }
@@ -902,43 +899,42 @@ public class TaskLogic : UIBoxBase
         }
 
         KeyValuePair<int, int> rewardPair = new KeyValuePair<int, int>();
-        foreach (var item in DictoryTmp)
+        foreach (var item in rewards)
         {
             rewardPair = item;
         }
         GetGiftProp(rewardPair);
-        TmpPlayerDataFirst.SaveConfigData();
+        playerData.SaveConfigData();
     }
 
 
 
     //根据传入的道具类型来分配发放
-    private void GetGiftProp(KeyValuePair<int, int> DictoryKey)
+    private void GetGiftProp(KeyValuePair<int, int> reward)
     {
-        if (CombinationPackage(DictoryKey.Key))
+        if (CombinationPackage(reward.Key))
         {
-            if (ConfigDataT<PropData>.dataMap[DictoryKey.Key].searchShopID != 0 &&
-                DictoryKey.Value == 1)
+            if (ConfigDataT<PropData>.dataMap[reward.Key].searchShopID != 0 &&
+                reward.Value == 1)
             {
-                PlayerData TmpPlayerData = DataCenter.Instance.PlayerData;
-                Dictionary<int, int> giftItems = new Dictionary<int, int>();
-                giftItems = ConfigDataT<Shopdata>.dataMap[ConfigDataT<PropData>.dataMap[DictoryKey.Key].searchShopID].getItem;
+                PlayerData playerData = DataCenter.Instance.PlayerData;
+                Dictionary<int, int> giftItems = ConfigDataT<Shopdata>.dataMap[ConfigDataT<PropData>.dataMap[reward.Key].searchShopID].getItem;
                 foreach (var item in giftItems)
                 {
-                    TmpPlayerData.AllAdd(item.Key, item.Value);
+                    playerData.AllAdd(item.Key, item.Value);
                 }
             }
         }
         else
         {
-            if (!BillPackage(DictoryKey.Key))
+            if (!BillPackage(reward.Key))
             {
                 Dictionary<int, int> giftItems = new Dictionary<int, int>();
-                giftItems.Add(DictoryKey.Key, DictoryKey.Value);
-                PlayerData TmpPlayerData = DataCenter.Instance.PlayerData;
+                giftItems.Add(reward.Key, reward.Value);
+                PlayerData playerData = DataCenter.Instance.PlayerData;
                 foreach (var item in giftItems)
                 {
-                    TmpPlayerData.AllAdd(item.Key, item.Value);
+                    playerData.AllAdd(item.Key, item.Value);
                 }
             }
         }
@@ -955,7 +951,7 @@ public class TaskLogic : UIBoxBase
     //账单包的筛选
     private bool BillPackage(int PropID)
     {
-        if (PropID >= 11031 && PropID <= 11034)
+        if (PropID >= (int)PropDataName.Bill10 && PropID <= (int)PropDataName.Bill100)
         {
             return true;
         }
