@@ -50,7 +50,7 @@ public class PoolsManager : MonoSingleton<PoolsManager>
         return GetPoolByName(poolName).Spawn(key);
     }
 
-    public void ReturnPrfabToPool(string poolName, Transform instance)
+    public void ReturnPrefabToPool(string poolName, Transform instance)
     {
         GetPoolByName(poolName).Despawn(instance);
     }

@@ -727,7 +727,7 @@ public class Role : Entity
             mRenderShadow.Destroy();
         }
 
-        MonoSingleton<PoolsManager>.Instance.ReturnPrfabToPool("CharaterPool", transform);
+        MonoSingleton<PoolsManager>.Instance.ReturnPrefabToPool("CharaterPool", transform);
     }
 
 }

@@ -126,13 +126,13 @@ public class SOLDATROCallBack : MonoBehaviour {
 			Debug.LogError ("The data parse error." + jsonData);
 			return;
 		}
-		// soo records whether a handler was registered; the log appends it directly after
-		// productID, e.g. "gem1True".
-		bool soo = SoldaTroInterface.Instance.OnPaySuc != null;
+		// hasPaySucHandler records whether a handler was registered; the log appends it directly
+		// after productID, e.g. "gem1True".
+		bool hasPaySucHandler = SoldaTroInterface.Instance.OnPaySuc != null;
 		if (SoldaTroInterface.Instance.OnPaySuc != null) {
 			SoldaTroInterface.Instance.OnPaySuc (data);
 		}
-		Debug.LogError("pay suc called! data: "+data.productID + soo);
+		Debug.LogError("pay suc called! data: "+data.productID + hasPaySucHandler);
 	}
 
 	//Extend: Parse pay result

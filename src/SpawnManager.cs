@@ -23,18 +23,18 @@ public class SpawnManager : SystemBase
     /// read from several threads.
     /// </summary>
     private static object mLock = new object();
-    private static SpawnManager mInsntance = null;
+    private static SpawnManager mInstance = null;
     public static SpawnManager Instance
     {
         get
         {
             lock (mLock)
             {
-                if (mInsntance == null)
+                if (mInstance == null)
                 {
-                    mInsntance = new SpawnManager();
+                    mInstance = new SpawnManager();
                 }
-                return mInsntance;
+                return mInstance;
             }
         }
     }
@@ -98,7 +98,7 @@ public class SpawnManager : SystemBase
         if (null != trans)
         {
             // Returned through PoolsManager by pool name, not through the cached mEffectPool.
-            PoolsManager.Instance.ReturnPrfabToPool("EffectPool", trans);
+            PoolsManager.Instance.ReturnPrefabToPool("EffectPool", trans);
         }
     }
 
@@ -444,7 +444,7 @@ public class SpawnManager : SystemBase
         {
             return;
         }
-        Vector3 pos = new Vector3(node.position.x + UnityEngine.Random.Range(0f, 2f), node.transform.position.y + UnityEngine.Random.Range(2f, 3f),  node.position.z - 1f);
+        Vector3 pos = new Vector3(node.position.x + UnityEngine.Random.Range(0f, 2f), node.position.y + UnityEngine.Random.Range(2f, 3f),  node.position.z - 1f);
 
         uiadditionText.position = pos;
         uiadditionText.rotation = Quaternion.identity;
@@ -475,7 +475,7 @@ public class SpawnManager : SystemBase
         {
             return;
         }
-        Vector3 pos = new Vector3(node.position.x + UnityEngine.Random.Range(-0.2f, 0.2f), node.transform.position.y + UnityEngine.Random.Range(0.2f, 0.4f), node.position.z - 1f);
+        Vector3 pos = new Vector3(node.position.x + UnityEngine.Random.Range(-0.2f, 0.2f), node.position.y + UnityEngine.Random.Range(0.2f, 0.4f), node.position.z - 1f);
 
         uiadditionText.position = pos;
         uiadditionText.rotation = Quaternion.identity;

@@ -14,9 +14,9 @@ public abstract class UIBase : MonoBehaviour
     protected List<UIElement> dynamicElements;
 
     protected bool mInit;
-    bool _isSameple;
+    bool _isSample;
 
-    public bool IsSample { get { return _isSameple; } set { _isSameple = value; } }
+    public bool IsSample { get { return _isSample; } set { _isSample = value; } }
 
     public bool pInit
     {
@@ -99,7 +99,7 @@ public abstract class UIBase : MonoBehaviour
 
     public virtual void Show()
     {
-        if (mIsShow == true && gameObject.activeSelf == true)
+        if (mIsShow && gameObject.activeSelf)
             return;
 
         mIsShow = true;
@@ -109,7 +109,7 @@ public abstract class UIBase : MonoBehaviour
 
     public virtual void Hide()
     {
-        if (mIsShow == false && gameObject.activeSelf == false)
+        if (!mIsShow && !gameObject.activeSelf)
             return;
 
         mIsShow = false;
@@ -210,7 +210,7 @@ public abstract class UIBase : MonoBehaviour
         else
             parent = gameObject.transform.Find(childNode.Substring(0, childNode.LastIndexOf('/')));
 
-        GameObject go = Instantiate(obj, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject go = Instantiate(obj, Vector3.zero, Quaternion.identity);
 
         if (parent != null)
             go.transform.SetParent(parent, false);
@@ -271,7 +271,7 @@ public abstract class UIBase : MonoBehaviour
         if (childNode.name == name)
             go = childNode;
         else
-            go = Instantiate(childNode, Vector3.zero, Quaternion.identity) as GameObject;
+            go = Instantiate(childNode, Vector3.zero, Quaternion.identity);
 
         if (parent != null)
             go.transform.SetParent(parent, false);
@@ -320,7 +320,7 @@ public abstract class UIBase : MonoBehaviour
         return uibasePanel;
     }
 
-    public virtual void RemoveDynamicElements(bool deletAll = false)
+    public virtual void RemoveDynamicElements(bool deleteAll = false)
     {
         if (dynamicElements == null || dynamicElements.Count == 0)
         {
@@ -335,7 +335,7 @@ public abstract class UIBase : MonoBehaviour
             }
 
             mElementList.Remove(dynamicElements[i]);
-            if ((i == 0 && deletAll == false) || dynamicElements[i]._isSameple == true)
+            if ((i == 0 && !deleteAll) || dynamicElements[i]._isSample)
             {
                 continue;
             }

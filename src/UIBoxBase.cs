@@ -126,8 +126,7 @@ public class UIBoxBase : UIBase
     {
         mInterface = gameObject.AddMissingComponent<UIInterface>();
         graphics = new List<Graphic>();
-        var renderer = gameObject.GetComponentsInChildren<Renderer>();
-        mUIRendererList.AddRange(renderer);
+        mUIRendererList.AddRange(gameObject.GetComponentsInChildren<Renderer>());
 
         return true;
     }
@@ -139,7 +138,7 @@ public class UIBoxBase : UIBase
 
     public override void Show()
     {
-        if (mIsShow == true)
+        if (mIsShow)
             return;
 
         ///每次show都保证该界面在最上层
@@ -181,7 +180,7 @@ public class UIBoxBase : UIBase
 
     public override void Hide()
     {
-        if (mIsShow == false)
+        if (!mIsShow)
             return;
 
         mIsShow = false;

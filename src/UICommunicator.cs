@@ -149,30 +149,30 @@ public class UICommunicator : MonoBehaviour
 	/// <param name="str">Argument.</param>
 	public void ActionPackageSendCoods(string str)
 	{
-		string[] stepId = str.Split(new char[] { ':' });
+		string[] idAndCount = str.Split(new char[] { ':' });
 		System.Collections.Generic.Dictionary<int, int> goods = new System.Collections.Generic.Dictionary<int, int>();
-		goods.Add(int.Parse(stepId[0]), int.Parse(stepId[1]));
-		PetDataHandle data1 = DataCenter.Instance.PetDataHandle;
+		goods.Add(int.Parse(idAndCount[0]), int.Parse(idAndCount[1]));
+		PetDataHandle petData = DataCenter.Instance.PetDataHandle;
 		PlayerData data = DataCenter.Instance.PlayerData;
 		foreach (System.Collections.Generic.KeyValuePair<int, int> id_num in goods)
 		{
 			data.AllAdd(id_num.Key, id_num.Value);
 		}
 		DataCenter.Instance.PlayerData = data;
-		DataCenter.Instance.PetDataHandle = data1;
+		DataCenter.Instance.PetDataHandle = petData;
 	}
 
 	public void PhoneBaseInformation(string str)
 	{
 
-		string[] stepId = str.Split(new char[] { ',' });
-		if (stepId.Length == 5)
+		string[] phoneInfo = str.Split(new char[] { ',' });
+		if (phoneInfo.Length == 5)
 		{
-			MonoSingleton<ActivityOnlineCtl>.Instance.Phone_IMEI = stepId[0];
-			MonoSingleton<ActivityOnlineCtl>.Instance.Phone_IMSI = stepId[1];
-			MonoSingleton<ActivityOnlineCtl>.Instance.Phone_MAC = stepId[2];
-			MonoSingleton<ActivityOnlineCtl>.Instance.Phone_versionCode = stepId[3];
-			MonoSingleton<ActivityOnlineCtl>.Instance.Phone_channelid = stepId[4];
+			MonoSingleton<ActivityOnlineCtl>.Instance.Phone_IMEI = phoneInfo[0];
+			MonoSingleton<ActivityOnlineCtl>.Instance.Phone_IMSI = phoneInfo[1];
+			MonoSingleton<ActivityOnlineCtl>.Instance.Phone_MAC = phoneInfo[2];
+			MonoSingleton<ActivityOnlineCtl>.Instance.Phone_versionCode = phoneInfo[3];
+			MonoSingleton<ActivityOnlineCtl>.Instance.Phone_channelid = phoneInfo[4];
 		}
 		MonoSingleton<ActivityOnlineCtl>.Instance.DebugPhoneInformation();
 	}

@@ -44,7 +44,7 @@ public class UIManager : SystemBase
         GameObject root = new GameObject(UI_ROOT_NAME);
         root.AddComponent<Canvas>();
         CanvasScaler scaler = root.AddComponent<CanvasScaler>();
-        scaler.referenceResolution = new Vector2(1280, 720);
+        scaler.referenceResolution = new Vector2(GameParam.DEFAULT_SCREEN_WIDTH, GameParam.DEFAULT_SCREEN_HEIGHT);
         root.AddComponent<GraphicRaycaster>();
         UnityEngine.Object.DontDestroyOnLoad(root);
         mRoot = root.transform;
@@ -142,7 +142,7 @@ public class UIManager : SystemBase
             return null;
         }
 
-        GameObject go = UnityEngine.Object.Instantiate(prefab) as GameObject;
+        GameObject go = UnityEngine.Object.Instantiate(prefab);
         go.name = type.Name;
         // Pages start hidden; their first Show activates them.
         go.SetActive(false);
