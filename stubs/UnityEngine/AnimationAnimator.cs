@@ -10,7 +10,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
 
     // A state (Animator) or clip (Animation) as a view gives it.
     [Serializable]
@@ -27,7 +26,7 @@ namespace UnityEngine
         static readonly List<Animator> s_Live = new List<Animator>();
         static Animator()
         {
-            Player.LateFrame += () => { foreach (var a in s_Live.ToArray()) if (a.isActiveAndEnabled && !a.m_Destroyed) a.Tick((a.updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledDeltaTime : Time.deltaTime) * a.speed); };
+            Player.LateFrame += () => { foreach (var a in s_Live.ToArray()) if (a.isActiveAndEnabled && !a.m_Destroyed) a.Tick(Time.deltaTime * a.speed); };
             Player.Reset += s_Live.Clear;
         }
 
@@ -50,7 +49,6 @@ namespace UnityEngine
             set => m_Controller = value;
         }
         public float speed { get; set; } = 1f;
-        public AnimatorUpdateMode updateMode { get; set; }
 
         internal override void EngineEnable() { s_Live.Add(this); Rebind(); }
         internal override void EngineDisable() => s_Live.Remove(this);
@@ -113,7 +111,6 @@ namespace UnityEngine
             var st = defaultState != null ? FindOrAdd(defaultState) : states.FirstOrDefault();
             if (st != null) Begin(st, 0f, true);
         }
-        public void Update(float deltaTime) => Tick(deltaTime * speed);
     }
 
     public struct AnimatorStateInfo

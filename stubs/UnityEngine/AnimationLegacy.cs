@@ -39,18 +39,18 @@ namespace UnityEngine
         internal override void EngineDisable() => s_Live.Remove(this);
 
         // A name the view doesn't give gets a 1 s clip.
-        AnimationState Get(string name, AnimationClip c = null) => States.Find(s => s.name == name && !s.m_Queued) ?? AddState(c ?? new AnimationClip { name = name }, name);
+        AnimationState GetOrAdd(string name, AnimationClip c = null) => States.Find(s => s.name == name && !s.m_Queued) ?? AddState(c ?? new AnimationClip { name = name }, name);
         AnimationState AddState(AnimationClip c, string name)
         {
             var s = new AnimationState { clip = c, name = name, wrapMode = c.wrapMode };
             States.Add(s);
             return s;
         }
-        public AnimationClip GetClip(string name) => Get(name).clip;
-        public bool Play() => clip != null && Start(Get(clip.name, clip));
+        public AnimationClip GetClip(string name) => GetOrAdd(name).clip;
+        public bool Play() => clip != null && PlayState(GetOrAdd(clip.name, clip));
 
         // Stops the others; a state already playing is not rewound (as Unity does).
-        bool Start(AnimationState st)
+        bool PlayState(AnimationState st)
         {
             StopExcept(st);
             if (!st.enabled) { st.time = 0; st.enabled = true; }
@@ -67,7 +67,7 @@ namespace UnityEngine
 
         public AnimationState PlayQueued(string animation, QueueMode queue = QueueMode.CompleteOthers, PlayMode mode = PlayMode.StopSameLayer)
         {
-            var src = Get(animation);
+            var src = GetOrAdd(animation);
             var q = new AnimationState { name = src.name, clip = src.clip, wrapMode = src.wrapMode, m_Queued = true };
             if (queue == QueueMode.PlayNow) StopExcept(null);
             if (queue == QueueMode.PlayNow || !isPlaying && m_Queue.Count == 0) Begin(q); else m_Queue.Add(q);

@@ -15,12 +15,11 @@ namespace UnityEngine
         public Material(Shader shader) { this.shader = shader; m_Name = shader?.name ?? ""; }
         public Material(Material source)
         {
-            shader = source.shader; m_Name = source.m_Name; renderQueue = source.renderQueue;
+            shader = source.shader; m_Name = source.m_Name;
             foreach (var kv in source.m_Values) m_Values[kv.Key] = kv.Value;
         }
         internal Material() { }
         public Shader shader { get; set; }
-        public int renderQueue { get; set; } = 2000;
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public int passCount => 1;
         public bool SetPass(int pass) => true;

@@ -56,7 +56,7 @@ namespace UnityEngine
         {
             var go = new GameObject(src.m_Name, false, src.m_Lenient);
             if (src.m_Transform is RectTransform && !(go.m_Transform is RectTransform)) Transform.MakeRect(go);
-            go.tag = src.tag; go.layer = src.layer; go.isStatic = src.isStatic; go.hideFlags = src.hideFlags; go.m_ActiveSelf = src.m_ActiveSelf;
+            go.tag = src.tag; go.layer = src.layer; go.hideFlags = src.hideFlags; go.m_ActiveSelf = src.m_ActiveSelf;
             Transform st = src.m_Transform, t = go.m_Transform;
             t.m_LocalPosition = st.m_LocalPosition; t.m_LocalRotation = st.m_LocalRotation; t.m_LocalScale = st.m_LocalScale;
             map[src] = go; map[st] = t;

@@ -31,7 +31,7 @@ namespace UnityEngine
         internal virtual void EngineDisable() { }
         internal virtual void EngineDestroy() { }
 
-        // The enabled flag of Behaviour, Collider and Renderer: OnEnable/OnDisable follow it while the
+        // The enabled flag of Behaviour and Collider: OnEnable/OnDisable follow it while the
         // object is active.
         internal void SetEnabled(bool value)
         {

@@ -45,7 +45,7 @@ namespace UnityEngine
 
     public static class RectTransformUtility
     {
-        public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint) => cam == null ? (Vector2)worldPoint : (Vector2)cam.WorldToScreenPoint(worldPoint);
+        public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint) => cam == null ? worldPoint : cam.WorldToScreenPoint(worldPoint);
     }
 
     public class Projector : Behaviour
@@ -62,7 +62,6 @@ namespace UnityEngine
     {
         Material[] m_Materials = new Material[0];
         bool m_Instanced;
-        public bool enabled { get => m_Enabled; set => SetEnabled(value); }
         public Material sharedMaterial { get => m_Materials.FirstOrDefault(); set { m_Materials = new[] { value }; m_Instanced = false; } }
         // The renderer's own copies of its materials (a blank one when it has none).
         public Material material

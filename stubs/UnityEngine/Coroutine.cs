@@ -1,5 +1,5 @@
 // Stands in for Unity's coroutine and yield types (Coroutine, WaitForSeconds, WaitForEndOfFrame,
-// WaitForFixedUpdate, CustomYieldInstruction, AsyncOperation). Player.cs runs them.
+// CustomYieldInstruction). Player.cs runs them.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -16,9 +16,9 @@ namespace UnityEngine
         internal bool m_Done;
         internal Wait m_Wait;
         internal float m_Until;
-        internal object m_On;
+        internal object m_WaitingOn;
         internal int m_Frame;
-        internal enum Wait { Frame, Seconds, EndOfFrame, Fixed, Other }
+        internal enum Wait { Frame, Seconds, EndOfFrame, Other }
     }
 
     public sealed class WaitForSeconds : YieldInstruction
@@ -27,19 +27,13 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
-    // Anything a coroutine may wait on while keepWaiting is true (WWW, and plug-ins' own waits).
+    // Anything a coroutine may wait on while keepWaiting is true (WWW).
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
         public object Current => null;
         public bool MoveNext() => keepWaiting;
         public virtual void Reset() { }
-    }
-
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone { get; internal set; }
     }
 }

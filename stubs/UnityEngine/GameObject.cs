@@ -15,7 +15,6 @@ namespace UnityEngine
         internal bool m_ActiveSelf = true, m_InScene, m_Lenient, m_ActiveCached, m_KeepOnLoad;
         string m_Tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true, false) { }
         internal GameObject(string name, bool inScene, bool lenient)
         {
@@ -31,7 +30,6 @@ namespace UnityEngine
         public string tag { get => m_Tag; set => m_Tag = string.IsNullOrEmpty(value) ? "Untagged" : value; }
         public bool CompareTag(string t) => m_Tag == t;
         public int layer { get; set; }
-        public bool isStatic { get; set; }
         public bool activeSelf => m_ActiveSelf;
         public bool active { get => activeInHierarchy; set => SetActive(value); }
         public bool activeInHierarchy
@@ -127,12 +125,6 @@ namespace UnityEngine
             if (!activeInHierarchy) return;
             if (!Player.SendMessage(this, methodName, value, hasArg) && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
-        }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            if (!activeInHierarchy) return;
-            Player.SendMessage(this, methodName, value, value != null);
-            foreach (var ch in m_Transform.m_Children.ToArray()) ch.m_GameObject.BroadcastMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
         }
 
         // ---- finding

@@ -7,10 +7,9 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) => Player.StartCoroutine(this, routine, null);
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null, false);
-        Coroutine StartCoroutine(string methodName, object value, bool hasArg)
+        public Coroutine StartCoroutine(string methodName)
         {
-            var r = Player.Call(this, methodName, value, hasArg, out bool found) as IEnumerator;
+            var r = Player.Call(this, methodName, null, false, out bool found) as IEnumerator;
             if (!found) Debug.LogError("Coroutine '" + methodName + "' couldn't be started on " + name);
             return r == null ? null : Player.StartCoroutine(this, r, methodName);
         }

@@ -2,7 +2,7 @@
 // axis-aligned box in world space (see PhysicsComponents.cs). Each fixed step sends OnTriggerEnter/
 // Stay/Exit(Collider) to both objects of each overlapping pair where one side is a trigger; a collider
 // that is disabled or destroyed forgets its pairs without Exit. Raycast, RaycastAll and OverlapSphere
-// test the same boxes with layer masks (triggers included unless asked otherwise). Also RaycastHit
+// test the same boxes with layer masks (triggers included). Also RaycastHit
 // and Collision.
 using System;
 using System.Collections.Generic;
@@ -10,7 +10,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
 
     public static class Physics
     {
@@ -75,11 +74,7 @@ namespace UnityEngine
         }
         static bool Live(Collider c) => c.m_EnableCalled && !c.m_Destroyed;
 
-        static IEnumerable<Collider> Query(int layerMask, QueryTriggerInteraction q)
-        {
-            bool triggers = q != QueryTriggerInteraction.Ignore;
-            return s_Colliders.ToArray().Where(c => (layerMask & 1 << c.m_GameObject.layer) != 0 && (triggers || !c.isTrigger));
-        }
+        static IEnumerable<Collider> Query(int layerMask) => s_Colliders.ToArray().Where(c => (layerMask & 1 << c.m_GameObject.layer) != 0);
 
         // Slab test of a ray against a box; a box holding the origin is not hit (as in Unity).
         internal static bool Slab(Bounds box, Vector3 o, Vector3 d, out float t)
@@ -103,26 +98,26 @@ namespace UnityEngine
             return true;
         }
 
-        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
+        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
         {
             var hits = new List<RaycastHit>();
             Vector3 d = direction.normalized;
             if (d == Vector3.zero) return hits.ToArray();
-            foreach (var c in Query(layerMask, q))
+            foreach (var c in Query(layerMask))
                 if (Slab(c.bounds, origin, d, out float t) && t <= maxDistance)
                     hits.Add(new RaycastHit { collider = c, distance = t, point = origin + d * t });
             return hits.OrderBy(h => h.distance).ToArray();
         }
 
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
         {
-            var hits = RaycastAll(origin, direction, maxDistance, layerMask, q);
+            var hits = RaycastAll(origin, direction, maxDistance, layerMask);
             hitInfo = hits.Length > 0 ? hits[0] : default;
             return hits.Length > 0;
         }
 
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) =>
-            Query(layerMask, q).Where(c =>
+        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers) =>
+            Query(layerMask).Where(c =>
             {
                 Bounds b = c.bounds;
                 return (Vector3.Max(b.min, Vector3.Min(position, b.max)) - position).sqrMagnitude <= radius * radius;

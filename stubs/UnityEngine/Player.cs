@@ -20,20 +20,19 @@ namespace UnityEngine
         static readonly List<Coroutine> s_Routines = new List<Coroutine>();
         internal static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
         static readonly List<(Object obj, float due)> s_Destroys = new List<(Object, float)>();
-        static readonly List<AsyncOperation> s_LoadOps = new List<AsyncOperation>();
         static string s_PendingLevel;
 
         /// <summary>Called after the FixedUpdate pass of each fixed step (deltaTime is the fixed step).</summary>
         public static event Action FixedStep;
-        /// <summary>Called each frame after LateUpdate (animators, tweens).</summary>
+        /// <summary>Called each frame after LateUpdate (animators).</summary>
         public static event Action LateFrame;
         /// <summary>Called by Start so stand-ins clear their own static state.</summary>
         public static event Action Reset;
 
         /// <summary>True once Application.Quit was called.</summary>
         public static bool QuitRequested { get; private set; }
-        /// <summary>Scene names in build order: a level's index is its place here (names are added as they load).</summary>
-        static readonly List<string> Scenes = new List<string>();
+        /// <summary>Scene names in load order: a level's index is its place here (names are added as they load).</summary>
+        static readonly List<string> s_Scenes = new List<string>();
         /// <summary>Number of WWW requests not finished yet.</summary>
         public static int RequestsInFlight => WWW.s_InFlight;
 
@@ -42,7 +41,7 @@ namespace UnityEngine
         {
             foreach (var go in s_Objects) { go.m_Destroyed = true; go.m_InScene = false; }
             s_Objects.Clear(); s_Behaviours.Clear(); s_ToStart.Clear(); s_Routines.Clear(); s_Invokes.Clear();
-            s_Destroys.Clear(); s_LoadOps.Clear(); s_PendingLevel = null;
+            s_Destroys.Clear(); s_PendingLevel = null;
             QuitRequested = false;
             Time.ResetClock(); Input.Clear(); Random.InitState(1); Resources.ClearCache(); Application.ResetLevel();
             Reset?.Invoke();
@@ -65,7 +64,6 @@ namespace UnityEngine
             {
                 Broadcast("FixedUpdate");
                 Hook(FixedStep);
-                RunRoutines(Coroutine.Wait.Fixed);
                 Time.s_InFixed = false;
             }
             RunStarts();
@@ -285,24 +283,16 @@ namespace UnityEngine
         }
 
         // ---- level loading
-        internal static AsyncOperation LoadLevel(string name)
-        {
-            s_PendingLevel = name;
-            var op = new AsyncOperation();
-            s_LoadOps.Add(op);
-            return op;
-        }
+        internal static void LoadLevel(string name) => s_PendingLevel = name;
 
         static void LoadPendingLevel()
         {
             string name = s_PendingLevel;
             s_PendingLevel = null;
             foreach (var go in RootObjects) if (!go.m_KeepOnLoad) DestroyNow(go);
-            if (!Scenes.Contains(name)) Scenes.Add(name);
-            int level = Scenes.IndexOf(name);
+            if (!s_Scenes.Contains(name)) s_Scenes.Add(name);
+            int level = s_Scenes.IndexOf(name);
             Application.SetLevel(name);
-            foreach (var op in s_LoadOps) op.isDone = true;
-            s_LoadOps.Clear();
             foreach (var go in s_Objects.ToArray())
                 if (!go.m_Destroyed && go.activeInHierarchy) SendMessage(go, "OnLevelWasLoaded", level);
         }
@@ -353,16 +343,14 @@ namespace UnityEngine
                 }
                 object y = top.Current;
                 co.m_Frame = Time.frameCount;
-                co.m_On = null;
+                co.m_WaitingOn = null;
                 co.m_Wait = Coroutine.Wait.Frame;
                 switch (y)
                 {
                     case WaitForSeconds w: co.m_Wait = Coroutine.Wait.Seconds; co.m_Until = Time.time + w.m_Seconds; return;
                     case WaitForEndOfFrame _: co.m_Wait = Coroutine.Wait.EndOfFrame; return;
-                    case WaitForFixedUpdate _: co.m_Wait = Coroutine.Wait.Fixed; return;
-                    case Coroutine c: if (c.m_Done) continue; co.m_Wait = Coroutine.Wait.Other; co.m_On = c; return;
-                    case CustomYieldInstruction cy: if (!cy.keepWaiting) continue; co.m_Wait = Coroutine.Wait.Other; co.m_On = cy; return;
-                    case AsyncOperation op: if (op.isDone) continue; co.m_Wait = Coroutine.Wait.Other; co.m_On = op; return;
+                    case Coroutine c: if (c.m_Done) continue; co.m_Wait = Coroutine.Wait.Other; co.m_WaitingOn = c; return;
+                    case CustomYieldInstruction cy: if (!cy.keepWaiting) continue; co.m_Wait = Coroutine.Wait.Other; co.m_WaitingOn = cy; return;
                     case IEnumerator e: co.m_Stack.Push(e); continue;
                     default: return;
                 }
@@ -376,8 +364,8 @@ namespace UnityEngine
                 case Coroutine.Wait.Frame: return phase == Coroutine.Wait.Frame && Time.frameCount > co.m_Frame;
                 case Coroutine.Wait.Seconds: return phase == Coroutine.Wait.Frame && Time.frameCount > co.m_Frame && Time.time >= co.m_Until - 1e-5f;
                 case Coroutine.Wait.Other:
-                    return phase == Coroutine.Wait.Frame && (co.m_On is Coroutine c ? c.m_Done
-                        : co.m_On is CustomYieldInstruction y ? !y.keepWaiting : ((AsyncOperation)co.m_On).isDone);
+                    return phase == Coroutine.Wait.Frame && (co.m_WaitingOn is Coroutine c ? c.m_Done
+                        : !((CustomYieldInstruction)co.m_WaitingOn).keepWaiting);
                 default: return phase == co.m_Wait;
             }
         }

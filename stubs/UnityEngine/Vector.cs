@@ -1,4 +1,4 @@
-// Stands in for Unity's vector value types (UnityEngine.Vector2, Vector3, Vector4).
+// Stands in for Unity's vector value types (UnityEngine.Vector2, Vector3).
 using System;
 
 namespace UnityEngine
@@ -76,12 +76,5 @@ namespace UnityEngine
         public override bool Equals(object o) => o is Vector2 v && Equals(v);
         public override int GetHashCode() => HashCode.Combine(x, y);
         public override string ToString() => $"({x:F1}, {y:F1})";
-    }
-
-    public struct Vector4
-    {
-        public float x, y, z, w;
-        public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-        public override string ToString() => $"({x:F1}, {y:F1}, {z:F1}, {w:F1})";
     }
 }

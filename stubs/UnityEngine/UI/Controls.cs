@@ -77,7 +77,6 @@ namespace UnityEngine
 
     public class RectOffset
     {
-        public RectOffset() { }
         public int left { get; set; }
         public int right { get; set; }
     }

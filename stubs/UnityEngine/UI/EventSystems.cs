@@ -19,11 +19,7 @@ namespace UnityEngine.EventSystems
 
     public abstract class UIBehaviour : MonoBehaviour
     {
-        protected virtual void Awake() { }
         protected virtual void OnEnable() { }
-        protected virtual void Start() { }
-        protected virtual void OnDisable() { }
-        protected virtual void OnDestroy() { }
         public virtual bool IsActive() => isActiveAndEnabled;
     }
 
@@ -50,19 +46,19 @@ namespace UnityEngine.EventSystems
             if (!s_Presses.TryGetValue(button, out var data)) data = new PointerEventData(current) { button = button, pointerPress = Handler<IPointerUpHandler>(go) };
             s_Presses.Remove(button);
             if (data.pointerPress != null) Send<IPointerUpHandler>(data.pointerPress, data, (h, d) => h.OnPointerUp(d));
-            s_Last = data;
+            s_Released = data;
         }
 
         /// <summary>Click after a down and up on <paramref name="go"/>: the click handler gets OnPointerClick when it
         /// is the object that was pressed.</summary>
         public static void PointerClick(GameObject go, PointerEventData.InputButton button = PointerEventData.InputButton.Left)
         {
-            var data = s_Last != null && s_Last.button == button ? s_Last : new PointerEventData(current) { button = button, pointerPress = Handler<IPointerClickHandler>(go), eligibleForClick = true };
-            s_Last = null;
+            var data = s_Released != null && s_Released.button == button ? s_Released : new PointerEventData(current) { button = button, pointerPress = Handler<IPointerClickHandler>(go), eligibleForClick = true };
+            s_Released = null;
             var target = Handler<IPointerClickHandler>(go);
             if (target != null && target == data.pointerPress && data.eligibleForClick) Send<IPointerClickHandler>(target, data, (h, d) => h.OnPointerClick(d));
         }
-        static PointerEventData s_Last;
+        static PointerEventData s_Released;
 
         // The object itself or its nearest ancestor with an active, enabled handler of type T.
         static GameObject Handler<T>(GameObject go)
@@ -87,11 +83,7 @@ namespace UnityEngine.EventSystems
         }
     }
 
-    public abstract class AbstractEventData
-    {
-    }
-
-    public class BaseEventData : AbstractEventData
+    public class BaseEventData
     {
         public BaseEventData(EventSystem eventSystem) { }
     }

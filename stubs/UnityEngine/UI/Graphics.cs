@@ -57,17 +57,10 @@ namespace UnityEngine.UI
     {
     }
 
-    public interface IMeshModifier
-    {
-        void ModifyMesh(Mesh mesh);
-        void ModifyMesh(VertexHelper verts);
-    }
-
-    public abstract class BaseMeshEffect : UIBehaviour, IMeshModifier
+    public abstract class BaseMeshEffect : UIBehaviour
     {
         protected Graphic graphic => GetComponent<Graphic>();
         public virtual void ModifyMesh(Mesh mesh) { }
-        public virtual void ModifyMesh(VertexHelper vh) { }
     }
 
     // Vertices of a UI mesh as a list of quads' triangles.
@@ -80,7 +73,7 @@ namespace UnityEngine.UI
         {
             var pos = m.vertices; var col = m.colors32; var uv = m.uv;
             for (int i = 0; i < pos.Length; i++)
-                m_Verts.Add(new UIVertex { position = pos[i], color = i < col.Length ? col[i] : (Color32)Color.white, uv0 = i < uv.Length ? uv[i] : Vector2.zero });
+                m_Verts.Add(new UIVertex { position = pos[i], color = i < col.Length ? col[i] : Color.white, uv0 = i < uv.Length ? uv[i] : Vector2.zero });
             m_Indices.AddRange(m.triangles);
         }
         public void GetUIVertexStream(List<UIVertex> stream) { stream.Clear(); foreach (var i in m_Indices) stream.Add(m_Verts[i]); }
