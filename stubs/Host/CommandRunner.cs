@@ -139,7 +139,7 @@ public sealed class CommandRunner
 
     // ---- finding objects
 
-    /// <summary>The active, shown object at PATH (names from a root object down).</summary>
+    /// <summary>The object at PATH (names from a root object down), a shown one where there is one.</summary>
     static GameObject Find(string path)
     {
         string[] names = path.Split('/');

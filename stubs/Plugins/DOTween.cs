@@ -9,7 +9,7 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad }
+    public enum Ease { Linear, OutQuad }
     public enum LoopType { Restart, Yoyo }
     public enum UpdateType { Normal, Fixed }
     public enum PathType { Linear, CatmullRom }
@@ -23,7 +23,7 @@ namespace DG.Tweening
         internal UpdateType updateType;
         internal bool unscaled, killed;
         internal float lookAhead = -1f;
-        internal Vector3? lookForward, lookUp;
+        internal Vector3? lookForward;
         readonly float duration;
         readonly System.Action setup;
         readonly System.Action<float> apply;
@@ -49,9 +49,9 @@ namespace DG.Tweening
         public Tweener OnPlay(TweenCallback action) { onPlay = action; return this; }
 
         /// <summary>Path tweens only: turns the target toward the point lookAhead (a share of the path) ahead.</summary>
-        public Tweener SetLookAt(float lookAhead, Vector3? forwardDirection = null, Vector3? up = null)
+        public Tweener SetLookAt(float lookAhead, Vector3? forwardDirection = null)
         {
-            this.lookAhead = Mathf.Max(lookAhead, Eps); lookForward = forwardDirection; lookUp = up;
+            this.lookAhead = Mathf.Max(lookAhead, Eps); lookForward = forwardDirection;
             return this;
         }
 
@@ -120,11 +120,6 @@ namespace DG.Tweening
             switch (e)
             {
                 case Ease.Linear: return t;
-                case Ease.InSine: return 1f - Mathf.Cos(t * Mathf.PI / 2f);
-                case Ease.OutSine: return Mathf.Sin(t * Mathf.PI / 2f);
-                case Ease.InOutSine: return (1f - Mathf.Cos(Mathf.PI * t)) / 2f;
-                case Ease.InQuad: return t * t;
-                case Ease.InOutQuad: return t < 0.5f ? 2f * t * t : -1f + (4f - 2f * t) * t;
                 default: return t * (2f - t);
             }
         }
@@ -278,9 +273,9 @@ namespace DG.Tweening
                 Vector3 dir = at(Mathf.Min(f + tw.lookAhead, 1f)) - pos;
                 if (dir.sqrMagnitude < 1e-10f) dir = pos - at(Mathf.Max(f - tw.lookAhead, 0f));
                 if (dir.sqrMagnitude < 1e-10f) return;
-                Quaternion rot = Quaternion.LookRotation(dir, tw.lookUp ?? Vector3.up);
+                Quaternion rot = Quaternion.LookRotation(dir, Vector3.up);
                 if (tw.lookForward.HasValue && tw.lookForward.Value.sqrMagnitude > 1e-10f)
-                    rot = rot * Quaternion.Inverse(Quaternion.LookRotation(tw.lookForward.Value, tw.lookUp ?? Vector3.up));
+                    rot = rot * Quaternion.Inverse(Quaternion.LookRotation(tw.lookForward.Value, Vector3.up));
                 t.rotation = rot;
             });
             return tw;

@@ -1,4 +1,4 @@
-// The menu jobs through the host (choosing a level, characters, pets, energy, the save kept between
+// The menus through the host (choosing a level, characters, pets, energy, the save kept between
 // starts), then the rules they rest on, in-process: table values, the save file, levels and costs,
 // and the framework under them: game states, messages, sounds.
 using System;

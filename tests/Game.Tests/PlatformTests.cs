@@ -1,4 +1,4 @@
-// The platform jobs through the host: real-money goods and gift offers go to the billing stand-in,
+// Through the host: real-money goods and gift offers go to the billing stand-in,
 // which answers unpaid (a test may make it answer paid, through StartupHook below); the activities
 // of ActivityGamePanel through the activity server stand-in; the tile mini-game; the pet tutorial.
 using System;
@@ -118,11 +118,11 @@ public class PlatformTests
     public void OnlineTimeCountsOverSessionsToItsPrizeClaimedOnce()
     {
         using var server = new ActivityServerProcess();
-        string dir = MenuSave(), online = Tab + "ImageList/ActivityOnlineTime/", get = online + "FifthScroll/Viewport/Content/OnlineTime0/GetBtn";
+        string dir = MenuSave(), online = Tab + "ImageList/ActivityOnlineTime/", getBtn = online + "FifthScroll/Viewport/Content/OnlineTime0/GetBtn";
         HostSession.Run(dir, server.Environment, 60, "wait 360");
         string output = HostSession.Run(dir, server.Environment, 60, "wait 300", Hub, "wait 1", "click Canvas/RushModPanel/ListInfo/AchieveBtn", "wait 2",
-            "click " + Tab + "BtnList/ActivityOnlineTime", "show " + online + "TimeTxt", "click " + get, "wait 1", "show Canvas/GetPropPanel",
-            "click Canvas/GetPropPanel/BG", "click " + get, "wait 1", "show");
+            "click " + Tab + "BtnList/ActivityOnlineTime", "show " + online + "TimeTxt", "click " + getBtn, "wait 1", "show Canvas/GetPropPanel",
+            "click Canvas/GetPropPanel/BG", "click " + getBtn, "wait 1", "show");
         Assert.Matches("TimeTxt \"在 线 时 长 :11:0\\d\"", HostSession.Answer(output, 6));
         Assert.Contains("Text \"x200\"", HostSession.Answer(output, 9));
         Assert.DoesNotContain("GetPropPanel", HostSession.Answer(output, 13)); // the second claim gives nothing
@@ -181,8 +181,11 @@ public class PlatformTests
     {
         const string Board = "Canvas/UnusePanel/Frame/Units";
         var commands = new List<string> { "wait 1", Hub, "wait 1", "click Canvas/RushModPanel/ListInfo/MiniGameBtn", "wait 1" };
-        for (int sweep = 0; sweep < 10; sweep++, commands.Add("wait 3")) // column by column: it ends with 9 tiles left
+        for (int sweep = 0; sweep < 10; sweep++) // column by column: it ends with 9 tiles left
+        {
             for (int k = 0; k < 100; k++) commands.AddRange(new[] { "down " + Board + "/unit#" + (k % 10 * 10 + k / 10), "wait 0.2" });
+            commands.Add("wait 3");
+        }
         commands.AddRange(new[] { "show Canvas/UnusePanel/Tips", "show Canvas/UnusePanel/RecordBoard" });
         string output = HostSession.Run(MenuSave(), commands.ToArray());
         Assert.Contains("游戏结束", HostSession.Answer(output, commands.Count - 2));

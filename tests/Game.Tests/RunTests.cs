@@ -47,7 +47,7 @@ public class RunTests
         return int.Parse(Regex.Match(shown, "\"(\\d+)\"").Groups[1].Value);
     }
 
-    static string Save(string dir)
+    static string ReadSave(string dir)
     {
         return File.ReadAllText(HostSession.SavePath(dir));
     }
@@ -71,7 +71,7 @@ public class RunTests
         // Played well, level 1 (its boss beaten) gives its 3 stars and their 5 diamonds.
         Assert.Contains("\n  Star3\n", HostSession.Answer(output, 187));
 
-        string save = Save(dir);
+        string save = ReadSave(dir);
         Assert.Contains("<PassInfo>1:3|2:0|", save);
         Assert.Contains("<curUnlockPass>2<", save);
         Assert.Matches("\\|10042:15\\|", save);
@@ -88,7 +88,7 @@ public class RunTests
         Assert.DoesNotContain("GamePanel", HostSession.Answer(output, 10));
         Assert.Equal(5, Hearts(HostSession.Answer(output, 13)));
         Assert.Contains("\n  VictoryPanel\n", HostSession.Answer(output, 15));
-        Assert.Contains("|10043:0|", Save(dir));
+        Assert.Contains("|10043:0|", ReadSave(dir));
     }
 
     [Fact]
@@ -116,7 +116,7 @@ public class RunTests
         // The first section holds 4 coin groups: more were completed on the sections after it.
         Assert.True(int.Parse(Regex.Match(task, "orange>(\\d+)/").Groups[1].Value) > 4);
 
-        string save = Save(dir);
+        string save = ReadSave(dir);
         Assert.Contains("<EndlessState>52501:2|52502:1|", save);
         Assert.Contains("<curEndlessTaskID>52502<", save);
     }
@@ -154,7 +154,7 @@ public class RunTests
         string shown = HostSession.Answer(HostSession.Run(dir, Level(5, "wait 90", "show")), 10);
         Assert.Contains("\n  ReBornPanel\n", shown);
         Assert.DoesNotContain("VictoryPanel", shown);
-        Assert.Contains("|5:0|", Save(dir));
+        Assert.Contains("|5:0|", ReadSave(dir));
     }
 
     [Fact]
@@ -185,7 +185,7 @@ public class RunTests
         string board = HostSession.Answer(output, 10);
         Assert.Contains("\n  Star2\n", board);
         Assert.DoesNotContain("Star3", board);
-        Assert.Contains("|2:2|3:0|", Save(dir));
+        Assert.Contains("|2:2|3:0|", ReadSave(dir));
     }
 
     [Fact]
@@ -194,13 +194,13 @@ public class RunTests
         string dir = LevelSave(1);
         string[] leave = { "click " + Hud + "PauseBtn", "wait 1", "click Canvas/PausePanel/InfoList/BackMapBtn", "wait 3" };
         HostSession.Run(dir, Endless(new[] { "wait 8" }.Concat(leave).ToArray()));
-        string save = Save(dir);
+        string save = ReadSave(dir);
         int count = int.Parse(Regex.Match(save, "<CurEndlessTaskCnt>(\\d+)<").Groups[1].Value);
         Assert.InRange(count, 1, 19);
         Assert.Contains("<curEndlessTaskID>52501<", save);
 
         HostSession.Run(dir, Endless(new[] { "wait 8" }.Concat(leave).ToArray()));
-        Assert.Contains("<curEndlessTaskID>52502<", Save(dir));
+        Assert.Contains("<curEndlessTaskID>52502<", ReadSave(dir));
     }
 
     [Fact]

@@ -5,7 +5,7 @@ using System.Linq;
 using Xunit;
 using static HostSession;
 
-public class MenuJobsTests
+public class HubMenuTests
 {
     static (string, string)[] Yesterday(params (string, string)[] more)
     {
