@@ -79,7 +79,7 @@ public class AnimBaseController : MonoBehaviour, IFSM
 
     private SkinnedMeshRenderer mCharacterRenderer;
 
-    private Timer mInjuryTime;
+    private Timer mInjuryTimer;
 
     private int mColorSwitch;
 
@@ -177,14 +177,14 @@ public class AnimBaseController : MonoBehaviour, IFSM
 
                 float injureCD = SingletonNoMono<GameGlobalData>.Instance.roleInvincibleTime * 0.001f;
 
-                if (mInjuryTime != null)
+                if (mInjuryTimer != null)
                 {
-                    mInjuryTime.Reset();
+                    mInjuryTimer.Reset();
                 }
                 else
                 {
-                    mInjuryTime = Timer.CreateTimer(injureCD, BeHitFlash, null);
-                    mInjuryTime.SetIntervalCallback(0.1f, FlashSkin);
+                    mInjuryTimer = Timer.CreateTimer(injureCD, BeHitFlash, null);
+                    mInjuryTimer.SetIntervalCallback(0.1f, FlashSkin);
                 }
 
                 if (null != mCharacterRenderer)
@@ -192,7 +192,7 @@ public class AnimBaseController : MonoBehaviour, IFSM
                     mColorSwitch = 0;
                     mSkinColor = Color.red;
                     mCharacterRenderer.material.SetColor("_Color", mSkinColor);
-                    ScreenEffectManager.Instance.CreateScreenEffect(10003u);
+                    ScreenEffectManager.Instance.CreateScreenEffect((uint)EScreenEffectType.Injury);
                 }
             }
         }
@@ -274,9 +274,9 @@ public class AnimBaseController : MonoBehaviour, IFSM
     {
         float dt = Time.deltaTime;
         GameUpdate();
-        if(mInjuryTime != null)
+        if(mInjuryTimer != null)
         {
-            mInjuryTime.Update(dt);
+            mInjuryTimer.Update(dt);
         }
     }
 

@@ -21,12 +21,12 @@ public class BL_Dead : BossLogic
     /// <summary>
     /// Guards the recycle coroutine so it is started only once after mDuration has passed.
     /// </summary>
-    protected bool mPlayDeadEffect;
+    protected bool mRecycleStarted;
     /// <summary>
     /// Cleared on activation, so the death effect and the explosion sound fire on the first update
     /// only.
     /// </summary>
-    protected bool mDeadEffect;
+    protected bool mDeadEffectPlayed;
     //======================
 
     public BL_Dead()
@@ -51,14 +51,14 @@ public class BL_Dead : BossLogic
         base.OnActivity();
 
         // 杀掉怪兽
-        GameData.Instance.ReachGoal(1005);
+        GameData.Instance.ReachGoal((int)EnumDataDef.GameInMode.ModeKillBoss);
 
-        PropTotalInfo propInfo = new PropTotalInfo(3101, Vector3.zero, 1, EnumDataDef.GameOtherInfo.ModeBarInfo, 0);
+        PropTotalInfo propInfo = new PropTotalInfo((int)EnumDataDef.GameOtherInfo.BossDead, Vector3.zero, 1, EnumDataDef.GameOtherInfo.ModeBarInfo, EnumDataDef.GameOtherInfo.None);
         MonoSingleton<PropManager>.Instance.PropDetailItem(propInfo);
 
         mIsDead = true;
 
-        mDeadEffect = false;
+        mDeadEffectPlayed = false;
 
         PlayDead();
 
@@ -69,24 +69,24 @@ public class BL_Dead : BossLogic
     {
         base.OnUpdatePosition(originalPos, deltaTime);
 
-        if (!mDeadEffect)
+        if (!mDeadEffectPlayed)
         {
             MonoSingleton<EffectManager>.Instance.PlayEffect(mAttachObstacle.transform, mData.deadEffectId);
             AudioManager.Instance.PlayAudio("boom", SingletonNoMono<RoleService>.Instance.GetRunningRole().transform, false);
 
-            mDeadEffect = true;
+            mDeadEffectPlayed = true;
         }
         
         mTimePass += deltaTime;
 
-        if (mTimePass >= mDuration && !mPlayDeadEffect)
+        if (mTimePass >= mDuration && !mRecycleStarted)
         {
             if (null != mAttachObstacle)
             {
                 mAttachObstacle.StartCoroutine(Recycle());
             }
 
-            mPlayDeadEffect = true;
+            mRecycleStarted = true;
         }
 
         // 时间减速

@@ -1,6 +1,6 @@
 /*
  * Moves the boss off toward x = 20 relative to the player using SmoothDamp. It reads the
- * enter-path config for its shared timing fields and keeps the damping velocity in cVec between
+ * enter-path config for its shared timing fields and keeps the damping velocity in mVelocity between
  * updates.
  */
 using UnityEngine;
@@ -38,7 +38,7 @@ public class BL_Exit : BossLogic
         PlayRun();
     }
 
-    Vector3 cVec;
+    Vector3 mVelocity;
     Vector3 pos;
 
     protected override void OnUpdatePosition(Vector3 originalPos, float deltaTime)
@@ -48,7 +48,7 @@ public class BL_Exit : BossLogic
         pos = mBoss.pMovePos;
         // Smooth time is 1.5 s; y and z are damped toward 0 too, because the target is
         // Vector3.right * 20.
-        pos = Vector3.SmoothDamp(pos, Vector3.right * 20, ref cVec, 1.5f);
+        pos = Vector3.SmoothDamp(pos, Vector3.right * 20, ref mVelocity, 1.5f);
 
         mBoss.pMovePos = pos;
     }

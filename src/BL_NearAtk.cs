@@ -20,13 +20,12 @@ public class BL_NearAtk : BossLogic
     {
         base.OnActivity();
 
-        int pass = DataCenter.Instance.PassData.curGamePass;
-        if (pass < 3)
+        if (DataCenter.Instance.PassData.curGamePass < 3)
         {
             DataCenter.Instance.IsBossComeUp = true;
         }
 
-        if (DataCenter.Instance.PlayerData.GuideGroup[1] == 0)
+        if (DataCenter.Instance.PlayerData.GuideGroup[(int)GuideGroup.FirstStart] == 0)
         {
             SingletonNoMono<MessageCenter>.Instance.Run<object>(BindingDataBase.ClassType.GuideCheck.ToString(), 22);
         }

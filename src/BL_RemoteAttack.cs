@@ -18,7 +18,7 @@ public class BL_RemoteAttack : BossLogic
     ///</summary>
     protected BL_AttackData mData;
 
-    protected int mCurrentActionId;
+    protected int mCurrentActionIndex;
 
     /// <summary>
     /// 攻击计时器
@@ -46,7 +46,7 @@ public class BL_RemoteAttack : BossLogic
     {
         base.OnActivity();
 
-        mCurrentActionId = 0;
+        mCurrentActionIndex = 0;
         AttackTimer = null;
         mAttackItemList.Clear();
         PlayRun();
@@ -72,27 +72,27 @@ public class BL_RemoteAttack : BossLogic
                 if (mTimePass + mResetTime < mDuration)
                 {
                     // The first action fires when AttackTimer is created. When the timer
-                    // completes, CreateNextAtk advances mCurrentActionId, and on a later frame
+                    // completes, CreateNextAtk advances mCurrentActionIndex, and on a later frame
                     // pIsFinish reloads the timer with the new action's wait and fires that
                     // action. With waits of 1 and 2, actions fire at 0 s and about 1 s, and the
                     // index reaches the end of the list at about 3 s, after which nothing more
                     // fires.
-                    if (mData.atkActionList.Count > mCurrentActionId)
+                    if (mData.atkActionList.Count > mCurrentActionIndex)
                     {
                         if (AttackTimer == null)
                         {
                             AttackTimer = Timer.CreateTimer(
-                                mData.atkActionList[mCurrentActionId].waitForNext, CreateNextAtk, null);
+                                mData.atkActionList[mCurrentActionIndex].waitForNext, CreateNextAtk, null);
 
-                            CreateAttackItem(mData.atkActionList[mCurrentActionId].atkId, mData.atkActionList[mCurrentActionId].localPos);
+                            CreateAttackItem(mData.atkActionList[mCurrentActionIndex].atkId, mData.atkActionList[mCurrentActionIndex].localPos);
                         }
                         else if (AttackTimer.pIsFinish)
                         {
-                            AttackTimer.SetTotalTime(mData.atkActionList[mCurrentActionId].waitForNext);
+                            AttackTimer.SetTotalTime(mData.atkActionList[mCurrentActionIndex].waitForNext);
                             AttackTimer.Reset();
 
-                            CreateAttackItem(mData.atkActionList[mCurrentActionId].atkId,
-                                mData.atkActionList[mCurrentActionId].localPos);
+                            CreateAttackItem(mData.atkActionList[mCurrentActionIndex].atkId,
+                                mData.atkActionList[mCurrentActionIndex].localPos);
                         }
                     }
 
@@ -122,7 +122,7 @@ public class BL_RemoteAttack : BossLogic
 
     private void CreateNextAtk(ParamTable table)
     {
-        mCurrentActionId++;
+        mCurrentActionIndex++;
     }
 
     /// <summary>

@@ -20,9 +20,9 @@ public class BossBullet : MonoBehaviour
 
     }
 
-    public void DoMove(float distance, float durantion)
+    public void DoMove(float distance, float duration)
     {
-        transform.DOMoveX(transform.position.x - distance, durantion).SetEase(Ease.OutQuad).OnComplete(SelfDestroy);
+        transform.DOMoveX(transform.position.x - distance, duration).SetEase(Ease.OutQuad).OnComplete(SelfDestroy);
     }
 
     public void OnTriggerEnter(Collider other)

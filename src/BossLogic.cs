@@ -156,8 +156,7 @@ public class BossLogic : ObstacleLogic
         
         skillNode = mBoss.transform.FindChild("Idle/atk2");
         skill = skillNode.GetComponent<SkillInterface>();
-        int skillid = mBoss.pBossData.atk2effect;
-        skill.Init(skillid, mBoss.transform);
+        skill.Init(mBoss.pBossData.atk2effect, mBoss.transform);
 
         if (null == mBoss)
         {
@@ -443,9 +442,7 @@ public class BossLogic : ObstacleLogic
     /// </summary>
     protected void UpdatePosition(float deltaTime)
     {
-        var originalPos = GameData.Instance.Player.position;
-
-        OnUpdatePosition(originalPos, deltaTime);
+        OnUpdatePosition(GameData.Instance.Player.position, deltaTime);
     }
 
     protected virtual void OnUpdatePosition(Vector3 originalPos, float deltaTime)

@@ -74,7 +74,7 @@ public class BossLogicCfgReader<T> where T : BossLogicDataBase, new()
             {
                 if (field.FieldType == typeof(Vector3))
                 {
-                    field.SetValue(item, GameCommand.GetValue(string.Join("*", parts.GetRange(index, 3).ToArray()), typeof(Vector3)));
+                    field.SetValue(item, GameCommand.GetValue(string.Join("*", parts.GetRange(index, 3)), typeof(Vector3)));
                     index += 3;
                 }
                 else

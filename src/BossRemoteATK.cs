@@ -43,7 +43,7 @@ public class BossRemoteATK : MonoBehaviour, SkillInterface
         bullet.Init(Distance, Durantion, id);
 
         int random = Random.Range(0, 3);
-        tempBullet.transform.position = new Vector3(tempBullet.transform.position.x, tempBullet.transform.position.y + 0.4f + 1.0f * random, tempBullet.transform.position.z);
+        tempBullet.position = new Vector3(tempBullet.position.x, tempBullet.position.y + 0.4f + 1.0f * random, tempBullet.position.z);
         releaseTimer = Timer.CreateTimer(Delay, ReleaseSkill);
     }
 

@@ -8,16 +8,16 @@ public class Bullet : MagicHitBoxChecker
 
     private Timer fireTimer;
 
-    DG.Tweening.Tweener moveTween;
+    Tweener moveTween;
     public float thisdelay = 1;
     public float thisdistance = 10;
     public float thisdurantion = 4;
     bool isopenbox = false;
     bool isboom = false;
 
-    public void Init(float distance, float durantion, int Thisid)
+    public void Init(float distance, float duration, int bulletId)
     {
-      id =  Thisid;
+      id =  bulletId;
         isboom = false;
         if (id == 51008)
         {
@@ -51,7 +51,7 @@ public class Bullet : MagicHitBoxChecker
         StartCoroutine("SetFireTime");
         if (inited)
         {
-            Destroy(transform.gameObject, thisdelay);
+            Destroy(gameObject, thisdelay);
         }
     }
 
@@ -59,7 +59,7 @@ public class Bullet : MagicHitBoxChecker
 	   *  1 方向  向右 
 	   *  2 终点位置 
 	   *  3 时间         */
-    public void DoMove(float distance, float durantion)
+    public void DoMove(float distance, float duration)
     {
         // 创建Tween对象
         moveTween = transform.DOMoveX(thisdistance + transform.position.x, thisdurantion).SetEase(Ease.Linear).OnComplete(SelfDestroy);

@@ -49,7 +49,7 @@ public class CreateEndlessSectionManager : SystemBase
 	/// <summary>
 	/// 触发碰撞体
 	/// </summary>
-	private List<Transform> mEnterCollderList = new List<Transform>(); 
+	private List<Transform> mEnterColliderList = new List<Transform>(); 
 	
 	/// <summary>
 	/// 离开碰撞体
@@ -59,7 +59,7 @@ public class CreateEndlessSectionManager : SystemBase
 	/// <summary>
 	/// 重新进入游戏 记录位置
 	/// </summary>
-	private Dictionary<string, Vector3> mRecordSectionPosList = new Dictionary<string, Vector3>(); 
+	private Dictionary<string, Vector3> mRecordSectionPosMap = new Dictionary<string, Vector3>(); 
 	
 	/// <summary>
 	/// 背景
@@ -166,8 +166,7 @@ public class CreateEndlessSectionManager : SystemBase
 	/// <returns>The random start identifier.</returns>
 	protected string GetRandomStartId()
 	{
-		int randomValue = 0;
-		randomValue = RandomHelper.GetRandom(mEndlessModeData.startGroup.Count);
+		int randomValue = RandomHelper.GetRandom(mEndlessModeData.startGroup.Count);
 		return mEndlessModeData.startGroup[randomValue].ToString();
 	}
 	
@@ -184,9 +183,8 @@ public class CreateEndlessSectionManager : SystemBase
 		int totalLength = count + startLength;
 
 		string[] randomArray = new string[totalLength];
-		int i = 0;
 		defaultBegin.CopyTo(randomArray, 0);
-		for (i = startLength; i < totalLength; ++i)
+		for (int i = startLength; i < totalLength; ++i)
 		{
 			randomArray[i] = GetRandomSectionId();
 		}
@@ -225,13 +223,13 @@ public class CreateEndlessSectionManager : SystemBase
 		mSectionIDList.AddRange(GetRandomSection(MAX_RANDOM_SECTION_COUNT, GetRandomStartId()));
 		//创建Section
 		Section section = CreateSection(mSectionIDList[0], false, mSectionIndex);
-		if (mRecordSectionPosList.ContainsKey(section.pSectionName))
+		if (mRecordSectionPosMap.ContainsKey(section.pSectionName))
 		{
-			mRecordSectionPosList[section.pSectionName] = section.transform.position;
+			mRecordSectionPosMap[section.pSectionName] = section.transform.position;
 		}
 		else
 		{
-			mRecordSectionPosList.Add(section.pSectionName, section.transform.position);
+			mRecordSectionPosMap.Add(section.pSectionName, section.transform.position);
 		}
 	}
 	/// <summary>
@@ -267,26 +265,26 @@ public class CreateEndlessSectionManager : SystemBase
 			mSectionIDList[sectionIndex] = ID;
 		}
 
-		Transform archerTrans = SpawnManager.Instance.SpawnItemByPath(SECTION_OBJECT_PATH, 5);
-		if (null == archerTrans)
+		Transform sectionTrans = SpawnManager.Instance.SpawnItemByPath(SECTION_OBJECT_PATH, 5);
+		if (null == sectionTrans)
 		{
 			return null;
 		}
-		archerTrans.parent = null;
+		sectionTrans.parent = null;
 
 		//初始化
-		Section section = archerTrans.GetComponent<Section>();
+		Section section = sectionTrans.GetComponent<Section>();
 		section.InitByID(SECTION_DEFINE, ID, sectionIndex);
 		mSectionList.Add(section);
 
 		//触发碰撞体
-		mEnterCollderList.Add(section.mEnterCollider);
+		mEnterColliderList.Add(section.mEnterCollider);
 		mLeaveColliderList.Add(section.mLeaveCollider);
 
 		//重新记录位置
-		if (useRecordPos && mRecordSectionPosList.ContainsKey(section.pSectionName))
+		if (useRecordPos && mRecordSectionPosMap.ContainsKey(section.pSectionName))
 		{
-			archerTrans.position =  mRecordSectionPosList[section.pSectionName];
+			sectionTrans.position =  mRecordSectionPosMap[section.pSectionName];
 		}
 		return section;
 	}
@@ -298,7 +296,7 @@ public class CreateEndlessSectionManager : SystemBase
 	/// <returns></returns>
 	public bool IsSectionEnterCollider(Transform trans)
 	{
-		if (mEnterCollderList.IndexOf(trans) >= 0)
+		if (mEnterColliderList.IndexOf(trans) >= 0)
 		{
 			return true;
 		}
@@ -331,13 +329,13 @@ public class CreateEndlessSectionManager : SystemBase
 		Section lastSection = mSectionList[mSectionList.Count - 2];
 		section.transform.position = lastSection.mEndPosition.position;
 		
-		if (mRecordSectionPosList.ContainsKey(section.pSectionName))
+		if (mRecordSectionPosMap.ContainsKey(section.pSectionName))
 		{
-			mRecordSectionPosList[section.pSectionName] = section.transform.position;
+			mRecordSectionPosMap[section.pSectionName] = section.transform.position;
 		}
 		else
 		{
-			mRecordSectionPosList.Add(section.pSectionName, section.transform.position);
+			mRecordSectionPosMap.Add(section.pSectionName, section.transform.position);
 		}
 	}
 	
@@ -350,7 +348,7 @@ public class CreateEndlessSectionManager : SystemBase
 		{
 			return;
 		}
-		mEnterCollderList.RemoveAt(0);
+		mEnterColliderList.RemoveAt(0);
 		mLeaveColliderList.RemoveAt(0);
 		mSectionList[0].Recycle();
 		SpawnManager.Instance.DespawnItem(mSectionList[0].transform);
@@ -363,7 +361,6 @@ public class CreateEndlessSectionManager : SystemBase
 	/// <returns>The nearest safe reborn point position.</returns>
 	public Vector3 GetNearestSafeRebornPointPos(Transform role)
 	{
-		Vector3 targetPos = Vector3.zero;
 		for (int i = 0; i < mSectionList.Count; i++)
 		{
 			for (int j = 0; j < mSectionList[i].pRoadList.Count; j++)
@@ -375,7 +372,7 @@ public class CreateEndlessSectionManager : SystemBase
 				}
 			}
 		}
-		return targetPos;
+		return Vector3.zero;
 	}
 
 	/// <summary>
@@ -384,7 +381,6 @@ public class CreateEndlessSectionManager : SystemBase
 	/// <returns>The nearest safe reborn section.</returns>
 	public Section GetNearestSafeRebornSection(Transform role)
 	{
-		Vector3 targetPos = Vector3.zero;
 		for (int i = 0; i < mSectionList.Count; i++)
 		{
 			for (int j = 0; j < mSectionList[i].pRoadList.Count; j++)
@@ -404,7 +400,7 @@ public class CreateEndlessSectionManager : SystemBase
 	/// </summary>
 	public void ExitGameScene()
 	{
-		mEnterCollderList.Clear();
+		mEnterColliderList.Clear();
 		mLeaveColliderList.Clear();
 		if(mBackgroundControl!=null)
 		{
@@ -417,7 +413,7 @@ public class CreateEndlessSectionManager : SystemBase
 		}
 		mSectionList.Clear();
 		mSectionIDList.Clear();
-		mRecordSectionPosList.Clear();
+		mRecordSectionPosMap.Clear();
 	}
 
 	/// <summary>
@@ -425,7 +421,7 @@ public class CreateEndlessSectionManager : SystemBase
 	/// </summary>
 	public void HideSectionRoad()
 	{
-		mEnterCollderList.Clear();
+		mEnterColliderList.Clear();
 		mLeaveColliderList.Clear();
 		if(mBackgroundControl!=null)
 		{
@@ -458,6 +454,6 @@ public class CreateEndlessSectionManager : SystemBase
 			CreateSection(mSectionIDList[preIndex], true, preIndex);
 		}
 		//再重生后一个
-		Section currentSection = CreateSection(mSectionIDList[mSectionIndex], true, mSectionIndex);
+		CreateSection(mSectionIDList[mSectionIndex], true, mSectionIndex);
 	}
 }

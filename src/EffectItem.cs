@@ -32,9 +32,9 @@ public class EffectItem : MonoBehaviour
         {
             particles = gameObject.GetComponentsInChildren<ParticleSystem>(true);
         }
-        foreach (ParticleSystem particle in particles)
+        foreach (ParticleSystem ps in particles)
         {
-            particle.loop = loop;
+            ps.loop = loop;
         }
     }
 
@@ -49,12 +49,12 @@ public class EffectItem : MonoBehaviour
             }
         }
 
-        if (mIsAsChild == false)
+        if (!mIsAsChild)
         {
             this.transform.position = TargetPos;
         }
 
-        if (null == particle || false == particle.loop)
+        if (null == particle || !particle.loop)
         {
             StartCoroutine(DelayRecycle());
         }
@@ -84,13 +84,13 @@ public class EffectItem : MonoBehaviour
 
         if (particles != null)
         {
-            foreach(ParticleSystem particle in particles)
+            foreach(ParticleSystem ps in particles)
             {
-                particle.startSize *= scale;
-                particle.startSpeed *= scale;
-                particle.startRotation *= scale;
+                ps.startSize *= scale;
+                ps.startSpeed *= scale;
+                ps.startRotation *= scale;
 
-                particle.transform.localScale *= scale;
+                ps.transform.localScale *= scale;
             }
         }
     }
@@ -109,7 +109,7 @@ public class EffectItem : MonoBehaviour
 
     public void RecoverBigger()
     {
-        if (IsBigger == false)
+        if (!IsBigger)
         {
             return;
         }
@@ -117,7 +117,7 @@ public class EffectItem : MonoBehaviour
         IsBigger = false;
         if (bigger != 1f)
         {
-            ScaleParticleSystem((1f / bigger));
+            ScaleParticleSystem(1f / bigger);
             bigger = 1f;
             // The scale back sets IsBigger again; the effect is back at its own size.
             IsBigger = false;

@@ -7,7 +7,7 @@ public class EffectLogic
         //自动解锁无尽模式
         if (DataCenter.Instance.PassData.curUnlockPass >= SingletonNoMono<GameGlobalData>.Instance.endlessModelUnlock)
         {
-            DataCenter.Instance.PlayerData.GameModeStateAdd(1);
+            DataCenter.Instance.PlayerData.GameModeStateAdd((int)EnumDataDef.GameMode.Endless);
         }
 
     }

@@ -54,14 +54,13 @@ public class EffectManager : MonoSingleton<EffectManager>
     {
         // Every public field of EffectNameDef is read statically with GetValue(null) as an effect
         // id, and one instance of each is spawned and immediately despawned.
-        System.Type type = typeof(EffectNameDef);
-        FieldInfo[] properties = type.GetFields();
+        FieldInfo[] fields = typeof(EffectNameDef).GetFields();
 
-        if (null != properties)
+        if (null != fields)
         {
-            for (int i = 0; i < properties.Length; i++)
+            for (int i = 0; i < fields.Length; i++)
             {
-                Transform particle = SpawnManager.Instance.SpawnEffect(properties[i].GetValue(null).ToString(), 1);
+                Transform particle = SpawnManager.Instance.SpawnEffect(fields[i].GetValue(null).ToString(), 1);
                 SpawnManager.Instance.DespawnEffect(particle);
             }
         }
@@ -132,13 +131,13 @@ public class EffectManager : MonoSingleton<EffectManager>
             SpawnManager.Instance.DespawnEffect(particle);
         }
     }
-    public void SetBiggerEffect(Transform partilceTrans, float bigger)
+    public void SetBiggerEffect(Transform particleTrans, float bigger)
     {
-        partilceTrans.GetComponent<EffectItem>().ScaleParticleSystem(bigger);
+        particleTrans.GetComponent<EffectItem>().ScaleParticleSystem(bigger);
     }
-    public void RecoverBigger(Transform partilceTrans)
+    public void RecoverBigger(Transform particleTrans)
     {
-        partilceTrans.GetComponent<EffectItem>().RecoverBigger();
+        particleTrans.GetComponent<EffectItem>().RecoverBigger();
     }
 
     public void ClearAllEffect()

@@ -32,7 +32,7 @@ public class EffectTimer : MonoBehaviour, IEffectTimer
 	void DoTime()
 	{
 		gameObject.SetActive(false);
-		gameObject.transform.position = Sender.transform.position;
+		transform.position = Sender.position;
 
 		CancelInvoke("DoTime");
     }

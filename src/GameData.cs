@@ -137,7 +137,7 @@ public class GameData
             return;
         }
         CurHp = Mathf.Max(0, CurHp - hurt);
-        Post(3011, EnumDataDef.GameOtherInfo.ModeBarInfo);
+        Post((int)EnumDataDef.GameOtherInfo.LessBlood, EnumDataDef.GameOtherInfo.ModeBarInfo);
         if (CurHp <= 0)
         {
             IsLose = true;
@@ -164,20 +164,20 @@ public class GameData
 
         switch (itemId)
         {
-            case 10005:
+            case (int)EnumDataDef.PropDataName.HeartInGame:
                 if (CurHp < MaxHp)
                 {
                     CurHp++;
-                    Post(10005, EnumDataDef.GameOtherInfo.ModeBarInfo);
+                    Post((int)EnumDataDef.PropDataName.HeartInGame, EnumDataDef.GameOtherInfo.ModeBarInfo);
                 }
                 break;
-            case 10001:
+            case (int)EnumDataDef.PropDataName.GoldStar:
                 EndlessTaskManager.Instance.SendTaskMsg(EnumDataDef.EndlessTaskType.GoldenStar);
                 break;
-            case 10002:
+            case (int)EnumDataDef.PropDataName.SilverStar:
                 EndlessTaskManager.Instance.SendTaskMsg(EnumDataDef.EndlessTaskType.SilverStar);
                 break;
-            case 10003:
+            case (int)EnumDataDef.PropDataName.BronzeStar:
                 EndlessTaskManager.Instance.SendTaskMsg(EnumDataDef.EndlessTaskType.CopperStar);
                 break;
         }
@@ -203,7 +203,7 @@ public class GameData
         if ((int)distance > (int)Distance)
         {
             Distance = distance;
-            Post(3040, EnumDataDef.GameOtherInfo.ModeBarInfo);
+            Post((int)EnumDataDef.GameOtherInfo.RunDistance, EnumDataDef.GameOtherInfo.ModeBarInfo);
         }
     }
 

@@ -8,7 +8,7 @@ namespace RoleBuffStates
 		{
 			base.Enter();
 			this.injuryTime = 2f;
-			ScreenEffectManager.Instance.CreateScreenEffect(10003u);
+			ScreenEffectManager.Instance.CreateScreenEffect((uint)EScreenEffectType.Injury);
 			MiscUIAnimation.DowndateScoreShow(GameData.Instance.Player.transform, true, "Prefabs/Base/UpScore");
 			this.curRole.Invincible = true;
 		}
