@@ -326,7 +326,7 @@ public class BossLogic : ObstacleLogic
     /// Ignores the knock-back argument and reports true for every hit; the visible reaction comes
     /// from OnInjury.
     /// </summary>
-    public override bool Injury(int hpDecrease,float hiback)
+    public override bool Injury(int hpDecrease,float hitBack)
     {
         OnInjury(hpDecrease);
         return true;

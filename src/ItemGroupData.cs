@@ -84,13 +84,11 @@ public class ItemGroupData : IData
                     content.id = int.Parse(content.prefabName);
 
                     string[] posStrList = strData[1].Split('*');
-                    Vector3 vct_pos = new Vector3(float.Parse(posStrList[0]), float.Parse(posStrList[1]), float.Parse(posStrList[2]));
-                    content.pos = vct_pos;
+                    content.pos = new Vector3(float.Parse(posStrList[0]), float.Parse(posStrList[1]), float.Parse(posStrList[2]));
 
-                    string[] rosStrList = strData[2].Split('*');
+                    string[] rotStrList = strData[2].Split('*');
                     // The four numbers are raw quaternion components x, y, z, w, not Euler angles.
-                    Quaternion qat_rotate = new Quaternion(float.Parse(rosStrList[0]), float.Parse(rosStrList[1]), float.Parse(rosStrList[2]), float.Parse(rosStrList[3]));
-                    content.rotate = qat_rotate;
+                    content.rotate = new Quaternion(float.Parse(rotStrList[0]), float.Parse(rotStrList[1]), float.Parse(rotStrList[2]), float.Parse(rotStrList[3]));
 
                     // Scale and extra info are optional trailing fields; without them, scale is
                     // (1,1,1) and otherInfo is empty.
@@ -98,8 +96,7 @@ public class ItemGroupData : IData
                     {
                         // 添加物体缩放的填写选项
                         string[] sclStrList = strData[3].Split('*');
-                        Vector3 vct_scl = new Vector3(float.Parse(sclStrList[0]), float.Parse(sclStrList[1]), float.Parse(sclStrList[2]));
-                        content.scale = vct_scl;
+                        content.scale = new Vector3(float.Parse(sclStrList[0]), float.Parse(sclStrList[1]), float.Parse(sclStrList[2]));
                     }
                     else
                     {
@@ -130,7 +127,7 @@ public class ItemGroupData : IData
     {
         if (mDictContent.ContainsKey(Id))
         {
-            return mDictContent[Id] as List<ItemContentStru>;
+            return mDictContent[Id];
         }
         return null;
     }

@@ -52,10 +52,9 @@ public class LevelConfig : IData
 
     public List<string> GetSectionIDList(int levelID)
     {
-        string tempIDStr = GetContent(levelID);
         // For example, Content "3|7|12" gives ["3","7","12"]; a missing id gives an empty string,
         // so the list holds one empty entry.
-        string[] tempContentStrList = tempIDStr.Split('|');
+        string[] tempContentStrList = GetContent(levelID).Split('|');
         List<string> tempRetList = new List<string>();
         for (int i = 0; i < tempContentStrList.Length; i++)
         {

@@ -40,7 +40,7 @@ public class ML_3DMonsterLogic : ObstacleLogic
 		public const string HitDown = "hitdown";
 		public const string Run = "run";
 		public const string Stand = "stand";
-		public const string Attcak2 = "atk2";
+		public const string Attack2 = "atk2";
 		public const string Behit = "beHit";
 	}
 
@@ -93,7 +93,6 @@ public class ML_3DMonsterLogic : ObstacleLogic
 	{
 		base.OnLogicFixedUpdate(deltaTime);
 
-		Role l_player = SingletonNoMono<RoleService>.Instance.GetRunningRole();
 
 		if (null != mAnimationState)
 		{
@@ -239,7 +238,7 @@ public class ML_3DMonsterLogic : ObstacleLogic
 		{
 			GameData.Instance.BattleSpaceKillMasterNum++;
 
-			PropTotalInfo l_param = new PropTotalInfo(3002,
+			PropTotalInfo l_param = new PropTotalInfo((int)EnumDataDef.GameOtherInfo.KillMaster,
                 Vector3.zero, 0, EnumDataDef.GameOtherInfo.ModeBarInfo , EnumDataDef.GameOtherInfo.KillMasterOb);
             MonoSingleton<PropManager>.Instance.PropDetailItem(l_param);
 		}
@@ -248,7 +247,7 @@ public class ML_3DMonsterLogic : ObstacleLogic
 		EndlessTaskManager.Instance.SendTaskMsg(EnumDataDef.EndlessTaskType.MonsterKill, 1);
 
         // Sent in every mode, after the optional battle space message.
-        PropTotalInfo param = new PropTotalInfo(3002, Vector3.zero, 0,
+        PropTotalInfo param = new PropTotalInfo((int)EnumDataDef.GameOtherInfo.KillMaster, Vector3.zero, 0,
             EnumDataDef.GameOtherInfo.BarInfo, EnumDataDef.GameOtherInfo.KillMasterOb);
         MonoSingleton<PropManager>.Instance.PropDetailItem(param);
         mStabState = EStabState.End;
@@ -314,9 +313,9 @@ public class ML_3DNoob : ML_3DMonsterLogic
 	{
 		base.OnLogicUpdate(deltaTime);
 
-		// The ray goes left from the monster, up to mAtkDistance, against layer mask 1 << 12.
+		// The ray goes left from the monster, up to mAtkDistance, against the role layer.
 		if (mCurrentState != EMonsterState.Attack && mStabState == EStabState.Attack &&
-			Physics.Raycast(mAttachObstacle.transform.position, Vector3.left, out mHit, mAtkDistance, 1 << 12))
+			Physics.Raycast(mAttachObstacle.transform.position, Vector3.left, out mHit, mAtkDistance, 1 << (int)LayerMaskDef.RoleLayer))
 		{
 			PlayAttack();
             // Setting End right away stops the check from restarting the attack on the next frame.

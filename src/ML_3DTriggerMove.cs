@@ -17,7 +17,7 @@ public class ML_3DTriggerMove : ML_3DMonsterLogic
     float hitDownSpeed;
     int spacetime;
 
-    CharacterController rig;
+    CharacterController controller;
 
     public float nowspeed = 0;
     float eulerTan;
@@ -26,10 +26,10 @@ public class ML_3DTriggerMove : ML_3DMonsterLogic
     {
         base.OnLogicInit();
         // Twice the distance over one second, so a hitDownDistance of 6 gives 12.
-        hitDownSpeed = 2 * hitDownDistance / 1;
+        hitDownSpeed = 2 * hitDownDistance;
         PlayStand();
 
-        rig = mAttachObstacle.GetComponent<CharacterController>();
+        controller = mAttachObstacle.GetComponent<CharacterController>();
 
         mAttachObstacle.SetKinematic(false);
     }
@@ -37,11 +37,11 @@ public class ML_3DTriggerMove : ML_3DMonsterLogic
     protected override void OnLogicFixedUpdate(float deltaTime)
     {
         base.OnLogicFixedUpdate(deltaTime);
-        if (mAttachObstacle.isActive == false)
+        if (!mAttachObstacle.isActive)
             return;
 
-        if (rig != null)
-            Debug.LogError(rig.isGrounded);
+        if (controller != null)
+            Debug.LogError(controller.isGrounded);
 
         switch (mCurrentState)
         {
@@ -75,7 +75,7 @@ public class ML_3DTriggerMove : ML_3DMonsterLogic
                     Role role = mHit.transform.GetComponentInParent<Role>();
                     // mIsAttacked keeps one attack from hurting the runner twice, and resetting
                     // spacetime restarts the 30-step wait.
-                    if (null != role && mIsAttacked == false)
+                    if (null != role && !mIsAttacked)
                     {
                         if (!SingletonNoMono<RoleService>.Instance.GetRunningRole().Invincible)
                         {

@@ -80,7 +80,7 @@ public class ML_Noob : ObstacleLogic
         if (GameStateManager.Instance.pCurrentGS.pGameState == EGameState.GSBattleSpace)
         {
             GameData.Instance.BattleSpaceKillMasterNum++;
-            PropTotalInfo TProInfo = new PropTotalInfo(3002, Vector3.zero, 0
+            PropTotalInfo TProInfo = new PropTotalInfo((int)EnumDataDef.GameOtherInfo.KillMaster, Vector3.zero, 0
                 , EnumDataDef.GameOtherInfo.ModeBarInfo, EnumDataDef.GameOtherInfo.KillMasterOb);
 
             MonoSingleton<PropManager>.Instance.PropDetailItem(TProInfo);
@@ -90,7 +90,7 @@ public class ML_Noob : ObstacleLogic
         EndlessTaskManager.Instance.SendTaskMsg(EnumDataDef.EndlessTaskType.MonsterKill);
 
         // Sent in every mode, in addition to the battle-space report above.
-        PropTotalInfo TProInfo1 = new PropTotalInfo(3002, Vector3.zero, 0
+        PropTotalInfo TProInfo1 = new PropTotalInfo((int)EnumDataDef.GameOtherInfo.KillMaster, Vector3.zero, 0
             ,EnumDataDef.GameOtherInfo.BarInfo, EnumDataDef.GameOtherInfo.KillMasterOb);
 
         MonoSingleton<PropManager>.Instance.PropDetailItem(TProInfo1);

@@ -1,6 +1,6 @@
 /*
  * A smoke trap that fires once. On the first runner contact in the Attack state it plays its
- * animation, hides the "Collider" child and raises screen effect 10001, then moves to End so later
+ * animation, hides the "Collider" child and raises the Smoke screen effect, then moves to End so later
  * contacts do nothing. It never damages the runner.
  */
 using UnityEngine;
@@ -37,7 +37,7 @@ public class ML_SmokeStabObs : ObstacleLogic
 						mColliderObj.gameObject.SetActive(false);
 					}
 
-					ScreenEffectManager.Instance.CreateScreenEffect(10001);
+					ScreenEffectManager.Instance.CreateScreenEffect((uint)EScreenEffectType.Smoke);
 					mStabState = EStabState.End;
 
 				}

@@ -61,11 +61,11 @@ public class ML_TrapStabObsLogic : ObstacleLogic
 
 	protected virtual void UpdatePos(ParamTable data)
 	{
-		Vector3 neewPos = SingletonNoMono<RoleService>.Instance.GetRunningRole().transform.position;
+		Vector3 rolePos = SingletonNoMono<RoleService>.Instance.GetRunningRole().transform.position;
 		// Keeps the x offset taken when Action ran. For example, a trap at x 20 with the runner at
 		// x 5 gives an offset of 15, so when the runner reaches x 8 the trap moves to x 23. Only x
 		// changes.
-		float needPosX = neewPos.x + mCharOffset.x;
+		float needPosX = rolePos.x + mCharOffset.x;
 
 		Vector3 pos = mAttachObstacle.gameObject.transform.position;
 		pos.x = needPosX;

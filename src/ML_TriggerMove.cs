@@ -92,10 +92,10 @@ public class ML_TriggerMove : ObstacleLogic
 			{
 				Vector3 playerDir = GameData.Instance.Player.position - mAttachObstacle.transform.position;
 				playerDir.Normalize();
-				// Casts up to 100 units toward the runner against layer mask 1 << 12. Only a hit
+				// Casts up to 100 units toward the runner against the role layer. Only a hit
 				// closer than mDistance starts the walk; a farther hit keeps the monster standing
 				// and checking on every step.
-				if(Physics.Raycast(mAttachObstacle.transform.position, playerDir, out mHit, 100, 1 << 12))
+				if(Physics.Raycast(mAttachObstacle.transform.position, playerDir, out mHit, 100, 1 << (int)LayerMaskDef.RoleLayer))
 				{
 					if(mHit.distance < mDistance)
 					{

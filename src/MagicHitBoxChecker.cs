@@ -88,7 +88,7 @@ public class MagicHitBoxChecker : MonoBehaviour
         }
         else
         {
-            atkadd = ConfigDataT<RoleSkill>.dataMap[(int)id].skillHurt;
+            atkadd = ConfigDataT<RoleSkill>.dataMap[id].skillHurt;
         }
         nowatk = (int)(nowatk * atkadd);
         return nowatk;

@@ -48,7 +48,7 @@ public class Monster2D : ObstacleBase
                 mLogic.Init();
             }
                 break;
-            case (EMONSTER2D_LOGIC.TriggerMove):
+            case EMONSTER2D_LOGIC.TriggerMove:
             {
                 mLogic = new ML_TriggerMove();
                 AttachMonsterLogic(mLogic);
@@ -77,9 +77,9 @@ public class Monster2D : ObstacleBase
             pass = DataCenter.Instance.PassData.curGamePass;
         }
         // For example, killScore 100 gives 400 in endless mode and 150 on pass 5.
-        int resource = mMonsterData.killScore + 10 * pass;
-        GameData.Instance.AddScore(resource);
+        int score = mMonsterData.killScore + 10 * pass;
+        GameData.Instance.AddScore(score);
 
-        MiscUIAnimation.UpdateScoreShow(transform, resource, "Prefabs/Base/UpScore");
+        MiscUIAnimation.UpdateScoreShow(transform, score, "Prefabs/Base/UpScore");
     }
 }

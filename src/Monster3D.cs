@@ -36,7 +36,7 @@ public class Monster3D : ObstacleBase
                 mLogic.Init();
             }
                 break;
-            case (EMONSTER3D_LOGIC.TriggerMove):
+            case EMONSTER3D_LOGIC.TriggerMove:
             {
                 mLogic = new ML_3DTriggerMove();
                 AttachMonsterLogic(mLogic);
@@ -71,9 +71,9 @@ public class Monster3D : ObstacleBase
             pass = DataCenter.Instance.PassData.curGamePass;
         }
         // For example, killScore 100 gives 400 in endless mode and 150 on pass 5.
-        int resource = mMonsterData.killScore + 10 * pass;
-        GameData.Instance.AddScore(resource);
+        int score = mMonsterData.killScore + 10 * pass;
+        GameData.Instance.AddScore(score);
 
-        MiscUIAnimation.UpdateScoreShow(transform, resource, "Prefabs/Base/UpScore");
+        MiscUIAnimation.UpdateScoreShow(transform, score, "Prefabs/Base/UpScore");
     }
 }

@@ -89,9 +89,8 @@ public class MonsterBoss : ObstacleBase
         transform.position = GameData.Instance.Player.position + mMovePos;
 
         //HP
-        int curPass = DataCenter.Instance.PassData.curGamePass;
         // HP scales with the current pass; for example, hp 500 on pass 3 gives 650.
-        mMaxHP = mCurrentHP = pBossData.hp + curPass * 50;
+        mMaxHP = mCurrentHP = pBossData.hp + DataCenter.Instance.PassData.curGamePass * 50;
 
         // Requires a child named Canvas that holds a child named Hp with an Image.
         hpCanvas = transform.FindChild("Canvas").GetComponent<Canvas>();
@@ -100,7 +99,7 @@ public class MonsterBoss : ObstacleBase
         return true;
     }
 
-    public override bool BeAttack(int hpDecrease, float hiback = 0)
+    public override bool BeAttack(int hpDecrease, float hitBack = 0)
     {
         PopUpHurtNum(transform, hpDecrease);
 
@@ -126,7 +125,7 @@ public class MonsterBoss : ObstacleBase
                 if (mLogic != null)
                 {
                     // Non-lethal hits are forwarded to the current logic's Injury.
-                    mLogic.Injury(hpDecrease, hiback);
+                    mLogic.Injury(hpDecrease, hitBack);
                 }
             }
         }
@@ -140,8 +139,8 @@ public class MonsterBoss : ObstacleBase
         
         // The remaining HP is reported to PropManager on every hit, including hits that change
         // nothing.
-        PropTotalInfo TProInfo = new PropTotalInfo(3100, Vector3.zero,
-            mCurrentHP, EnumDataDef.GameOtherInfo.ModeBarInfo, 0);
+        PropTotalInfo TProInfo = new PropTotalInfo((int)EnumDataDef.GameOtherInfo.BossHd, Vector3.zero,
+            mCurrentHP, EnumDataDef.GameOtherInfo.ModeBarInfo, EnumDataDef.GameOtherInfo.None);
 
         MonoSingleton<PropManager>.Instance.PropDetailItem(TProInfo);
 

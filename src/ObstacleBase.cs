@@ -118,7 +118,7 @@ public class ObstacleBase : ItemBase
     {
     }
 
-    public virtual void GetPrefectCollider()
+    public virtual void GetPerfectCollider()
     {
     }
 
@@ -139,7 +139,7 @@ public class ObstacleBase : ItemBase
 		
 	}
 	
-    void DestorySelf()
+    void DestroySelf()
     {
     }
     
@@ -195,14 +195,14 @@ public class ObstacleBase : ItemBase
     /// The default knock-back of 8 applies only when called through an ObstacleBase reference,
     /// because C# binds defaults by static type; a WoodenBoxObs reference supplies 0.
     /// </summary>
-    public virtual bool BeAttack(int hpDecrease, float hiback = 8)
+    public virtual bool BeAttack(int hpDecrease, float hitBack = 8)
     {
         PopUpHurtNum(base.transform, hpDecrease);
         // Without logic the hit always succeeds, and OnBeAttack runs either way.
         bool ret = true;
         if (mLogic != null)
         {
-            ret = mLogic.Injury(hpDecrease, hiback);
+            ret = mLogic.Injury(hpDecrease, hitBack);
         }
         OnBeAttack();
         return ret;

@@ -34,9 +34,9 @@ public class ObstacleLogic : LogicBase
         get { return mCurrentHP; }
     }
 
-    public void AttachMonster(ObstacleBase mb)
+    public void AttachMonster(ObstacleBase obstacle)
     {
-        mAttachObstacle = mb;
+        mAttachObstacle = obstacle;
     }
 
     public void Attack()
@@ -44,11 +44,11 @@ public class ObstacleLogic : LogicBase
         OnAttack();
     }
 
-    public virtual void Reseet()
+    public virtual void Reset()
     {
     }
 
-    public virtual bool Injury(int hpDecrease, float hiback)
+    public virtual bool Injury(int hpDecrease, float hitBack)
     {
         // A dead logic returns true without taking damage or playing the effect.
         if (mIsDead)
@@ -59,7 +59,7 @@ public class ObstacleLogic : LogicBase
         mCurrentHP -= hpDecrease;
 
         // Dispatches to the two-argument OnInjury overload.
-        OnInjury(hpDecrease, hiback);
+        OnInjury(hpDecrease, hitBack);
 
         MonoSingleton<EffectManager>.Instance.PlayEffect(mAttachObstacle.transform.position, "40022");
         

@@ -15,7 +15,7 @@ public class ParticleUtil
     public static float GetPSPlayTime(Transform transform)
     {
         ParticleSystem[] childrenPS = transform.GetComponentsInChildren<ParticleSystem>();
-        float attackAniTime = 0;
+        float playTime = 0;
         IEnumerator etorPS = childrenPS.GetEnumerator();
         while (etorPS.MoveNext())
         {
@@ -39,14 +39,14 @@ public class ParticleUtil
                             curTime = tempPS.startDelay + Mathf.Max(tempPS.duration, tempPS.startLifetime);
                         else
                             curTime = tempPS.startDelay + tempPS.startLifetime;
-                        if (curTime > attackAniTime)
+                        if (curTime > playTime)
                         {
-                            attackAniTime = curTime;
+                            playTime = curTime;
                         }
                     }
                 }
             }
         }
-        return attackAniTime;
+        return playTime;
     }
 }

@@ -26,9 +26,9 @@ public class PetSkillUtil
         else if (flyId == 1)
         {
             score = ConfigDataT<PropData>.dataMap[itemId].uiScore;
-            if (PetSkillUtil.IsHasSkill(52001))
+            if (PetSkillUtil.IsHasSkill(PetSkillNameDef.SKILL_1))
             {
-                score = score + ConfigDataT<PetData>.dataMap[DataCenter.Instance.PetDataHandle.curPetId].skill[52001];
+                score = score + ConfigDataT<PetData>.dataMap[DataCenter.Instance.PetDataHandle.curPetId].skill[PetSkillNameDef.SKILL_1];
             }
             GameData.Instance.AddScore(score);
         }
@@ -50,16 +50,16 @@ public class PetSkillUtil
 
 
         Dictionary<int, int> skillData = ConfigDataT<PetData>.dataMap[petId].skill;
-        // Counter is the skill's one-based position in the dictionary's enumeration order, and it
+        // skillPos is the skill's one-based position in the dictionary's enumeration order, and it
         // is passed as the unlock index. For example, the third entry checks index 3.
-        int Counter = 1;
+        int skillPos = 1;
         foreach (KeyValuePair<int, int> kv in skillData)
         {
             if (kv.Key == skillId)
             {
-                return handle.CheckPetSkillUnlock(petId, Counter);
+                return handle.CheckPetSkillUnlock(petId, skillPos);
             }
-            Counter++;
+            skillPos++;
         }
 
         return false;

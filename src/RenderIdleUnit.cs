@@ -84,10 +84,8 @@ public class RenderIdleUnit : MonoBehaviour
 		idle.transform.SetParent(IdleRoot);
 		idle.transform.localPosition = posFix;
 		
-		var animation = idle.GetComponent<Animator>();
-		
 		// Null if the prefab has no Animator.
-		return animation;
+		return idle.GetComponent<Animator>();
 	}
 
 	public void ReleaseSourse()

@@ -92,7 +92,7 @@ public class RenderShadow
 
     public void OnPostRender()
     {
-        if( mDestroy == true )
+        if( mDestroy )
             return;
 
         pShadowMaterial.color = new Color(mLightness,mLightness,mLightness,mLightness);
@@ -170,7 +170,7 @@ public class RenderShadow
         // Only layer 12 is drawn into the texture, over a solid white background.
         mRenderObject.pClearFlags = CameraClearFlags.SolidColor;
         mRenderObject.pCameraColor = Color.white;
-        mRenderObject.pCullingMask = 1 << 12;
+        mRenderObject.pCullingMask = 1 << (int)LayerMaskDef.RoleLayer;
         mRenderObject.pCameraOrthographic = true;
 
         mGameObject = mRenderObject.pCamera.gameObject;
@@ -185,7 +185,7 @@ public class RenderShadow
     /// </summary>
     public void LateUpdate()
     {
-        if( mDestroy == true )
+        if( mDestroy )
             return;
 
         OrientToEncloseTarget();

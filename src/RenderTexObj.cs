@@ -80,8 +80,7 @@ public class RenderTexObj
     public bool Init(int texWidth, int texHeight, uint id)
     {
         mId = id;
-        string goName = string.Format(RENDER_CAMERA_NAME, mId);
-        GameObject goCamera = new GameObject(goName);
+        GameObject goCamera = new GameObject(string.Format(RENDER_CAMERA_NAME, mId));
         mCamera = goCamera.AddComponent<Camera>();
         // Uses a 24-bit depth buffer with ARGB32 color. The camera targets the texture only when
         // Create succeeds; otherwise Init returns false and leaves the camera without a target.

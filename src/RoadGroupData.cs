@@ -58,21 +58,19 @@ public class RoadGroupData : IData
             {
                 List<ItemContentStru> list = new List<ItemContentStru>();
 
-                string[] tempSrt = content.Split('|');
-                for (int i = 0; i < tempSrt.Length; i++)
+                string[] entries = content.Split('|');
+                for (int i = 0; i < entries.Length; i++)
                 {
-                    string[] item = tempSrt[i].Split('^');
+                    string[] item = entries[i].Split('^');
 
                     ItemContentStru contentItem = new ItemContentStru();
                     contentItem.prefabName = item[0];
                     contentItem.id = int.Parse(contentItem.prefabName);
                     string[] pos = item[1].Split('*');
-                    Vector3 position = new Vector3(float.Parse(pos[0]), float.Parse(pos[1]), float.Parse(pos[2]));
-                    contentItem.pos = position;
+                    contentItem.pos = new Vector3(float.Parse(pos[0]), float.Parse(pos[1]), float.Parse(pos[2]));
 
                     string[] rotate = item[2].Split('*');
-                    Quaternion rotation = new Quaternion(float.Parse(rotate[0]), float.Parse(rotate[1]), float.Parse(rotate[2]), float.Parse(rotate[3]));
-                    contentItem.rotate = rotation;
+                    contentItem.rotate = new Quaternion(float.Parse(rotate[0]), float.Parse(rotate[1]), float.Parse(rotate[2]), float.Parse(rotate[3]));
 
                     list.Add(contentItem);
 

@@ -44,9 +44,9 @@ public class RollStoneObs : TrapStabObsBase
 		}
 	}
 	
-	public override bool BeAttack(int hpDecrease, float hiback = 0)
+	public override bool BeAttack(int hpDecrease, float hitBack = 0)
     {
-        // The caller's hiback is replaced by a knock-back of 8, and true is returned whatever the
+        // The caller's hitBack is replaced by a knock-back of 8, and true is returned whatever the
         // base returns.
         base.BeAttack(hpDecrease, 8f);
 		

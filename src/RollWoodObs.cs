@@ -28,9 +28,9 @@ public class RollWoodObs : TrapStabObsBase
 		return true;
 	}
 	
-	public override bool BeAttack(int hpDecrease, float hiback = 0)
+	public override bool BeAttack(int hpDecrease, float hitBack = 0)
     {
-        // Knock-back is always 8 whatever hiback is, and the return value is always true.
+        // Knock-back is always 8 whatever hitBack is, and the return value is always true.
         base.BeAttack(hpDecrease, 8f);
 		
 		AudioManager.Instance.StopAudio("item_wood");

@@ -37,7 +37,7 @@ public class WoodenBoxObs : ObstacleBase
         }
     }
 
-    public override bool BeAttack(int hpDecrease, float hiback = 0)
+    public override bool BeAttack(int hpDecrease, float hitBack = 0)
     {
         string sound = string.Empty;
         if (id == 10012 || id == 10014)     //木箱
