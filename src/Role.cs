@@ -27,7 +27,7 @@ public class Role : Entity
     public SkinnedMeshRenderer meshRenderer;//勇士的 
 
     public List<HitBoxChecker> hitboxCheckerList;//攻击的盒子列表
-    List<MagicHitBoxChecker> MagickHitboxChekerList;//技能盒子列表
+    List<MagicHitBoxChecker> magicHitboxCheckerList;//技能盒子列表
 
     Timer FireBoxTimer;//烧盒子计时器
     public bool OnFire;//踩着盒子计时器
@@ -43,10 +43,10 @@ public class Role : Entity
     Vector3 moveDelta;
     public float magnetTime = 0;
     public float biggerTime = 0;
-    public Timer BiggerTime;
+    public Timer BiggerTimer;
     Transform ShieldParticle;//护盾特效
     public float conversionTime = 0;
-    Timer ConversionTime;
+    Timer conversionTimer;
 
     #endregion
 
@@ -55,7 +55,6 @@ public class Role : Entity
     public override void Init(int roleId)
     {
         base.Init(roleId);
-        Id = roleId;
         RoleAnimator = GetComponent<Animator>();
         OnFire = false;
         Invincible = false;
@@ -72,7 +71,6 @@ public class Role : Entity
         Shader shader = Shader.Find("Outlined/Diffuse");
         meshRenderer = transform.Find("Mesh").GetComponent<SkinnedMeshRenderer>();
         meshRenderer.material.shader = shader;
-        RoleAnimator = GetComponent<Animator>();
         AnimationEvent tAnimationEvent = new AnimationEvent();
         AnimationClip[] animationClips = RoleAnimator.runtimeAnimatorController.animationClips;
         for (int i = 0; i < animationClips.Length; i++)
@@ -89,7 +87,7 @@ public class Role : Entity
 
         CharaCont = GetComponentInParent<CharacterController>();
         // The skill boxes that MagicBoxMethod and HideMagicHitBox index are the role's MagicHitBoxCheckers.
-        MagickHitboxChekerList = new List<MagicHitBoxChecker>(GetComponentsInChildren<MagicHitBoxChecker>(true));
+        magicHitboxCheckerList = new List<MagicHitBoxChecker>(GetComponentsInChildren<MagicHitBoxChecker>(true));
 
         mRenderShadow = new RenderShadow();
         mRenderShadow.CreateShadow(50f, 0.6f, Camera.main.transform);
@@ -153,7 +151,7 @@ public class Role : Entity
 			new RoleAniStates.Atk1State(),//攻击1
             new RoleAniStates.Atk2State(),//攻击2
             new RoleAniStates.Atk3State(),//攻击3
-            new RoleAniStates.Skill1tate(),//大招1
+            new RoleAniStates.Skill1State(),//大招1
             new RoleAniStates.Skill2State(),//大招2
             new RoleAniStates.Skill3State(),//大招3
 			new RoleAniStates.Jump1State(),//跳跃 第一次
@@ -168,16 +166,15 @@ public class Role : Entity
         {
             initRoleState(roleAllStates[i]);
         }
-        roleAllStates = null;
     }
     void initAllBuffs()
     {
-        buffsDic.Add(0, new RoleBuffStates.InjuryBuff());
-        buffsDic.Add(53001, new RoleBuffStates.CheetaBuff());
-        buffsDic.Add(53002, new RoleBuffStates.RhinocerosBuff());
-        buffsDic.Add(53003, new RoleBuffStates.EagleBuff());
-        buffsDic.Add(53004, new RoleBuffStates.ArmadilloBuff());
-        buffsDic.Add(53005, new RoleBuffStates.SkunkBuff());
+        buffsDic.Add((int)RoleBuffStates.BuffEnum.InjuryBuff, new RoleBuffStates.InjuryBuff());
+        buffsDic.Add((int)RoleBuffStates.BuffEnum.CheetaBuff, new RoleBuffStates.CheetaBuff());
+        buffsDic.Add((int)RoleBuffStates.BuffEnum.RhinocerosBuff, new RoleBuffStates.RhinocerosBuff());
+        buffsDic.Add((int)RoleBuffStates.BuffEnum.EagleBuff, new RoleBuffStates.EagleBuff());
+        buffsDic.Add((int)RoleBuffStates.BuffEnum.ArmadilloBuff, new RoleBuffStates.ArmadilloBuff());
+        buffsDic.Add((int)RoleBuffStates.BuffEnum.SkunkBuff, new RoleBuffStates.SkunkBuff());
     }
     /// <summary>
     /// 初始化角色状态
@@ -198,7 +195,7 @@ public class Role : Entity
             int index = int.Parse(atkId.ToString().Substring(4, 1));
             index -= 4;//加上第一个id之后要减掉；
 
-            MagickHitboxChekerList[index].gameObject.SetActive(true);
+            magicHitboxCheckerList[index].gameObject.SetActive(true);
 
             foreach (var item in ConfigDataT<GameAtkVerifyData>.dataMap)
             {
@@ -206,11 +203,11 @@ public class Role : Entity
                 {
                     //1
                     //进行盒子的配置
-                    MagickHitboxChekerList[index].transform.localPosition = new Vector3(item.Value.boxPosX,
+                    magicHitboxCheckerList[index].transform.localPosition = new Vector3(item.Value.boxPosX,
                                                                                                item.Value.boxPosY,
                                                                                                item.Value.boxPosZ);
                     //2
-                    MagickHitboxChekerList[index].transform.
+                    magicHitboxCheckerList[index].transform.
                   GetComponent<BoxCollider>().size = new Vector3(item.Value.boxSizeX, item.Value.boxSizeY, item.Value.boxSizeZ);
 
                 }
@@ -278,19 +275,19 @@ public class Role : Entity
         }
         if (Input.GetKeyDown(KeyCode.C))
         {
-            DoEggSkill(53001);
+            DoEggSkill((int)RoleBuffStates.BuffEnum.CheetaBuff);
         }
         if (FireBoxTimer != null)
         {
             FireBoxTimer.Update(Time.deltaTime);
         }
-        if (BiggerTime != null)
+        if (BiggerTimer != null)
         {
-            BiggerTime.Update(Time.deltaTime);
+            BiggerTimer.Update(Time.deltaTime);
         }
-        if (ConversionTime != null)
+        if (conversionTimer != null)
         {
-            ConversionTime.Update(Time.deltaTime);
+            conversionTimer.Update(Time.deltaTime);
         }
     }
 
@@ -304,7 +301,7 @@ public class Role : Entity
     /// <param name="index"></param>
     public void HideMagicHitBox(int index)//播放攻击动画没有后面的ps和动画播放时由animation改变颜色
     {
-        MagickHitboxChekerList[index].gameObject.SetActive(false);
+        magicHitboxCheckerList[index].gameObject.SetActive(false);
     }
     public void LateUpdate()
     {
@@ -340,7 +337,7 @@ public class Role : Entity
     public virtual void DeDash() { }
     public virtual void Behit()
     {
-        AddBuff(0);
+        AddBuff((int)RoleBuffStates.BuffEnum.InjuryBuff);
     }
     public virtual void Reborn(bool needShield)
     {
@@ -414,10 +411,10 @@ public class Role : Entity
 
         #region Win UI
 
-        GamePanel GamePanel = GameStateManager.Instance.pCurrentGS.GetUIPage<GamePanel>();
-        if (GamePanel != null)
+        GamePanel gamePanel = GameStateManager.Instance.pCurrentGS.GetUIPage<GamePanel>();
+        if (gamePanel != null)
         {
-            GamePanel.Hide();
+            gamePanel.Hide();
         }
 
         #endregion
@@ -428,9 +425,9 @@ public class Role : Entity
 
         #region Victory UI
         //进入结算的时候加金币
-        if (PetSkillUtil.IsHasSkill(52009))
+        if (PetSkillUtil.IsHasSkill(PetSkillNameDef.SKILL_9))
         {
-            int coin = (int)(DataCenter.Instance.PlayerData.GoldNum * ConfigDataT<PetData>.dataMap[DataCenter.Instance.PetDataHandle.curPetId].skill[52009] * 0.001f);
+            int coin = (int)(DataCenter.Instance.PlayerData.GoldNum * ConfigDataT<PetData>.dataMap[DataCenter.Instance.PetDataHandle.curPetId].skill[PetSkillNameDef.SKILL_9] * 0.001f);
             DataCenter.Instance.PlayerData.AddGold(coin);
         }
 
@@ -488,7 +485,7 @@ public class Role : Entity
     public virtual void Conversion(int itemId)
     {
         conversionTime = ConfigDataT<PropData>.dataMap[itemId].basisTime * 0.001f;
-        ConversionTime = Timer.CreateTimer(conversionTime, ConversionOver);
+        conversionTimer = Timer.CreateTimer(conversionTime, ConversionOver);
     }
 
     void ConversionOver(ParamTable pd)
@@ -593,7 +590,7 @@ public class Role : Entity
 
     protected virtual void UpdateProperty()
     {
-        PropTotalInfo tmpProp = new PropTotalInfo(3021, Vector3.zero, 0, EnumDataDef.GameOtherInfo.ModeBarInfo);
+        PropTotalInfo tmpProp = new PropTotalInfo((int)EnumDataDef.GameOtherInfo.RoleDeath, Vector3.zero, 0, EnumDataDef.GameOtherInfo.ModeBarInfo);
         MonoSingleton<PropManager>.Instance.PropDetailItem(tmpProp);
         CancelInvoke("UpdateProperty");
     }

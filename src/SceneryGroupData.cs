@@ -51,27 +51,24 @@ public class SceneryGroupData : IData
                 continue;
             }
             List<ItemContentStru> stru = new List<ItemContentStru>();
-            string[] Temp = content.Split('|');
-            for (int j = 0; j < Temp.Length; j++)
+            string[] entries = content.Split('|');
+            for (int j = 0; j < entries.Length; j++)
             {
-                string[] Temp1 = Temp[j].Split('^');
+                string[] fields = entries[j].Split('^');
                 ItemContentStru itemStru = new ItemContentStru();
-                itemStru.prefabName = Temp1[0];
+                itemStru.prefabName = fields[0];
                 itemStru.id = int.Parse(itemStru.prefabName);
 
-                string[] pos = Temp1[1].Split('*');
-                UnityEngine.Vector3 v = new UnityEngine.Vector3(float.Parse(pos[0]), float.Parse(pos[1]), float.Parse(pos[2]));
-                itemStru.pos = v;
+                string[] pos = fields[1].Split('*');
+                itemStru.pos = new UnityEngine.Vector3(float.Parse(pos[0]), float.Parse(pos[1]), float.Parse(pos[2]));
 
-                string[] rot = Temp1[2].Split('*');
-                UnityEngine.Quaternion q = new UnityEngine.Quaternion(float.Parse(rot[0]), float.Parse(rot[1]), float.Parse(rot[2]), float.Parse(rot[3]));
-                itemStru.rotate = q;
+                string[] rot = fields[2].Split('*');
+                itemStru.rotate = new UnityEngine.Quaternion(float.Parse(rot[0]), float.Parse(rot[1]), float.Parse(rot[2]), float.Parse(rot[3]));
 
-                if (Temp1.Length >= 4)
+                if (fields.Length >= 4)
                 {
-                    string[] sca = Temp1[3].Split('*');
-                    UnityEngine.Vector3 scale = new UnityEngine.Vector3(float.Parse(sca[0]), float.Parse(sca[1]), float.Parse(sca[2]));
-                    itemStru.scale = scale;
+                    string[] sca = fields[3].Split('*');
+                    itemStru.scale = new UnityEngine.Vector3(float.Parse(sca[0]), float.Parse(sca[1]), float.Parse(sca[2]));
                 }
                 else
                 {

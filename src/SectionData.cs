@@ -52,40 +52,38 @@ public class SectionData : IData
                 continue;
             }
             List<ItemContentStru> stru = new List<ItemContentStru>();
-            string[] Temp = content.Split('|');
-            for (int j = 0; j < Temp.Length; j++)
+            string[] entries = content.Split('|');
+            for (int j = 0; j < entries.Length; j++)
             {
-                string[] Temp1 = Temp[j].Split('^');
+                string[] fields = entries[j].Split('^');
                 ItemContentStru itemStru = new ItemContentStru();
 
-                string[] mianInfo = Temp1[0].Split(':');
-                if(mianInfo[0] == "ItemGruopGO")
+                string[] mainInfo = fields[0].Split(':');
+                if(mainInfo[0] == "ItemGruopGO")
                 {
                     itemStru.mType = ESECTION_DATA_TYPE.ItemGroup;
                 }
-                else if(mianInfo[0] == "RoadGroup")
+                else if(mainInfo[0] == "RoadGroup")
                 {
                     itemStru.mType = ESECTION_DATA_TYPE.RoadGroup;
                 }
-                else if(mianInfo[0] == "SceneryGruopGO")
+                else if(mainInfo[0] == "SceneryGruopGO")
                 {
                     itemStru.mType = ESECTION_DATA_TYPE.SceneryGroup;
                 }
-                itemStru.prefabName = mianInfo[1];
+                itemStru.prefabName = mainInfo[1];
                 
-                string[] pos = Temp1[1].Split('*');
-                UnityEngine.Vector3 v = new UnityEngine.Vector3(float.Parse(pos[0]), float.Parse(pos[1]), float.Parse(pos[2]));
-                itemStru.pos = v;
+                string[] pos = fields[1].Split('*');
+                itemStru.pos = new UnityEngine.Vector3(float.Parse(pos[0]), float.Parse(pos[1]), float.Parse(pos[2]));
 
-                string[] rot = Temp1[2].Split('*');
-                UnityEngine.Quaternion q = new UnityEngine.Quaternion(float.Parse(rot[0]), float.Parse(rot[1]), float.Parse(rot[2]), float.Parse(rot[3]));
-                itemStru.rotate = q;
+                string[] rot = fields[2].Split('*');
+                itemStru.rotate = new UnityEngine.Quaternion(float.Parse(rot[0]), float.Parse(rot[1]), float.Parse(rot[2]), float.Parse(rot[3]));
 
-                if (Temp1.Length > 3)
+                if (fields.Length > 3)
                 {
                     List<OffsetUnit> listOffset = new List<OffsetUnit>();
-                    string offset = Temp1[3];
-                    if (!string.IsNullOrEmpty(Temp1[3]))
+                    string offset = fields[3];
+                    if (!string.IsNullOrEmpty(fields[3]))
                     {
                         offset = offset.Replace("[", string.Empty);
                         offset = offset.Replace("]", string.Empty);
@@ -107,9 +105,9 @@ public class SectionData : IData
                     itemStru.offsetInfo = listOffset;
                 }
 
-                if(Temp1.Length > 4)
+                if(fields.Length > 4)
                 {
-                    itemStru.skinId = Temp1[4];
+                    itemStru.skinId = fields[4];
                 }
 
                 stru.Add(itemStru);

@@ -9,7 +9,7 @@ public class UnscaledTimeAnimation : MonoBehaviour
     [SerializeField]
     public String mAnimName;
     ParticleSystem[] mParticleSys;
-    float mtp = 0;
+    float mPlayTime = 0;
     // Use this for initialization
     void Start()
     {
@@ -21,8 +21,8 @@ public class UnscaledTimeAnimation : MonoBehaviour
     {
         if (null != mAnim)
         {
-            mtp += Time.unscaledDeltaTime;
-            mAnim.Play(mAnimName, 0, mtp / 2.5f);
+            mPlayTime += Time.unscaledDeltaTime;
+            mAnim.Play(mAnimName, 0, mPlayTime / 2.5f);
         }
         if (Time.timeScale < 0.01f)
         {

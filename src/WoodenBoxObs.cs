@@ -55,7 +55,7 @@ public class WoodenBoxObs : ObstacleBase
         // Counted here because the base BeAttack and OnDead are not called.
         ++GameData.Instance.KillObstacle;
 
-        PropTotalInfo detailData = new PropTotalInfo(1008, Vector3.zero, 0, EnumDataDef.GameOtherInfo.BarInfo, EnumDataDef.GameOtherInfo.DestroyOb);
+        PropTotalInfo detailData = new PropTotalInfo((int)EnumDataDef.GameInMode.ModeDestroyOb, Vector3.zero, 0, EnumDataDef.GameOtherInfo.BarInfo, EnumDataDef.GameOtherInfo.DestroyOb);
         MonoSingleton<PropManager>.Instance.PropDetailItem(detailData);
 
         EndlessTaskManager.Instance.SendTaskMsg(EnumDataDef.EndlessTaskType.ObDestroy, 1);

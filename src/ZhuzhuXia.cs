@@ -4,11 +4,11 @@ using DG.Tweening;
 public class ZhuzhuXia : Role
 {
 
-    Transform MangnetParticle;
+    Transform MagnetParticle;
     
-    public Timer DashTime;
+    public Timer DashTimer;
     float magicWandTime = 0f;
-    Timer MagicWandTime;
+    Timer MagicWandTimer;
 
     Transform DashEffect;
     public ZhuzhuXia()
@@ -24,19 +24,19 @@ public class ZhuzhuXia : Role
     protected override void GameUpdate()
     {
         base.GameUpdate();
-        if (DashTime != null)
+        if (DashTimer != null)
         {
-            DashTime.Update(Time.deltaTime);
+            DashTimer.Update(Time.deltaTime);
         }
 
-        if (MagicWandTime != null)
+        if (MagicWandTimer != null)
         {
-            MagicWandTime.Update(Time.deltaTime);
+            MagicWandTimer.Update(Time.deltaTime);
         }
 
-        if (MagnetTime != null)
+        if (MagnetTimer != null)
         {
-            MagnetTime.Update(Time.deltaTime);
+            MagnetTimer.Update(Time.deltaTime);
         }
         //////////////测试加速
         if (Input.GetKeyDown(KeyCode.D))
@@ -50,32 +50,32 @@ public class ZhuzhuXia : Role
     /// <summary>
     /// 磁铁
     /// </summary>
-    Timer MagnetTime;
+    Timer MagnetTimer;
     public override void Magnet(int itemId)
     {
        
-        MonoSingleton<EffectManager>.Instance.StopEffect(MangnetParticle);
+        MonoSingleton<EffectManager>.Instance.StopEffect(MagnetParticle);
         magnetTime = 0;
 
         magnetTime = ConfigDataT<PropData>.dataMap[itemId].basisTime * 0.001f;
         GameData.Instance.MagnetUseNum++;
         EndlessTaskManager.Instance.SendTaskMsg(EnumDataDef.EndlessTaskType.MagnetCnt, 1);
         AudioManager.Instance.PlayAudio("item_magnet", transform, true, false, EnumDataDef.AudioType.Sound);
-        MangnetParticle = MonoSingleton<EffectManager>.Instance.PlayEffect(transform, "40013", true, true);
+        MagnetParticle = MonoSingleton<EffectManager>.Instance.PlayEffect(transform, "40013", true, true);
 
-        if (PetSkillUtil.IsHasSkill(52007))
+        if (PetSkillUtil.IsHasSkill(PetSkillNameDef.SKILL_7))
         {
-            magnetTime += (int)(magnetTime * ConfigDataT<PetData>.dataMap[DataCenter.Instance.PetDataHandle.curPetId].skill[52007] * 0.001f);
+            magnetTime += (int)(magnetTime * ConfigDataT<PetData>.dataMap[DataCenter.Instance.PetDataHandle.curPetId].skill[PetSkillNameDef.SKILL_7] * 0.001f);
         }
 
-        MagnetTime = Timer.CreateTimer(magnetTime, MagnetOver);
+        MagnetTimer = Timer.CreateTimer(magnetTime, MagnetOver);
     }
 
 
 
     void MagnetOver(ParamTable pt)
     {
-        MonoSingleton<EffectManager>.Instance.StopEffect(MangnetParticle);
+        MonoSingleton<EffectManager>.Instance.StopEffect(MagnetParticle);
         magnetTime = 0;
         AudioManager.Instance.StopAudio("item_magnet");
     }
@@ -92,12 +92,12 @@ public class ZhuzhuXia : Role
 
         dashTime = ConfigDataT<PropData>.dataMap[itemId].basisTime * 0.001f;
 
-        if (PetSkillUtil.IsHasSkill(52006))
+        if (PetSkillUtil.IsHasSkill(PetSkillNameDef.SKILL_6))
         {
-            dashTime += (int)(dashTime * ConfigDataT<PetData>.dataMap[DataCenter.Instance.PetDataHandle.curPetId].skill[52006] * 0.001f);
+            dashTime += (int)(dashTime * ConfigDataT<PetData>.dataMap[DataCenter.Instance.PetDataHandle.curPetId].skill[PetSkillNameDef.SKILL_6] * 0.001f);
         }
 
-          DashTime = Timer.CreateTimer(dashTime, DashOver);
+          DashTimer = Timer.CreateTimer(dashTime, DashOver);
        
     }
 
@@ -113,12 +113,12 @@ public class ZhuzhuXia : Role
         EndlessTaskManager.Instance.SendTaskMsg(EnumDataDef.EndlessTaskType.SprintCnt, 1);
         dashTime = time * 0.001f;
 
-        if (PetSkillUtil.IsHasSkill(52006))
+        if (PetSkillUtil.IsHasSkill(PetSkillNameDef.SKILL_6))
         {
-            dashTime += (int)(dashTime * ConfigDataT<PetData>.dataMap[DataCenter.Instance.PetDataHandle.curPetId].skill[52006] * 0.001f);
+            dashTime += (int)(dashTime * ConfigDataT<PetData>.dataMap[DataCenter.Instance.PetDataHandle.curPetId].skill[PetSkillNameDef.SKILL_6] * 0.001f);
         }
 
-        DashTime = Timer.CreateTimer(dashTime, DashOver);
+        DashTimer = Timer.CreateTimer(dashTime, DashOver);
     }
        
 
@@ -134,7 +134,7 @@ public class ZhuzhuXia : Role
     public override void MagicWand(int itemId)
     {
         magicWandTime = ConfigDataT<PropData>.dataMap[itemId].basisTime * 0.001f;
-        MagicWandTime = Timer.CreateTimer(magicWandTime, MagicWandOver, null);
+        MagicWandTimer = Timer.CreateTimer(magicWandTime, MagicWandOver, null);
     }
 
     void MagicWandOver(ParamTable pd)
@@ -145,6 +145,6 @@ public class ZhuzhuXia : Role
     public override void Win()
     {
         base.Win();
-        ScreenEffectManager.Instance.CreateScreenEffect(10002);
+        ScreenEffectManager.Instance.CreateScreenEffect((uint)EScreenEffectType.Win);
     }
 }

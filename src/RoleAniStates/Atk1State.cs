@@ -34,8 +34,7 @@ namespace RoleAniStates
 			{
 			case RoleEventType.Attack:
 			{
-				AnimatorStateInfo currentAnimatorStateInfo = this.ani.GetCurrentAnimatorStateInfo(0);
-				if (currentAnimatorStateInfo.normalizedTime < 0.5f)
+				if (this.ani.GetCurrentAnimatorStateInfo(0).normalizedTime < 0.5f)
 				{
 					this.Trigger(AnimNameDefine.Attack2);
 				}
@@ -66,8 +65,7 @@ namespace RoleAniStates
 			base.Execute();
 			if (Input.GetKeyDown(KeyCode.Q))
 			{
-				AnimatorStateInfo currentAnimatorStateInfo = this.ani.GetCurrentAnimatorStateInfo(0);
-				if (currentAnimatorStateInfo.normalizedTime < 0.5f)
+				if (this.ani.GetCurrentAnimatorStateInfo(0).normalizedTime < 0.5f)
 				{
 					this.Trigger(AnimNameDefine.Attack2);
 				}
@@ -84,7 +82,7 @@ namespace RoleAniStates
 			base.OnAnimateEnd();
 			if (!this.atkPressed)
 			{
-				base.ReverToDefault();
+				base.RevertToDefault();
 			}
 		}
 

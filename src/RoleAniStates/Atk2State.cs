@@ -26,8 +26,7 @@ namespace RoleAniStates
 			{
 			case RoleEventType.Attack:
 			{
-				AnimatorStateInfo currentAnimatorStateInfo = this.ani.GetCurrentAnimatorStateInfo(0);
-				if (currentAnimatorStateInfo.normalizedTime < 0.5f)
+				if (this.ani.GetCurrentAnimatorStateInfo(0).normalizedTime < 0.5f)
 				{
 					this.Trigger(AnimNameDefine.Attack3);
 				}
@@ -58,8 +57,7 @@ namespace RoleAniStates
 			base.Execute();
 			if (Input.GetKeyDown(KeyCode.Q))
 			{
-				AnimatorStateInfo currentAnimatorStateInfo = this.ani.GetCurrentAnimatorStateInfo(0);
-				if (currentAnimatorStateInfo.normalizedTime < 0.5f)
+				if (this.ani.GetCurrentAnimatorStateInfo(0).normalizedTime < 0.5f)
 				{
 					this.Trigger(AnimNameDefine.Attack3);
 				}
@@ -76,7 +74,7 @@ namespace RoleAniStates
 			base.OnAnimateEnd();
 			if (!this.atkPressed)
 			{
-				base.ReverToDefault();
+				base.RevertToDefault();
 			}
 		}
 

@@ -41,7 +41,7 @@ namespace RoleAniStates
 		public override void OnAnimateEnd()
 		{
 			base.OnAnimateEnd();
-			base.ReverToDefault();
+			base.RevertToDefault();
 		}
 	}
 }

@@ -78,7 +78,7 @@ namespace RoleAniStates
                     ani.Play(AnimNameDefine.Dash);
                     break;
                 case RoleEventType.DashEnd:
-                    ReverToDefault();
+                    RevertToDefault();
                     break;
                 case RoleEventType.Flip:
                     ani.Play(AnimNameDefine.Flip);
@@ -89,7 +89,7 @@ namespace RoleAniStates
         /// <summary>
         /// Back to the role's default state: running, or dashing while a buff lasts.
         /// </summary>
-        protected void ReverToDefault()
+        protected void RevertToDefault()
         {
             ani.Play(curRole.DefaultAnimate);
         }

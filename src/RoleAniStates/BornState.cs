@@ -20,7 +20,7 @@ namespace RoleAniStates
         public override void OnAnimateEnd()
         {
             base.OnAnimateEnd();
-            ReverToDefault();
+            RevertToDefault();
         }
     }
 }

@@ -18,7 +18,7 @@ namespace RoleAniStates
 			base.InputEvent(type);
 			if (type == RoleEventType.FlipEnd)
 			{
-				base.ReverToDefault();
+				base.RevertToDefault();
 			}
 		}
 

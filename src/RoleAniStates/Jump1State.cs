@@ -38,7 +38,7 @@ namespace RoleAniStates
             base.Execute();
             if (charaCont.isGrounded && ySpeed <= 0f)
             {
-                ReverToDefault();
+                RevertToDefault();
             }
         }
 

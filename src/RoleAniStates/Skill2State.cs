@@ -11,7 +11,7 @@ namespace RoleAniStates
 			this.skillID = ConfigDataT<RoleData>.dataMap[this.curRole.Id].skillList[1];
 			this.magiBoxs = new BoxCollider[1];
 			effectName = ConfigDataT<RoleData>.dataMap[curRole.Id].effect["skill2"];
-			this.initBoxs();
+			this.initSkillTarget();
 		}
 
 		public override void Enter()

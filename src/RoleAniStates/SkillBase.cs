@@ -20,7 +20,7 @@ namespace RoleAniStates
 			skillTarget.EndSkill();
 		}
 
-		protected void initBoxs()
+		protected void initSkillTarget()
 		{
 			skillTarget = curRole.transform.FindChild(AniName).GetComponent<SkillInterface>();
 			skillTarget.Init(skillID, null);

@@ -8,7 +8,7 @@ namespace RoleBuffStates
 		{
 			base.Enter();
 			this.buffTime = 999f;
-			this.ShowBuffEffct("40030");
+			this.ShowBuffEffect("40030");
 			SingletonNoMono<RoleService>.Instance.GetRunningRole().Shield();
 			this.curRole.DefaultAnimate = AnimNameDefine.Dash;
 			this.curRole.SendInputEvent(RoleAniStates.RoleEventType.Dash);

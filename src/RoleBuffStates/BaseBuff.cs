@@ -24,22 +24,22 @@ namespace RoleBuffStates
 			this.HideBuffEffect();
 		}
 
-		protected Transform ShowBuffEffct(string buff)
+		protected Transform ShowBuffEffect(string buff)
 		{
-			buffEffct = MonoSingleton<EffectManager>.Instance.PlayEffect(curRole.transform, buff, true, true);
-			return buffEffct;
+			buffEffect = MonoSingleton<EffectManager>.Instance.PlayEffect(curRole.transform, buff, true, true);
+			return buffEffect;
 		}
 
 		protected void HideBuffEffect()
 		{
-			if (buffEffct != null)
+			if (buffEffect != null)
 			{
-				MonoSingleton<EffectManager>.Instance.StopEffect(buffEffct);
+				MonoSingleton<EffectManager>.Instance.StopEffect(buffEffect);
 			}
 		}
 
 		protected Role curRole;
 
-		protected Transform buffEffct;
+		protected Transform buffEffect;
 	}
 }

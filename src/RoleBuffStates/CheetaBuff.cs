@@ -8,7 +8,7 @@ namespace RoleBuffStates
 		{
 			base.Enter();
 			this.buffTime = 999f;
-			this.ShowBuffEffct("40049");
+			this.ShowBuffEffect("40049");
 			this.curRole.SetXMoveDelta(5f);
 			this.curRole.DefaultAnimate = AnimNameDefine.Dash;
 			this.curRole.SendInputEvent(RoleAniStates.RoleEventType.Dash);

@@ -8,7 +8,7 @@ namespace RoleBuffStates
 		{
 			base.Enter();
 			this.buffTime = 999f;
-			this.ShowBuffEffct("40006");
+			this.ShowBuffEffect("40006");
 			this.curRole.Gravity = 6f;
 			this.curRole.DefaultAnimate = AnimNameDefine.Dash;
 			this.curRole.SendInputEvent(RoleAniStates.RoleEventType.Dash);

@@ -8,7 +8,7 @@ namespace RoleBuffStates
 		{
 			base.Enter();
 			this.buffTime = 999f;
-			this.ShowBuffEffct("40012");
+			this.ShowBuffEffect("40012");
 			GameData.Instance.Atk *= 2;
 			this.curRole.DefaultAnimate = AnimNameDefine.Dash;
 			this.curRole.SendInputEvent(RoleAniStates.RoleEventType.Dash);
@@ -30,8 +30,7 @@ namespace RoleBuffStates
 		public override void Exit()
 		{
 			base.Exit();
-			RoleDataHandle roleDataHandle = DataCenter.Instance.RoleDataHandle;
-			int key = roleDataHandle.BindIdWithLevel(DataCenter.Instance.RoleDataHandle.curRoleID);
+			int key = DataCenter.Instance.RoleDataHandle.BindIdWithLevel(DataCenter.Instance.RoleDataHandle.curRoleID);
 			GameData.Instance.Atk = ConfigDataT<RoleAttrData>.dataMap[key].atk;
 			this.curRole.DefaultAnimate = AnimNameDefine.Run;
 			this.curRole.SendInputEvent(RoleAniStates.RoleEventType.DashEnd);

@@ -12,10 +12,10 @@ namespace RoleBuffStates
 		{
 			base.Enter();
 			this.buffTime = 999f;
-			this.ThisBuff = this.ShowBuffEffct("40017");
+			this.skunkEffect = this.ShowBuffEffect("40017");
 			if (this.curRole != null)
 			{
-				this.bullet = this.ThisBuff.GetComponent<Bullet>();
+				this.bullet = this.skunkEffect.GetComponent<Bullet>();
 				this.bullet.Init(0f, 0f, 0);
 			}
 			this.curRole.DefaultAnimate = AnimNameDefine.Dash;
@@ -48,6 +48,6 @@ namespace RoleBuffStates
 
 		private Bullet bullet;
 
-		private Transform ThisBuff;
+		private Transform skunkEffect;
 	}
 }

@@ -3,15 +3,15 @@ using UnityEngine;
 
 namespace RoleAniStates
 {
-	public class Skill1tate : SkillBase
+	public class Skill1State : SkillBase
 	{
-		public Skill1tate()
+		public Skill1State()
 		{
 			this.aniName = AnimNameDefine.Magic1;
 			this.magiBoxs = new BoxCollider[1];
 			this.skillID = ConfigDataT<RoleData>.dataMap[this.curRole.Id].skillList[0];
 			effectName = ConfigDataT<RoleData>.dataMap[curRole.Id].effect["skill1"];
-			this.initBoxs();
+			this.initSkillTarget();
 		}
 
 		public override void Enter()
