@@ -177,16 +177,14 @@ public class PassInfoPanel : UIBoxBase
         if (DataCenter.Instance.PlayerData.GuideGroup[(int)GuideGroup.Second] == 0)
         {
             Finger.gameObject.SetActive(false);
-            GuidStep8StartSecondPass sguide = new GuidStep8StartSecondPass(this.StartBtn);
-            GuideManager.Instance.StartGuide(sguide);
+            GuideManager.Instance.StartGuide(new GuidStep8StartSecondPass(this.StartBtn));
         }
         else if (DataCenter.Instance.PlayerData.GuideGroup[(int)GuideGroup.Third] != 0
                  && DataCenter.Instance.PlayerData.GuideGroup[(int)GuideGroup.Forth] == 0)
         {
             //判断第四关引导
             Finger.gameObject.SetActive(false);
-            GuidStep16Start4thPass step = new GuidStep16Start4thPass(this.StartBtn);
-            GuideManager.Instance.StartGuide(step);
+            GuideManager.Instance.StartGuide(new GuidStep16Start4thPass(this.StartBtn));
         }
     }
 
@@ -250,8 +248,7 @@ public class PassInfoPanel : UIBoxBase
     private void OnClickPet(GameObject go)
     {
         Hide();
-        PassInfoPanel passInfo = this;
-        ShowPanel<PetPanel>(null, passInfo);
+        ShowPanel<PetPanel>(null, this);
     }
 
     /// <summary>
@@ -261,8 +258,7 @@ public class PassInfoPanel : UIBoxBase
     private void OnClickRole(GameObject go)
     {
         Hide();
-        PassInfoPanel passInfo = this;
-        ShowPanel<CharacterPanel>(null, passInfo);
+        ShowPanel<CharacterPanel>(null, this);
     }
 
     protected override void OnHide()

@@ -84,8 +84,8 @@ public class PassSelectPanel : UIBoxBase
 
         GetElement<UIButton>("BackBtn").OnBindEventClick(OnBackClick);
         CurLvPoint = Content.Find("CurLvPoint").GetComponent<UGUI.UITweenPosition>();
-        LevelItem = Content.transform.Find("LevelItem00").gameObject;
-        LevelBossItem = Content.transform.Find("LevelBossItem00").gameObject;
+        LevelItem = Content.Find("LevelItem00").gameObject;
+        LevelBossItem = Content.Find("LevelBossItem00").gameObject;
 
         Maxchapter = 3;
         Nowchapter = 1;
@@ -135,8 +135,7 @@ public class PassSelectPanel : UIBoxBase
         if (DataCenter.Instance.PlayerData.GuideGroup[(int)GuideGroup.Second] == 0)
         {
             //第一关引导
-            GuidStep7AutoPassInfo sguide = new GuidStep7AutoPassInfo();
-            GuideManager.Instance.StartGuide(sguide);
+            GuideManager.Instance.StartGuide(new GuidStep7AutoPassInfo());
             GuideManager.Instance.FinishGuide((int)GuideState.StepSevenStep);
             return;
         }
@@ -144,8 +143,7 @@ public class PassSelectPanel : UIBoxBase
         if (DataCenter.Instance.PlayerData.GuideGroup[(int)GuideGroup.Third] == 1
             && DataCenter.Instance.PlayerData.GuideGroup[(int)GuideGroup.Forth] == 0)
         {
-            GuidStep15AutoPassInfo GA = new GuidStep15AutoPassInfo();
-            GuideManager.Instance.StartGuide(GA);
+            GuideManager.Instance.StartGuide(new GuidStep15AutoPassInfo());
             return;
         }
     }
@@ -168,12 +166,11 @@ public class PassSelectPanel : UIBoxBase
         int curUnlockPass = DataCenter.Instance.PassData.curUnlockPass;
         for (int key = 1; key <= maxPass; key++)
         {
-            int lockFlag = -1;
-            if (passInfo.TryGetValue(key, out lockFlag))//返回关卡ID，若返回 >= 0，则为解锁，否则表示没有解锁
+            if (passInfo.TryGetValue(key, out int lockFlag))//返回关卡ID，若返回 >= 0，则为解锁，否则表示没有解锁
             {
                
-                UIPassItem testitem = InitLevel(key, lockFlag);//初始化关卡
-                if (key == curUnlockPass) targetTran = testitem.transform;
+                UIPassItem passItem = InitLevel(key, lockFlag);//初始化关卡
+                if (key == curUnlockPass) targetTran = passItem.transform;
             }
         }
         if (targetTran != null)
@@ -286,29 +283,29 @@ public class PassSelectPanel : UIBoxBase
         {
             if (NowStarCount >= TargetCount)
             {
-                Dictionary<int, int> GetPros = new Dictionary<int,int>();
+                Dictionary<int, int> rewards = new Dictionary<int,int>();
                 switch (Nowchapter)
                 {
                     case 1:
-                        GetPros.Add(10042, 40);
+                        rewards.Add((int)EnumDataDef.PropDataName.OwnDiamond, 40);
                         break;
                     case 2:
-                        GetPros.Add(10042, 80);
+                        rewards.Add((int)EnumDataDef.PropDataName.OwnDiamond, 80);
                         break;
                     case 3:
-                        GetPros.Add(10042, 120);
+                        rewards.Add((int)EnumDataDef.PropDataName.OwnDiamond, 120);
                         break;
                 }
 
                 PlayerData p = DataCenter.Instance.PlayerData;
-                foreach (KeyValuePair<int, int> item in GetPros)
+                foreach (KeyValuePair<int, int> item in rewards)
                 {
                     p.AllAdd(item.Key, item.Value);
                 }
                 p.ChapterGiftInfo[Nowchapter-1] = 1;
                 DataCenter.Instance.PlayerData = p;
 
-                GetPropContextInfo context = new GetPropContextInfo(GetPros, "Image/CommonIcon/", "TitleCongratulationsGet");
+                GetPropContextInfo context = new GetPropContextInfo(rewards, "Image/CommonIcon/", "TitleCongratulationsGet");
                 ShowPanel<GetPropPanel>(context);
                 SetChapter(0);
             }
@@ -364,10 +361,10 @@ public class PassSelectPanel : UIBoxBase
             {
                 exclamation.SetActive(false);
             }
-            StarCountText.text = NowStarCount + "" + "/" + TargetCount;
+            StarCountText.text = NowStarCount + "/" + TargetCount;
         }
 
-        Content.anchoredPosition = new Vector2(0 + 640 - 1280 * (Nowchapter) , 0);
+        Content.anchoredPosition = new Vector2(640 - 1280 * Nowchapter, 0);
         PassScrollView.SetItemCulling();
         LeftArrow.gameObject.SetActive(true);
         RightArrow.gameObject.SetActive(true);
@@ -475,11 +472,9 @@ public class PassSelectPanel : UIBoxBase
             if (unlockPass)
             {
                 int targetTime = ConfigDataT<DiamondAwardData>.dataMap[id].gapTime * 3600;
-                System.DateTime d = System.DateTime.Now;
-                System.DateTime d1 = System.DateTime.Parse(p.PigAwardsTime[id - 1]);
-                System.TimeSpan span = d - d1;
-                double totalSec = span.TotalSeconds;
-                if (totalSec > targetTime)
+                System.DateTime now = System.DateTime.Now;
+                System.DateTime lastAwardTime = System.DateTime.Parse(p.PigAwardsTime[id - 1]);
+                if ((now - lastAwardTime).TotalSeconds > targetTime)
                 {
                     AwardEnable = true;
                 }

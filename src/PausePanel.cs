@@ -111,7 +111,6 @@ public class PausePanel : UIBoxBase
     public void RestartGame()
     {
         DataCenter.Instance.PlayerData.GameBattleSpaceStateChange(0);
-        PlayerData pData = DataCenter.Instance.PlayerData;
         if (EnergyManager.Instance.EneryEnough())
         {
             ShowAnimationPlay(false);
@@ -138,7 +137,6 @@ public class PausePanel : UIBoxBase
     {
         Hide();
         GameSceneManager.Instance.GameContinue();
-        GSMain gsMain = new GSMain(new jumpPageCommand());
-        GameStateManager.Instance.ChangeGS(gsMain);
+        GameStateManager.Instance.ChangeGS(new GSMain(new jumpPageCommand()));
     }
 }

@@ -42,7 +42,7 @@ public class PetFood : UIElement
         FoodBtn.SetSprit(ObjectLoader.GetSpriteBySpriteHolder(str.ToString()));
         FoodBtn.image.SetNativeSize();
         str.Length = 0;
-        if (costID == 10045)
+        if (costID == (int)EnumDataDef.PropDataName.RealMoney)
         {
             str.AppendFormat("等级+1");
         }
@@ -62,17 +62,15 @@ public class PetFood : UIElement
     {
         StringBuilder str = new StringBuilder();
         int num = DataCenter.Instance.PetDataHandle.PetFoodDic[foodID];
-        CostType.gameObject.SetActive(num < 1 && costID != 10045);
-        if (num > 0 || ConfigDataT<PetFoodData>.dataMap[foodID].costID == 10045)
+        CostType.gameObject.SetActive(num < 1 && costID != (int)EnumDataDef.PropDataName.RealMoney);
+        if (num > 0 || ConfigDataT<PetFoodData>.dataMap[foodID].costID == (int)EnumDataDef.PropDataName.RealMoney)
         {
             str.AppendFormat("库存：  {0}", num);
             CostValue.SetText(str.ToString());
         }
         else
         {
-            str.Length = 0;
-            int price = ConfigDataT<PetFoodData>.dataMap[foodID].costValue;
-            str.AppendFormat("      {0}", price);
+            str.AppendFormat("      {0}", ConfigDataT<PetFoodData>.dataMap[foodID].costValue);
             CostValue.SetText(str.ToString());
         }
     }

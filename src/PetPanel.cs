@@ -17,7 +17,7 @@ using UGUI;
 using System.Text.RegularExpressions;
 
 /// <summary>
-/// The lists of spawned items are cleared in OnHide, and the count checks in SetLeveProcess,
+/// The lists of spawned items are cleared in OnHide, and the count checks in SetLevelProgress,
 /// SetSkills and InitFoodList decide whether to clone new items or reuse the existing ones.
 /// </summary>
 public class PetPanel : UIBoxBase
@@ -59,7 +59,7 @@ public class PetPanel : UIBoxBase
     /// PetAttrData row whenever the grow buttons are shown, and OnClickGrowUp spends whatever they
     /// hold.
     /// </summary>
-    private int GrowCostType = 10041;
+    private int GrowCostType = (int)EnumDataDef.PropDataName.OwnGold;
     private int GrowCostValue = 300;
     private UIButton GrowUpBtn;
     private UIButton GrowMaxBtn;
@@ -79,7 +79,7 @@ public class PetPanel : UIBoxBase
     private UITweenPosition BoardTween;
     private RawImage PetRawImage;
     private Image Silhouette;
-    private UIButton IncreacingBtn;
+    private UIButton IncreasingBtn;
     private Transform EffectNode1;
     private Transform EffectNode2;
     private Transform EffectNode3;
@@ -227,8 +227,7 @@ public class PetPanel : UIBoxBase
         // HeadList children by Pets index, so the hierarchy needs one head child per pet.
         for (int i = 0; i < 5; i++)
         {
-            var btn = GetElement<UIButton>("HeadList/" + ("HeadItem" + i));
-            btn.OnBindEventClick((go) => OnClickHeadList(go));
+            GetElement<UIButton>("HeadList/HeadItem" + i).OnBindEventClick((go) => OnClickHeadList(go));
         }
 
     }
@@ -356,7 +355,6 @@ public class PetPanel : UIBoxBase
             if (buyType != 10045)
             {
                 BuyPetCost.Show();
-                sb.Length = 0;
                 sb.AppendFormat("Image/CommonIcon/{0}", buyType);
                 BuyCostType.SetSprit(ObjectLoader.GetSpriteBySpriteHolder(sb.ToString()));
                 BuyCostValue.SetText(buyValue.ToString());
@@ -381,7 +379,7 @@ public class PetPanel : UIBoxBase
         StringBuilder textSb = new StringBuilder(64);
         textSb.AppendFormat("{0}", ConfigDataT<PetData>.dataMap[onShowPetID].name);
         NameTex.SetText(textSb.ToString());
-        SetLeveProcess();
+        SetLevelProgress();
 
         //培养
         var lv = petData.CheckOutPetLv(onShowPetID);
@@ -402,8 +400,8 @@ public class PetPanel : UIBoxBase
 
             GrowUpBtn.gameObject.SetActive(true);
             GrowMaxBtn.gameObject.SetActive(true);
-            // The guide finger shows when the player holds at least GrowCostValue of prop 10041.
-            GrowUpBtn.transform.FindChild("Finger").gameObject.SetActive(DataCenter.Instance.PlayerData.PropDataInfo[10041] >= GrowCostValue ? true : false);
+            // The guide finger shows when the player holds at least GrowCostValue of OwnGold.
+            GrowUpBtn.transform.FindChild("Finger").gameObject.SetActive(DataCenter.Instance.PlayerData.PropDataInfo[(int)EnumDataDef.PropDataName.OwnGold] >= GrowCostValue);
         }
         //能力系数
         SetEggPower(onShowPetID, lv);
@@ -419,35 +417,35 @@ public class PetPanel : UIBoxBase
         // locked, and child 3 marks the active pet.
         for (int i = 0; i < Pets.Count; i++)
         {
-            Transform tmpTra = EggHeadList.GetChild(i);
+            Transform headItem = EggHeadList.GetChild(i);
             if (onShowPetID == Pets[i])
             {
-                tmpTra.GetChild(0).gameObject.SetActive(true);
+                headItem.GetChild(0).gameObject.SetActive(true);
                 Silhouette.sprite = EggSilhouette[i];
             }
             else
             {
-                tmpTra.GetChild(0).gameObject.SetActive(false);
+                headItem.GetChild(0).gameObject.SetActive(false);
             }
 
             if (petData.CheckPetUnlock(Pets[i]))
             {
-                tmpTra.GetChild(1).GetComponent<Image>().color = Color.white;
-                tmpTra.GetChild(2).gameObject.SetActive(false);
+                headItem.GetChild(1).GetComponent<Image>().color = Color.white;
+                headItem.GetChild(2).gameObject.SetActive(false);
             }
             else
             {
-                tmpTra.GetChild(1).GetComponent<Image>().color = Color.grey;
-                tmpTra.GetChild(2).gameObject.SetActive(true);
+                headItem.GetChild(1).GetComponent<Image>().color = Color.grey;
+                headItem.GetChild(2).gameObject.SetActive(true);
             }
 
             if (DataCenter.Instance.PetDataHandle.curPetId == Pets[i])
             {
-                tmpTra.GetChild(3).gameObject.SetActive(true);
+                headItem.GetChild(3).gameObject.SetActive(true);
             }
             else
             {
-                tmpTra.GetChild(3).gameObject.SetActive(false);
+                headItem.GetChild(3).gameObject.SetActive(false);
             }
         }
     }
@@ -475,7 +473,7 @@ public class PetPanel : UIBoxBase
     /// totalExp 20, expNow 8, the text "8/20级" and a slider at 0.4; lv 4 shows full level. lv must
     /// be at least 1, or levels[lv - 1] goes out of range.
     /// </summary>
-    void SetLeveProcess()
+    void SetLevelProgress()
     {
         List<int> levels = ConfigDataT<PetData>.dataMap[onShowPetID].exp;
 
@@ -497,11 +495,11 @@ public class PetPanel : UIBoxBase
             {
                 sb.Length = 0;
                 sb.AppendFormat("LvStar" + i);
-                UIImage tmp = AddElement<UIImage>(LvStar, sb.ToString());
-                tmp.IsSample = i == 0 ? true : false;
+                UIImage star = AddElement<UIImage>(LvStar, sb.ToString());
+                star.IsSample = i == 0;
                 // Stars below lv are white and the rest cyan; at lv 2, stars 0 and 1 are white.
-                tmp.SetColor(i < lv ? Color.white : Color.cyan);
-                starsList.Add(tmp);
+                star.SetColor(i < lv ? Color.white : Color.cyan);
+                starsList.Add(star);
             }
         }
         else
@@ -560,10 +558,10 @@ public class PetPanel : UIBoxBase
 
             // Unescape turns escape sequences stored in the config text into real characters; the
             // tips text then takes the unlock grade as {0} and the skill value as {1}.
-            string tmpStr = System.Text.RegularExpressions.Regex.Unescape(ConfigDataT<PetSkillData>.dataMap[item.Key].tips);
-            StringBuilder sb2 = new StringBuilder(32);
-            sb2.AppendFormat(tmpStr, countSkillLock, item.Value);
-            petSkillList[i].SetDscTex(sb2.ToString());
+            string tipsFormat = System.Text.RegularExpressions.Regex.Unescape(ConfigDataT<PetSkillData>.dataMap[item.Key].tips);
+            StringBuilder tipsSb = new StringBuilder(32);
+            tipsSb.AppendFormat(tipsFormat, countSkillLock, item.Value);
+            petSkillList[i].SetDscTex(tipsSb.ToString());
 
             i++;
         }
@@ -614,19 +612,19 @@ public class PetPanel : UIBoxBase
             {
                 sb.Length = 0;
                 sb.AppendFormat("FoodItem{0}", food.Key);
-                PetFood temp = AddElement<PetFood>(FoodItem, sb.ToString());
-                temp.foodID = food.Key;
-                petFoodList.Add(temp);
-                temp.SetUI();
-                temp.gameObject.SetActive(true);
+                PetFood foodItem = AddElement<PetFood>(FoodItem, sb.ToString());
+                foodItem.foodID = food.Key;
+                petFoodList.Add(foodItem);
+                foodItem.SetUI();
+                foodItem.gameObject.SetActive(true);
 
                 //食物口哨个数，作为培养按钮
                 if (food.Key == 54004)
                 {
-                    IncreacingBtn = temp.FoodBtn;
+                    IncreasingBtn = foodItem.FoodBtn;
                 }
 
-                temp.onClickFood = OnClickFood;
+                foodItem.onClickFood = OnClickFood;
             }
         }
         else
@@ -679,31 +677,29 @@ public class PetPanel : UIBoxBase
     /// </summary>
     private void OnClickFood(int foodID)
     {
-        int curFoodId = foodID;
         PlayerData playerData = DataCenter.Instance.PlayerData;
         var petData = DataCenter.Instance.PetDataHandle;
 
-        int costKinds = ConfigDataT<PetFoodData>.dataMap[curFoodId].costID;
-        int costValue = ConfigDataT<PetFoodData>.dataMap[curFoodId].costValue;
+        int costKinds = ConfigDataT<PetFoodData>.dataMap[foodID].costID;
+        int costValue = ConfigDataT<PetFoodData>.dataMap[foodID].costValue;
 
-        int foodCount = petData.PetFoodDic[curFoodId];
         if (petData.CheckIsLevelMax(onShowPetID))
         {
             return;
         }
 
         //减少背包内的物品数量并为宠物增加经验
-        if (petData.MinusPetFood(curFoodId, 1))
+        if (petData.MinusPetFood(foodID, 1))
         {
             //升级
-            int upValue = ConfigDataT<PetFoodData>.dataMap[curFoodId].upOneGrade;
+            int upValue = ConfigDataT<PetFoodData>.dataMap[foodID].upOneGrade;
             // An upOneGrade of zero means the food grants experience only.
             if (upValue != 0)
             {
                 petData.AddPetLevel(onShowPetID, upValue);
             }
 
-            petData.AddPetExp(onShowPetID, ConfigDataT<PetFoodData>.dataMap[curFoodId].expAdd);
+            petData.AddPetExp(onShowPetID, ConfigDataT<PetFoodData>.dataMap[foodID].expAdd);
 
             DataCenter.Instance.PetDataHandle = petData;
 
@@ -711,14 +707,13 @@ public class PetPanel : UIBoxBase
         }
         else if (playerData.MinusProp(costKinds, costValue))
         {
-            petData.AddPetExp(onShowPetID, ConfigDataT<PetFoodData>.dataMap[curFoodId].expAdd);
+            petData.AddPetExp(onShowPetID, ConfigDataT<PetFoodData>.dataMap[foodID].expAdd);
 
             DataCenter.Instance.PetDataHandle = petData;
             DataCenter.Instance.PlayerData = playerData;
             MiscUIAnimation.EffectStaticPlay(EffectNode1, "Prefabs/Effects/40083", new Vector3(360, 360, 360));
 
-            TaskLogic taskLogic = new TaskLogic();
-            taskLogic.PetFeedingCount(1);
+            new TaskLogic().PetFeedingCount(1);
         }
         else
         {
@@ -799,8 +794,7 @@ public class PetPanel : UIBoxBase
         {
             return;
         }
-        TaskLogic taskLogic = new TaskLogic();
-        taskLogic.PetFeedingCount(1);
+        new TaskLogic().PetFeedingCount(1);
 
         petData.AddPetExp(onShowPetID, 1);
 
@@ -891,42 +885,34 @@ public class PetPanel : UIBoxBase
 
         DataCenter.Instance.PetDataHandle = petData;
 
-        StringBuilder sb = new StringBuilder();
-        sb.AppendFormat("金蛋 {0} 购买成功！", ConfigDataT<PetData>.dataMap[onShowPetID].name);
-
-        Dictionary<int, int> tmpID = new Dictionary<int, int>();
-        tmpID.Add(onShowPetID, 1);
-        GetPropContextInfo context = new GetPropContextInfo(tmpID, "Image/CommonIcon/", "TitleCongratulationsGet");
-
-        this.ShowPanel<GetPropPanel>(context);
+        Dictionary<int, int> rewards = new Dictionary<int, int>();
+        rewards.Add(onShowPetID, 1);
+        this.ShowPanel<GetPropPanel>(new GetPropContextInfo(rewards, "Image/CommonIcon/", "TitleCongratulationsGet"));
     }
 
     public void CheckGuideStep()
     {
         RefreshUI();
         PlayerData player = DataCenter.Instance.PlayerData;
-        // Runs only while GuideGroup[1] is non-zero and GuideGroup[2] is zero; the RefreshUI above
-        // still runs either way.
-        if (player.GuideGroup[1] == 0 ||player.GuideGroup[2] != 0) return;
+        // Runs only while GuideGroup[FirstStart] is non-zero and GuideGroup[Second] is zero; the
+        // RefreshUI above still runs either way.
+        if (player.GuideGroup[(int)GuideGroup.FirstStart] == 0 ||player.GuideGroup[(int)GuideGroup.Second] != 0) return;
 
         // After guide 18, the steps go 24 (grow button), then 19 (board button), then 20 (back
         // button), picked by which of those are already finished.
         if(player.FinishedGuides.Contains(18))
         {
-            if (player.FinishedGuides.Contains(19))
+            if (player.FinishedGuides.Contains((int)EnumDataDef.FinishedGuides.First_19))
             {
-                GuidStep20ClosePet closeGuide = new GuidStep20ClosePet(BackBtn);
-                GuideManager.Instance.StartGuide(closeGuide);
+                GuideManager.Instance.StartGuide(new GuidStep20ClosePet(BackBtn));
             }
             else if (player.FinishedGuides.Contains(24))
             {
-                GuidStep19GrowPet closeGuide = new GuidStep19GrowPet(OnBoardBtn);
-                GuideManager.Instance.StartGuide(closeGuide);
+                GuideManager.Instance.StartGuide(new GuidStep19GrowPet(OnBoardBtn));
             }
             else
             {
-                GuidStep24GrowPet closeGuide = new GuidStep24GrowPet(GrowUpBtn);
-                GuideManager.Instance.StartGuide(closeGuide);
+                GuideManager.Instance.StartGuide(new GuidStep24GrowPet(GrowUpBtn));
             }
         }
     }
@@ -1040,7 +1026,6 @@ public class PetPanel : UIBoxBase
         {
             skillID = id;
             StringBuilder sb = new StringBuilder(32);
-            sb.Length = 0;
             // The skill icon is loaded from Image/PetPanel/ plus the skill ID.
             sb.AppendFormat("Image/PetPanel/{0}", skillID);
             SkillImage.SetSprit(ObjectLoader.GetSpriteBySpriteHolder(sb.ToString()));

@@ -14,7 +14,7 @@ public class UnusePanel : UIBoxBase
     private int row;
     private int line;
 
-    private GameObject unit;
+    private GameObject unitTemplate;
     private Transform Units;
 
     private Transform Tips;
@@ -72,7 +72,7 @@ public class UnusePanel : UIBoxBase
 
         RewardImage = transform.FindChild("Reward/Slider/Image").GetComponent<Image>();
 
-        unit = transform.FindChild("Frame/unit").gameObject;
+        unitTemplate = transform.FindChild("Frame/unit").gameObject;
         GetElement<UIButton>("Frame/unit").OnBindEventDown(ButtonClick);
         Units = transform.FindChild("Frame/Units");
 
@@ -87,12 +87,12 @@ public class UnusePanel : UIBoxBase
         ExplainUIScale = Explain.GetComponent<UITweenScale>();
         Explain.SetActive(false);
 
-        SetInitializtion();
+        SetInitialization();
     }
 
-	private void SetInitializtion()
+	private void SetInitialization()
     {
-        unit.GetComponent<RectTransform>().sizeDelta = new Vector2(unitrect,unitrect);
+        unitTemplate.GetComponent<RectTransform>().sizeDelta = new Vector2(unitrect,unitrect);
         row = Mathf.FloorToInt(Units.GetComponent<RectTransform>().rect.width / unitrect);
         line = Mathf.FloorToInt(Units.GetComponent<RectTransform>().rect.height / unitrect);
         UnitsList = new unit[row,line];
@@ -122,18 +122,18 @@ public class UnusePanel : UIBoxBase
         {
             for (int l = 0; l < line; l++)
             {
-                GameObject singleunit = Instantiate(unit, Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject singleunit = Instantiate(unitTemplate, Vector3.zero, Quaternion.identity);
                 singleunit.transform.SetParent(Units, false);
                 singleunit.name = "unit";
-                unit us = singleunit.GetComponent<unit>();
-                us.SetUnitRowAndLine(r, l);
-                us.SetUnitType(Random.Range(0, TypeCount));
-                UnitsList[r, l] = us;
-                us.GetComponent<RectTransform>().anchoredPosition = new Vector2((r + 0.5f) * unitrect, (l + 0.5f) * unitrect);
+                unit newUnit = singleunit.GetComponent<unit>();
+                newUnit.SetUnitRowAndLine(r, l);
+                newUnit.SetUnitType(Random.Range(0, TypeCount));
+                UnitsList[r, l] = newUnit;
+                newUnit.GetComponent<RectTransform>().anchoredPosition = new Vector2((r + 0.5f) * unitrect, (l + 0.5f) * unitrect);
                 singleunit.GetComponent<UIButton>().OnBindEventDown(ButtonClick);
             }
         }
-        this.unit.SetActive(false);
+        unitTemplate.SetActive(false);
     }
 
     protected override void OnShow ()
@@ -167,12 +167,12 @@ public class UnusePanel : UIBoxBase
         }
         else if (name.Equals("unit"))
         {
-            unit us = go.GetComponent<unit>();
+            unit clickedUnit = go.GetComponent<unit>();
 
-            if (us.GetUnitType() != -1 && !RemoveList.Contains(us))
+            if (clickedUnit.GetUnitType() != -1 && !RemoveList.Contains(clickedUnit))
             {
                 time = 0;
-                UnitClick(us.GetUnitRow(), us.GetUnitLine());
+                UnitClick(clickedUnit.GetUnitRow(), clickedUnit.GetUnitLine());
             }
         }
         else if (name.Equals("Resetting"))
@@ -712,23 +712,23 @@ public class UnusePanel : UIBoxBase
         switch (pass)
         {
             case 3:
-                Awards.Add(10040, Random.Range(1,6));
+                Awards.Add((int)EnumDataDef.PropDataName.OwnEnergy, Random.Range(1,6));
                 break;
             case 6:
                 if (Random.Range(0,2) == 0)
                 {
-                    Awards.Add(10044, Random.Range(1, 4));
+                    Awards.Add((int)EnumDataDef.PropDataName.OwnShield, Random.Range(1, 4));
                 }
                 else
                 {
-                    Awards.Add(10009, Random.Range(1, 4));
+                    Awards.Add((int)EnumDataDef.PropDataName.OwnMagnet, Random.Range(1, 4));
                 }
                 break;
             case 9:
-                Awards.Add(10041, Random.Range(500,601));
+                Awards.Add((int)EnumDataDef.PropDataName.OwnGold, Random.Range(500,601));
                 break;
             case 12:
-                Awards.Add(10042, Random.Range(10, 21)); 
+                Awards.Add((int)EnumDataDef.PropDataName.OwnDiamond, Random.Range(10, 21)); 
                 break;
             case 15:
                 List<int> nopets = new List<int>();
@@ -742,7 +742,7 @@ public class UnusePanel : UIBoxBase
                 }
                 if (nopets.Count <= 0)
                 {
-                    Awards.Add(10042, 88);
+                    Awards.Add((int)EnumDataDef.PropDataName.OwnDiamond, 88);
                 }
                 else
                 {
@@ -757,7 +757,7 @@ public class UnusePanel : UIBoxBase
                 }
                 else
                 {
-                    Awards.Add(10042, 188);
+                    Awards.Add((int)EnumDataDef.PropDataName.OwnDiamond, 188);
                 }
                 break;
             default:
@@ -772,8 +772,7 @@ public class UnusePanel : UIBoxBase
                 Awarddata.AllAdd(goods.Key, goods.Value);
             }
             DataCenter.Instance.PlayerData = Awarddata;
-            GetPropContextInfo Infotemp = new GetPropContextInfo(Awards, "Image/CommonIcon/", "TitleCongratulationsGet");
-            this.ShowPanel<GetPropPanel>(Infotemp);
+            this.ShowPanel<GetPropPanel>(new GetPropContextInfo(Awards, "Image/CommonIcon/", "TitleCongratulationsGet"));
         }
     }
 

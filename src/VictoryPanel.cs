@@ -89,7 +89,7 @@ public class VictoryPanel : UIBoxBase
         LevelTex = GetElement<UIText>("ModelBoard/LevelTex");
         Reward = transform.FindChild("ScoreBoard/Reward").gameObject;
         Reward.SetActive(false);
-        CahcheRandomRoleID();
+        CacheRandomRoleID();
     }
 
     //数据改变后刷新ui
@@ -103,16 +103,16 @@ public class VictoryPanel : UIBoxBase
         else GainBtn.Show();
     }
 
-    void CahcheRandomRoleID()
+    void CacheRandomRoleID()
     {
-        int curRoledID = DataCenter.Instance.RoleDataHandle.curRoleID;
+        int curRoleID = DataCenter.Instance.RoleDataHandle.curRoleID;
         RoleIdList.Clear();
         foreach (var kvp in DataCenter.Instance.RoleDataHandle.RoleStateDic)
         {
             //已解锁的
             bool isUnlock = DataCenter.Instance.RoleDataHandle.CheckRoleUnlock(kvp.Key);
 
-            if (kvp.Key == curRoledID || isUnlock) continue;
+            if (kvp.Key == curRoleID || isUnlock) continue;
 
             RoleIdList.Add(kvp.Key);
         }
@@ -122,7 +122,7 @@ public class VictoryPanel : UIBoxBase
             int randomIndex = UnityEngine.Random.Range(0, RoleIdList.Count);
             onShowRoleID = RoleIdList[randomIndex];
         }
-        else onShowRoleID = curRoledID;
+        else onShowRoleID = curRoleID;
     }
 
     protected override void OnShow()
@@ -132,9 +132,9 @@ public class VictoryPanel : UIBoxBase
         PassDataHandle pass = DataCenter.Instance.PassData;
         curGamePass = pass.curGamePass;
         CloseBtn.image.enabled = false;
-        bool isFirst3rdPass = false;
+        bool isFirstThreeStars = false;
         if (pass.PassInfo[curGamePass] != 3){
-            isFirst3rdPass = true;
+            isFirstThreeStars = true;
         }
         AudioManager.Instance.StopAudio(ConfigDataT<PassData>.dataMap[DataCenter.Instance.PassData.curGamePass].BGMusic);
         AudioManager.Instance.PlayAudio("UI_levelup", DataCenter.Instance.PlayerData.UICameraTrans, false, false, EnumDataDef.AudioType.BgMusic, 1f);
@@ -220,40 +220,40 @@ public class VictoryPanel : UIBoxBase
         GameData run = GameData.Instance;
         taskLogic.LogicSaveAction(new TaskLagicSaveInfo { pEndPoint = (int)run.Distance, KillMasterNum = run.KillMasterNum, MultJumprNum = run.MultJumprNum,
             MagnetUseNum = run.MagnetUseNum, HugeUseNum = run.HugeUseNum, FlyUseNum = run.FlyUseNum, KillObstacle = run.KillObstacle, BoundCount = run.BoundCount,
-            GoldStarNum = run.GainPropCtn.GetValueOrDefault(10001), SilverStarNum = run.GainPropCtn.GetValueOrDefault(10002), CopperStarNum = run.GainPropCtn.GetValueOrDefault(10003) });
+            GoldStarNum = run.GainPropCtn.GetValueOrDefault((int)PropDataName.GoldStar), SilverStarNum = run.GainPropCtn.GetValueOrDefault((int)PropDataName.SilverStar), CopperStarNum = run.GainPropCtn.GetValueOrDefault((int)PropDataName.BronzeStar) });
 
         //加金币
-        if (getStarCount == 3 && isFirst3rdPass)
+        if (getStarCount == 3 && isFirstThreeStars)
         {
             int passCoin = ConfigDataT<PassData>.dataMap[curGamePass].starAward[3];
             Reward.transform.FindChild("CoinNum").GetComponent<Text>().text = "+" + passCoin;
             Reward.SetActive(true);
-            DataCenter.Instance.PlayerData.AddProp(10042, passCoin);
+            DataCenter.Instance.PlayerData.AddProp((int)PropDataName.OwnDiamond, passCoin);
         }
 
         if (curGamePass % 5 == 0)
         {
-            CharacterBtn.gameObject.SetActive(!(getStarCount == 3));
+            CharacterBtn.gameObject.SetActive(getStarCount != 3);
         }
         else
         {
             CharacterBtn.gameObject.SetActive(false);
         }
 
-        StringBuilder builder3 = new StringBuilder();
-        float goldAddLavel = ConfigDataT<RoleAttrData>.dataMap[id].goldAdd / 100f + 1;
+        StringBuilder strCoin = new StringBuilder();
+        float goldAddRate = ConfigDataT<RoleAttrData>.dataMap[id].goldAdd / 100f + 1;
         int nomalAward = ConfigDataT<PassData>.dataMap[pass.curGamePass].passRewards;
         if (GameData.Instance.IsFirsWin)
         {
             nomalAward += (int)(ConfigDataT<PassData>.dataMap[pass.curGamePass].passRewards * 0.5f);
         }
         nomalAward += (int)(MaxScore * 0.001f);
-        int num1 = (int)(nomalAward * goldAddLavel);
+        int goldAward = (int)(nomalAward * goldAddRate);
         PlayerData playerData = DataCenter.Instance.PlayerData;
-        DataCenter.Instance.PlayerData.AddProp(10041, num1);
+        DataCenter.Instance.PlayerData.AddProp((int)PropDataName.OwnGold, goldAward);
         DataCenter.Instance.PlayerData = playerData;
-        builder3.AppendFormat("<color=#FFFF00>{0}</color>", num1);
-        CoinNum.SetText(builder3.ToString());
+        strCoin.AppendFormat("<color=#FFFF00>{0}</color>", goldAward);
+        CoinNum.SetText(strCoin.ToString());
         StartCoroutine("PlayStarsAni");
 
         CheckGuideStep();
@@ -283,31 +283,26 @@ public class VictoryPanel : UIBoxBase
 
     void CheckGuideStep()
     {
-        if (DataCenter.Instance.PlayerData.GuideGroup[1] == 0 && curGamePass == 1)
+        if (DataCenter.Instance.PlayerData.GuideGroup[(int)GuideGroup.FirstStart] == 0 && curGamePass == 1)
         {
-            GuidStep6NextPass step6 = new GuidStep6NextPass(NextLvBtn);
-            GuideManager.Instance.StartGuide(step6);
+            GuideManager.Instance.StartGuide(new GuidStep6NextPass(NextLvBtn));
         }
-        else if (DataCenter.Instance.PlayerData.GuideGroup[2] == 0 && curGamePass == 2)
+        else if (DataCenter.Instance.PlayerData.GuideGroup[(int)GuideGroup.Second] == 0 && curGamePass == 2)
         {
             CloseBtn.gameObject.AddMissingComponent<Canvas>().overrideSorting = true;
-            GuidStep9CloseSeconPass step9 = new GuidStep9CloseSeconPass(CloseBtn);
-            GuideManager.Instance.StartGuide(step9);
+            GuideManager.Instance.StartGuide(new GuidStep9CloseSeconPass(CloseBtn));
         }
-        else if (DataCenter.Instance.PlayerData.GuideGroup[3] == 0 && curGamePass == 3)
+        else if (DataCenter.Instance.PlayerData.GuideGroup[(int)GuideGroup.Third] == 0 && curGamePass == 3)
         {
-            GuidStep13CloseThirdPass step13 = new GuidStep13CloseThirdPass(CloseBtn);
-            GuideManager.Instance.StartGuide(step13);
+            GuideManager.Instance.StartGuide(new GuidStep13CloseThirdPass(CloseBtn));
         }
-        else if (DataCenter.Instance.PlayerData.GuideGroup[4] == 0 && curGamePass == 4)
+        else if (DataCenter.Instance.PlayerData.GuideGroup[(int)GuideGroup.Forth] == 0 && curGamePass == 4)
         {
-            GuidStep17Close4thPass step17 = new GuidStep17Close4thPass(CloseBtn);
-            GuideManager.Instance.StartGuide(step17);
+            GuideManager.Instance.StartGuide(new GuidStep17Close4thPass(CloseBtn));
         }
         if (DataCenter.Instance.PlayerData.GuideGroup[5] == 0 && curGamePass == 5)
         {
-            GuidStep20ClosePet step20 = new GuidStep20ClosePet(CloseBtn);
-            GuideManager.Instance.StartGuide(step20);
+            GuideManager.Instance.StartGuide(new GuidStep20ClosePet(CloseBtn));
         }
     }
 
@@ -328,7 +323,7 @@ public class VictoryPanel : UIBoxBase
         int MaxGrade = ConfigDataT<RoleData>.dataMap[onShowRoleID].maxGrde;
         int level = roleData.RoleLevelDic[onShowRoleID];
 
-        charaAni = idleUnit.AddIdle(onShowRoleID, new Vector3(-0, 0, 0));
+        charaAni = idleUnit.AddIdle(onShowRoleID, new Vector3(0, 0, 0));
         if (charaAni != null)
         {
             charaAni.SetTrigger("ShowTrigger");
@@ -347,10 +342,10 @@ public class VictoryPanel : UIBoxBase
 
         }
 
-        StringBuilder builder21 = new StringBuilder();
-        builder21.AppendFormat("{0}/{1}", level, MaxGrade);
+        StringBuilder strLevel = new StringBuilder();
+        strLevel.AppendFormat("{0}/{1}", level, MaxGrade);
         //当前等级/满级等级
-        LevelTex.SetText(builder21.ToString());
+        LevelTex.SetText(strLevel.ToString());
 
 
     }
@@ -394,9 +389,9 @@ public class VictoryPanel : UIBoxBase
         {
             var tipData = new TipData(TipType.Confirm, UILanguage.Engerylacking, null);
             // GSMian 本身就是 BaseState
-            var mainMenu = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<TipPanel>(tipData, null);
-            mainMenu.OnTipConfirm = mainMenu.JumpShopPhysic;
-            mainMenu.Show();
+            var tipPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<TipPanel>(tipData, null);
+            tipPanel.OnTipConfirm = tipPanel.JumpShopPhysic;
+            tipPanel.Show();
         }
     }
 
@@ -409,7 +404,7 @@ public class VictoryPanel : UIBoxBase
     {
       
         Hide();
-        CahcheRandomRoleID();
+        CacheRandomRoleID();
         EnergyManager.Instance.EneryPauseAction();
     }
 
@@ -431,8 +426,7 @@ public class VictoryPanel : UIBoxBase
     void WaitOnNext()
     {
         Hide();
-        GSMain START = new GSMain(new jumpPageCommand());
-        GameStateManager.Instance.ChangeGS(START);
+        GameStateManager.Instance.ChangeGS(new GSMain(new jumpPageCommand()));
     }
     void OnGainBtn(GameObject go)
     {
@@ -443,8 +437,8 @@ public class VictoryPanel : UIBoxBase
             StringBuilder builder = new StringBuilder();
             builder.AppendFormat("是否花费<color=#3A5FCD>{0}{1}</color>购买该角色？", ConfigDataT<PropData>.dataMap[costTypeID].tips,costval);
             var tipData = new TipData(TipType.ConfirmCancle, builder.ToString(), null);
-            var mainMenu = ShowPanel<TipPanel>(tipData, null);
-            mainMenu.OnTipConfirm = OnConfirmBuyRole;
+            var tipPanel = ShowPanel<TipPanel>(tipData, null);
+            tipPanel.OnTipConfirm = OnConfirmBuyRole;
         }
         else//非普通角色  弹出礼包
         {
@@ -461,8 +455,7 @@ public class VictoryPanel : UIBoxBase
     private void WaitOnJumpCharacter()
     {
         Hide();
-        GSMain START = new GSMain(new jumpPageCharacter());
-        GameStateManager.Instance.ChangeGS(START);
+        GameStateManager.Instance.ChangeGS(new GSMain(new jumpPageCharacter()));
     }
 
     void OnConfirmBuyRole(GameObject go)
@@ -480,7 +473,7 @@ public class VictoryPanel : UIBoxBase
             Dictionary<int, int> getPropList = new Dictionary<int, int>();
             getPropList.Add(onShowRoleID, 1);
             GetPropContextInfo getPropInfo = new GetPropContextInfo(getPropList, "Image/CommonIcon/", "TitleCongratulationsGet");
-            var mainMenu = ShowPanel<GetPropPanel>(getPropInfo, null);
+            ShowPanel<GetPropPanel>(getPropInfo, null);
         }
         else
         {
@@ -499,7 +492,7 @@ public class VictoryPanel : UIBoxBase
             StringBuilder builder = new StringBuilder();
             builder.AppendFormat("{0}不足！", ConfigDataT<PropData>.dataMap[costTypeID].name);
             var tipData = new TipData(TipType.Confirm, builder.ToString(), null);
-            var mainMenu = ShowPanel<TipPanel>(tipData, null);
+            ShowPanel<TipPanel>(tipData, null);
         }
     }
 

@@ -84,7 +84,7 @@ namespace UnityEngine.UI
                 // Each line is pulled left by its alignment factor times its added width. With a 2
                 // px spacing, the centered line "abc" gets lineOffset (3 - 1) * 2 * 0.5 = 2, so
                 // its letters move by -2, 0 and +2 and stay centered.
-                float lineOffset = ((float)(line.Length - 1) * spacing) * textAlign;
+                float lineOffset = ((line.Length - 1) * spacing) * textAlign;
                 for (int j = 0; j < line.Length; j++)
                 {
                     // Modify verts
