@@ -345,15 +345,15 @@ public class BattleSpacePanel : UIBoxBase, IProp
 		{
 			if (num == 0)
 			{
-				FirstSkill.ShowInfo(num + 1, skillList[num], _otherinfo: true);
+				FirstSkill.ShowInfo(num + 1, skillList[num], _unlocked: true);
 			}
 			else if (num == 1)
 			{
-				SecondSkill.ShowInfo(num + 1, skillList[num], _otherinfo: true);
+				SecondSkill.ShowInfo(num + 1, skillList[num], _unlocked: true);
 			}
 			else if (num == 2)
 			{
-				SpecialSkill.ShowInfo(num + 1, skillList[num], _otherinfo: true);
+				SpecialSkill.ShowInfo(num + 1, skillList[num], _unlocked: true);
 			}
 			num++;
 		}

@@ -57,7 +57,7 @@ public class ReBornPanel : UIBoxBase
                     // The failure is reported before the energy check, so it is recorded even when
                     // the retry is refused.
                     SingletonNoMono<SystemCaller>.Instance.FailLevel("" + DataCenter.Instance.PassData.curGamePass);
-                    if (EnergyManager.Instance.EneryEnough() == true)
+                    if (EnergyManager.Instance.EneryEnough())
                     {
                         ShowAnimationPlay(false);
                         WaitMethod("WaitAgain01", 0.3f);

@@ -8,7 +8,7 @@ public class RoleSkillElement : UIButton
 
     int RoleSkillID = 0;
     int index = 0;
-    bool OnEableIt = false;
+    bool infoShown = false;
     Transform CDImg;
     Text CD_Txt;
     float m_fCDStartTime;
@@ -28,13 +28,13 @@ public class RoleSkillElement : UIButton
         Unlock = GetElement<UIImage>("Unlock");
     }
 
-    public void ShowInfo(int _index = 0,int _roleSkillID = 0,bool _otherinfo = false)
+    public void ShowInfo(int _index = 0,int _roleSkillID = 0,bool _unlocked = false)
     {
-        OnEableIt = true;
+        infoShown = true;
         RoleSkillID = _roleSkillID;
         index = _index;
-        Unlockflag = _otherinfo;
-        if (_otherinfo)
+        Unlockflag = _unlocked;
+        if (_unlocked)
         {
             Unlock.gameObject.SetActive(false);
         }
@@ -56,7 +56,7 @@ public class RoleSkillElement : UIButton
         {
             return false;
         }
-        if (!OnEableIt)
+        if (!infoShown)
         {
             return false;
         }
@@ -81,8 +81,7 @@ public class RoleSkillElement : UIButton
 
     public bool EnableUse()
     {
-        string type = SingletonNoMono<RoleService>.Instance.GetRunningRole().GetcurRoleState();
-        switch (type)
+        switch (SingletonNoMono<RoleService>.Instance.GetRunningRole().GetcurRoleState())
         {
             case "run":
                 return true;

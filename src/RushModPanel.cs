@@ -42,7 +42,7 @@ public class RushModPanel : UIBoxBase, IProp {
     private int costTypeID;
 
     private float ChangeRoleTime = 3f;
-    private bool it_Action;
+    private bool autoChangingRole;
     private int GameRoleCurNum = 1;
 
     #region UI display and Hide
@@ -126,16 +126,14 @@ public class RushModPanel : UIBoxBase, IProp {
         if (System.DateTime.Now.DayOfYear > DataCenter.Instance.PlayerData.LandGameDay || System.DateTime.Now.Year > DataCenter.Instance.PlayerData.LandGameYear) {
             DataCenter.Instance.PlayerData.DailyTasksClean();
 
-            RandomLogic rll = new RandomLogic();
-            DataCenter.Instance.PlayerData.DailyNum = rll.RandomArray(52101, 52122, (int)EnumDataDef.DailyNum.DailyTaskNum);
+            DataCenter.Instance.PlayerData.DailyNum = new RandomLogic().RandomArray(52101, 52122, (int)EnumDataDef.DailyNum.DailyTaskNum);
 
             this.ShowPanel<DailyPanel>(null,null);
             DataCenter.Instance.PlayerData.LandGameDay = System.DateTime.Now.DayOfYear;
             DataCenter.Instance.PlayerData.LandGameYear = System.DateTime.Now.Year;
 
-            ActivityGamePanel aTemp = GameStateManager.Instance.pCurrentGS.
-                          CreateAndGetUIPage<ActivityGamePanel>(null, null) as ActivityGamePanel;
-            aTemp.SetResettingChallenge();
+            GameStateManager.Instance.pCurrentGS.
+                          CreateAndGetUIPage<ActivityGamePanel>(null, null).SetResettingChallenge();
 
             thisexclamation = transform.FindChild("ListInfo/MiniGameBtn/exclamation").gameObject;
             thisexclamation.SetActive(true);
@@ -167,9 +165,9 @@ public class RushModPanel : UIBoxBase, IProp {
         PetDataHandle pdh = DataCenter.Instance.PetDataHandle;
         int pid = pdh.curPetId;
         if (pid != 0 && pdh.CheckOutPetLv(pid) != (int)EnumDataDef.PetLvEnum.PetOpen) {
-            int petMore = pid + pdh.CheckOutPetLv(pid) * 10;
+            int petAttrId = pid + pdh.CheckOutPetLv(pid) * 10;
             thisexclamation.SetActive(DataCenter.Instance.PlayerData.PropDataInfo[(int)EnumDataDef.PlayerPrefsMode.EmeraldNum]
-                                      >= ConfigDataT<PetAttrData>.dataMap[petMore].costValue);
+                                      >= ConfigDataT<PetAttrData>.dataMap[petAttrId].costValue);
         } else {
             thisexclamation.SetActive(false);
         }
@@ -184,27 +182,24 @@ public class RushModPanel : UIBoxBase, IProp {
     }
 
     public void CheckGuideStep() {
-        PlayerData PlayerTemp = DataCenter.Instance.PlayerData;
-        if (!PlayerTemp.FinishedGuides.Contains((int)EnumDataDef.FinishedGuides.First_11) && PlayerTemp.GuideGroup[(int)EnumDataDef.GuideGroup.HighScore] != 0) {
-            GuidStep11StartCharacter GuideStep11 = new GuidStep11StartCharacter(RoleBtn);
-            GuideManager.Instance.StartGuide(GuideStep11);
+        PlayerData playerData = DataCenter.Instance.PlayerData;
+        if (!playerData.FinishedGuides.Contains((int)EnumDataDef.FinishedGuides.First_11) && playerData.GuideGroup[(int)EnumDataDef.GuideGroup.HighScore] != 0) {
+            GuideManager.Instance.StartGuide(new GuidStep11StartCharacter(RoleBtn));
             return;
         }
-        if (PlayerTemp.GuideGroup[(int)EnumDataDef.GuideGroup.FirstStart] != 0 && PlayerTemp.GuideGroup[(int)EnumDataDef.GuideGroup.HighScore] == 0
-            && PlayerTemp.FinishedGuides.Contains((int)EnumDataDef.FinishedGuides.First_10)) {
-            if (PlayerTemp.FinishedGuides.Contains((int)EnumDataDef.FinishedGuides.First_19)) {
-                GuidStep14StartCharacter GuideStep14 = new GuidStep14StartCharacter(RightBtn, UPRoleBtn, BeginBtn, 0);
-                GuideManager.Instance.StartGuide(GuideStep14);
+        if (playerData.GuideGroup[(int)EnumDataDef.GuideGroup.FirstStart] != 0 && playerData.GuideGroup[(int)EnumDataDef.GuideGroup.HighScore] == 0
+            && playerData.FinishedGuides.Contains((int)EnumDataDef.FinishedGuides.First_10)) {
+            if (playerData.FinishedGuides.Contains((int)EnumDataDef.FinishedGuides.First_19)) {
+                GuideManager.Instance.StartGuide(new GuidStep14StartCharacter(RightBtn, UPRoleBtn, BeginBtn, 0));
             } else {
-                GuidStep18StartPet GuideStep18 = new GuidStep18StartPet(PetBtn);
-                GuideManager.Instance.StartGuide(GuideStep18);
+                GuideManager.Instance.StartGuide(new GuidStep18StartPet(PetBtn));
             }
         }
     }
 
     public void CheckGuideStepUsually(int i) {
-        PlayerData PlayerTemp = DataCenter.Instance.PlayerData;
-        if (PlayerTemp.GuideGroup[(int)EnumDataDef.GuideGroup.FirstPass] != 0) {
+        PlayerData playerData = DataCenter.Instance.PlayerData;
+        if (playerData.GuideGroup[(int)EnumDataDef.GuideGroup.FirstPass] != 0) {
             if (i == 1) {
                 Invoke("PopSkillGiftPanel01", 0.8f);
             } else if (i == 2) {
@@ -237,13 +232,13 @@ public class RushModPanel : UIBoxBase, IProp {
     }
 
     private IEnumerator ChangeRole() {
-        it_Action = true;
+        autoChangingRole = true;
         yield return new WaitForSeconds(ChangeRoleTime);
-        while (it_Action) {
+        while (autoChangingRole) {
             OnSelectRoleClick_Right();
 
             if (GameRoleCurNum == DataCenter.Instance.RoleDataHandle.RoleStateDic.Count - 1) {
-                it_Action = false;
+                autoChangingRole = false;
             }
             yield return new WaitForSeconds(ChangeRoleTime);
         }
@@ -287,7 +282,7 @@ public class RushModPanel : UIBoxBase, IProp {
 
     private void OnSelectRoleClick(GameObject go) {
         GameCommand.StopBuyInforVoice();
-        it_Action = false;
+        autoChangingRole = false;
         for (int i = 0, length = RoleIdList.Count; i < length; i++) {
             if (OnshowRoleID == RoleIdList[i]) {
                 if (go.name.Equals("LeftBtn")) {
@@ -342,9 +337,8 @@ public class RushModPanel : UIBoxBase, IProp {
         }
 
         thisexclamation = transform.FindChild("ListInfo/AchieveBtn/exclamation").gameObject;
-        ActivityGamePanel aTemp = GameStateManager.Instance.pCurrentGS.
-                          CreateAndGetUIPage<ActivityGamePanel>(null, null) as ActivityGamePanel;               
-        thisexclamation.SetActive(aTemp.GetMaxResettingTime());
+        thisexclamation.SetActive(GameStateManager.Instance.pCurrentGS.
+                          CreateAndGetUIPage<ActivityGamePanel>(null, null).GetMaxResettingTime());
     }
 
     #endregion
@@ -414,11 +408,11 @@ public class RushModPanel : UIBoxBase, IProp {
             WaitMethod("MiniGameStart", 0.3f);
         } else if (go.name.Equals("DutyBtn")) {
             Hide();
-            TaskPanel tp01 = GameStateManager.Instance.pCurrentGS.
-                            CreateAndGetUIPage<TaskPanel>(null, null) as TaskPanel;
-            if (tp01) {
-                tp01.SetStateData(0);
-                tp01.Show();
+            TaskPanel taskPanel = GameStateManager.Instance.pCurrentGS.
+                            CreateAndGetUIPage<TaskPanel>(null, null);
+            if (taskPanel) {
+                taskPanel.SetStateData(0);
+                taskPanel.Show();
             }
 
         } else if (go.name.Equals("ShopBtn")) {     //竖版商店界面 -- 直接进入商店界面
@@ -443,7 +437,7 @@ public class RushModPanel : UIBoxBase, IProp {
                 OnClickBuyRole();
             } else if (UPRoleBtn.ButtonMode == UIButtonDotMode.Using) {
                 RoleDataHandle rc = DataCenter.Instance.RoleDataHandle;
-                rc.curRoleID = OnshowRoleID; ;
+                rc.curRoleID = OnshowRoleID;
                 DataCenter.Instance.RoleDataHandle = rc;
                 UIImageDotListRefresh();
             }
@@ -474,7 +468,7 @@ public class RushModPanel : UIBoxBase, IProp {
 
     private void PauseGame() {
         Hide();
-        MainPanel panel = this.ShowPanel<MainPanel>();
+        this.ShowPanel<MainPanel>();
     }
     #endregion
 

@@ -177,25 +177,25 @@ public class SettingPanel : UIBoxBase
         switch (thisNumber)
         {
             case 0:
-                getProps.Add(10041, 500);
-                getProps.Add(10040, 10);
+                getProps.Add((int)EnumDataDef.PropDataName.OwnGold, 500);
+                getProps.Add((int)EnumDataDef.PropDataName.OwnEnergy, 10);
                 break;
             case 1:
-                getProps.Add(10042, 10);
-                getProps.Add(10040, 10);
+                getProps.Add((int)EnumDataDef.PropDataName.OwnDiamond, 10);
+                getProps.Add((int)EnumDataDef.PropDataName.OwnEnergy, 10);
                 break;
             case 2:
-                getProps.Add(10041, 300);
-                getProps.Add(10042, 5);
-                getProps.Add(10040, 10);
+                getProps.Add((int)EnumDataDef.PropDataName.OwnGold, 300);
+                getProps.Add((int)EnumDataDef.PropDataName.OwnDiamond, 5);
+                getProps.Add((int)EnumDataDef.PropDataName.OwnEnergy, 10);
                 break;
             case 3:
-                getProps.Add(10009, 10);
-                getProps.Add(10040, 10);
+                getProps.Add((int)EnumDataDef.PropDataName.OwnMagnet, 10);
+                getProps.Add((int)EnumDataDef.PropDataName.OwnEnergy, 10);
                 break;
             case 4:
-                getProps.Add(10044, 10);
-                getProps.Add(10040, 10);
+                getProps.Add((int)EnumDataDef.PropDataName.OwnShield, 10);
+                getProps.Add((int)EnumDataDef.PropDataName.OwnEnergy, 10);
                 break;
         }
 

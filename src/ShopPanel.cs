@@ -25,7 +25,7 @@ public class ShopPanel : UIBoxBase, IScrollHandler
     private float ScrollWidth;
     private float ItemWidth;
     private RectTransform Content;
-    private HorizontalLayoutGroup contenLayout;
+    private HorizontalLayoutGroup contentLayout;
 
     public static bool ShowBuyInfo;
 
@@ -57,7 +57,7 @@ public class ShopPanel : UIBoxBase, IScrollHandler
         ShopScroll = transform.Find("Board/ShopScroll").GetComponent<ScrollRect>();
         ScrollWidth = ShopScroll.GetComponent<RectTransform>().rect.width;
         Content = ShopScroll.transform.Find("Content").GetComponent<RectTransform>();
-        contenLayout = Content.GetComponent<HorizontalLayoutGroup>();
+        contentLayout = Content.GetComponent<HorizontalLayoutGroup>();
         GoodsSample = Content.Find("GoodsItem").gameObject;
         ItemWidth = GoodsSample.GetComponent<LayoutElement>().minWidth;
         onShowPage = EnumDataDef.ShopPage.Diamond;
@@ -88,8 +88,7 @@ public class ShopPanel : UIBoxBase, IScrollHandler
 
     public override void SetStateData(object data, UIBoxBase box = null)
     {
-        var showPage = (EnumDataDef.ShopPage)(int)data;
-        onShowPage = showPage;
+        onShowPage = (EnumDataDef.ShopPage)(int)data;
         prePanel = box;
     }
 
@@ -124,7 +123,7 @@ public class ShopPanel : UIBoxBase, IScrollHandler
     {
         float v = ShopScroll.horizontalNormalizedPosition;
         LeftBtn.SetActive(v > 0 && needScroll);
-        RightBtn.SetActive(v < (1) && needScroll);
+        RightBtn.SetActive(v < 1 && needScroll);
     }
 
     private void CacheGoodsItems()
@@ -171,8 +170,8 @@ public class ShopPanel : UIBoxBase, IScrollHandler
             sample.Show();
         }
 
-        float newWidth = contenLayout.padding.left + contenLayout.padding.right +
-            idList.Count * ItemWidth + (idList.Count - 1) * contenLayout.spacing;
+        float newWidth = contentLayout.padding.left + contentLayout.padding.right +
+            idList.Count * ItemWidth + (idList.Count - 1) * contentLayout.spacing;
         Content.sizeDelta = new Vector2(newWidth, 475);
         needScroll = Content.rect.width > ScrollWidth;
     }
@@ -257,7 +256,7 @@ public class ShopPanel : UIBoxBase, IScrollHandler
     private void OnClickClose(GameObject go)
     {
         //如果 玩家没获得 体力  并且显示的商店为 体力
-        if ((DataCenter.Instance.PlayerData.PropDataInfo[10040] == 0) && (onShowPage == EnumDataDef.ShopPage.Physic))
+        if ((DataCenter.Instance.PlayerData.PropDataInfo[(int)EnumDataDef.PropDataName.OwnEnergy] == 0) && (onShowPage == EnumDataDef.ShopPage.Physic))
         {
             if (GameStateManager.Instance.pCurrentGS.pGameMode == EGameMode.EndlessGame)
             {
@@ -294,7 +293,7 @@ public class ShopPanel : UIBoxBase, IScrollHandler
 
     private class GoodsItem : UIElement
     {
-        public delegate void GoodsDelegate(int GooodsId);
+        public delegate void GoodsDelegate(int goodsId);
 
         private const string ShopImagesPath = "Image/ShopPanel/{0}";
 
@@ -318,8 +317,8 @@ public class ShopPanel : UIBoxBase, IScrollHandler
         private int costId;
         private Vector3 topGain = new Vector3(-35f, 60, 0f);
         private Vector3 topValue = new Vector3(50, 70, 0f);
-        private Vector3 buttomGain = new Vector3(-35f, 35, 0f);
-        private Vector3 buttomValue = new Vector3(50, 45, 0f);
+        private Vector3 bottomGain = new Vector3(-35f, 35, 0f);
+        private Vector3 bottomValue = new Vector3(50, 45, 0f);
 
         protected override void OnCreate()
         {
@@ -441,8 +440,8 @@ public class ShopPanel : UIBoxBase, IScrollHandler
                 }
                 else
                 {
-                    GainType.transform.localPosition = buttomGain;
-                    GainValue.transform.localPosition = buttomValue;
+                    GainType.transform.localPosition = bottomGain;
+                    GainValue.transform.localPosition = bottomValue;
                 }
 
                 GainType.Show();

@@ -15,7 +15,7 @@ public class SkillElement : UIButton
     float m_fCDStartTime;
     float m_fCDTime;
 
-    KeyValuePair<int, int> xConsume = new KeyValuePair<int, int>();
+    KeyValuePair<int, int> magnetConsume = new KeyValuePair<int, int>();
 
     protected override void OnCreate()
     {
@@ -58,13 +58,12 @@ public class SkillElement : UIButton
             {
                 DiamondImg.gameObject.SetActive(true);
                     
-                Dictionary<int, int> pConsume = SingletonNoMono<GameGlobalData>.Instance.magnetPropConsume;
-                foreach (var item in pConsume)
+                foreach (var item in SingletonNoMono<GameGlobalData>.Instance.magnetPropConsume)
                 {
-                    xConsume = item;
+                    magnetConsume = item;
                     break;
                 }
-                Diamond_Txt.text = xConsume.Value.ToString();
+                Diamond_Txt.text = magnetConsume.Value.ToString();
             }
   
         }
@@ -92,7 +91,7 @@ public class SkillElement : UIButton
             }//护盾（非钻石购买）
             else if (PropID == PropDataName.OwnMagnet)//磁铁
             {
-                DataCenter.Instance.PlayerData.MinusProp(10042, xConsume.Value);
+                DataCenter.Instance.PlayerData.MinusProp((int)PropDataName.OwnDiamond, magnetConsume.Value);
             }
 
         }
@@ -118,9 +117,9 @@ public class SkillElement : UIButton
         if (PropID == PropDataName.OwnShield)//如果是护盾-不做任何操作
         { }
         else
-        if (PropID == PropDataName.OwnMagnet && DataCenter.Instance.PlayerData.PropDataInfo[10042] >= xConsume.Value)//如果是磁铁-扣除金币
+        if (PropID == PropDataName.OwnMagnet && DataCenter.Instance.PlayerData.PropDataInfo[(int)PropDataName.OwnDiamond] >= magnetConsume.Value)//如果是磁铁-扣除金币
         {
-            DataCenter.Instance.PlayerData.MinusProp(10042, xConsume.Value);
+            DataCenter.Instance.PlayerData.MinusProp((int)PropDataName.OwnDiamond, magnetConsume.Value);
             DataCenter.Instance.PlayerData.SaveConfigData();	//更新玩家数据
             return true;
         }

@@ -58,11 +58,8 @@ public class SkillGiftPanel : UIBoxBase {
             Content.SetSprit(ObjectLoader.GetSpriteBySpriteHolder("Image/CommonIcon/10044"));
 
             Dsc.SetActive(true);
-            Dictionary<int, int> sss = new Dictionary<int, int>();
-            sss = ConfigDataT<Shopdata>.dataMap[id].getItem;
             Dsc.transform.FindChild("Value").GetComponent<Text>().text = "+2";
-            UIImage Type = GetElement<UIImage>("Dsc/Type");
-            Type.SetSprit(ObjectLoader.GetSpriteBySpriteHolder("Image/CommonIcon/10044"));
+            GetElement<UIImage>("Dsc/Type").SetSprit(ObjectLoader.GetSpriteBySpriteHolder("Image/CommonIcon/10044"));
         }
         else if (id == 54)
         {
@@ -72,7 +69,7 @@ public class SkillGiftPanel : UIBoxBase {
         }
         else if (id < 51)
         {
-            if (id == 32 || id == 33)
+            if (id == (int)EnumDataDef.SkillGiftPage.BigDiamond || id == (int)EnumDataDef.SkillGiftPage.SuperDiamond)
             {
                 if(GameStateManager.Instance.pCurrentGS.pGameMode == EGameMode.UI)
                 {
@@ -82,22 +79,20 @@ public class SkillGiftPanel : UIBoxBase {
                 Tip.SetActive(true);
                 Tip.GetComponent<Text>().text = "钻石不足\n是否购买补充包";
                 Dsc.SetActive(true);
-                Dictionary<int, int> ss = new Dictionary<int, int>();
-                ss = ConfigDataT<Shopdata>.dataMap[id].getItem;
-                foreach (KeyValuePair<int, int> valuePair in ss)
+                foreach (KeyValuePair<int, int> valuePair in ConfigDataT<Shopdata>.dataMap[id].getItem)
                 {
                     Dsc.transform.FindChild("Value").GetComponent<Text>().text = "+" + valuePair.Value;
                 }
             }
             
-            System.Text.StringBuilder strbuild = new StringBuilder();
-            strbuild.AppendFormat("Image/ShopPanel/{0}", ConfigDataT<Shopdata>.dataMap[id].artId);
-            Content.SetSprit(ObjectLoader.GetSpriteBySpriteHolder(strbuild.ToString()));
+            StringBuilder artPath = new StringBuilder();
+            artPath.AppendFormat("Image/ShopPanel/{0}", ConfigDataT<Shopdata>.dataMap[id].artId);
+            Content.SetSprit(ObjectLoader.GetSpriteBySpriteHolder(artPath.ToString()));
         }
 
-        System.Text.StringBuilder strbuild1 = new StringBuilder();
-        strbuild1.AppendFormat("Image/CommonIcon/{0}", ConfigDataT<Shopdata>.dataMap[id].giftTitleId);
-        Title.SetSprit(ObjectLoader.GetSpriteBySpriteHolder(strbuild1.ToString()));
+        StringBuilder titlePath = new StringBuilder();
+        titlePath.AppendFormat("Image/CommonIcon/{0}", ConfigDataT<Shopdata>.dataMap[id].giftTitleId);
+        Title.SetSprit(ObjectLoader.GetSpriteBySpriteHolder(titlePath.ToString()));
         Title.transform.GetComponent<Image>().SetNativeSize();
 
         PayInfo.SetSprit(ObjectLoader.GetSpriteBySpriteHolder("Image/ShopPanel/" + ConfigDataT<Shopdata>.dataMap[id].costHintId));
@@ -203,17 +198,14 @@ public class SkillGiftPanel : UIBoxBase {
 
     public void JumpShopDiamond()
     {
-        ShopPanel panel = ShowPanel<ShopPanel>(EnumDataDef.ShopPage.Diamond);
-        panel.RefreshUI();
+        ShowPanel<ShopPanel>(EnumDataDef.ShopPage.Diamond).RefreshUI();
     }
     //Guide
     public void CheckGuideStep()
     {
-        PlayerData playerData = DataCenter.Instance.PlayerData;
-        if (playerData.GuideGroup[2] == 0)
+        if (DataCenter.Instance.PlayerData.GuideGroup[(int)GuideGroup.Second] == 0)
         {
-            RushModPanel Panel = ShowPanel<RushModPanel>();
-            Panel.CheckGuideStep();
+            ShowPanel<RushModPanel>().CheckGuideStep();
         }
     }
 
