@@ -12,7 +12,7 @@ public class TaskPanel : UIBoxBase, IProp
     private List<UIButtonDot2> TabHandleBtn = new List<UIButtonDot2>();
     private List<Transform> TabHandleImgContext= new List<Transform>();
 
-    private List<Transform> TabOneChildList = new List<Transform>();
+    private List<Transform> TabSampleChildList = new List<Transform>();
     private bool Tab1DailyContext_flag=false;
     private List<UITaskDot> Tab1DailyContext = new List<UITaskDot>();
 
@@ -28,7 +28,7 @@ public class TaskPanel : UIBoxBase, IProp
     private int TabOnlyOneCanUse=0;
     
     
-    private int xdata=3;
+    private int requestedTab=3;
     
     protected override void OnCreate()
     {
@@ -44,9 +44,9 @@ public class TaskPanel : UIBoxBase, IProp
         TabHandleImgContext.Add(transform.Find("Tab/TabChild2_GrowTacks"));
         TabHandleImgContext.Add(transform.Find("Tab/TabChild3_AchieveTacks"));
         
-        TabOneChildList.Add(transform.Find("Tab/TabChild1_DailyTasks/Viewport/Content/Child1Info"));
-        TabOneChildList.Add(transform.Find("Tab/TabChild2_GrowTacks/Viewport/Content/Child2Info"));
-        TabOneChildList.Add(transform.Find("Tab/TabChild3_AchieveTacks/Viewport/Content/Child3Info"));
+        TabSampleChildList.Add(transform.Find("Tab/TabChild1_DailyTasks/Viewport/Content/Child1Info"));
+        TabSampleChildList.Add(transform.Find("Tab/TabChild2_GrowTacks/Viewport/Content/Child2Info"));
+        TabSampleChildList.Add(transform.Find("Tab/TabChild3_AchieveTacks/Viewport/Content/Child3Info"));
 
         SpriteSomeThing.Instance.Init();
        
@@ -62,15 +62,14 @@ public class TaskPanel : UIBoxBase, IProp
             false, true, EnumDataDef.AudioType.Sound);   
         if (!PreShowInfoFlag)
         {
-            RandomLogic a = new RandomLogic();
-            if (a.RandomArrayEffect(DataCenter.Instance.PlayerData.DailyNum)==false)
+            RandomLogic randomLogic = new RandomLogic();
+            if (!randomLogic.RandomArrayEffect(DataCenter.Instance.PlayerData.DailyNum))
             {
-                DataCenter.Instance.PlayerData.DailyNum = a.RandomArray(52101, 52122, 8);
+                DataCenter.Instance.PlayerData.DailyNum = randomLogic.RandomArray(52101, 52122, 8);
             }
-            TaskLogic logic = new TaskLogic();
-            logic.TaskPanelSave();
+            new TaskLogic().TaskPanelSave();
 
-            if (xdata == 3)
+            if (requestedTab == 3)
             {
                 DailyTaskTabCall();
             }
@@ -83,16 +82,16 @@ public class TaskPanel : UIBoxBase, IProp
         
         MonoSingleton<PropManager>.Instance.RegisterNotify(this);
         
-        TabCC();
+        RefreshTabs();
     }
     
     public void PreInfoShow()
     {
-        RandomLogic a = new RandomLogic();
+        RandomLogic randomLogic = new RandomLogic();
 
-        if (a.RandomArrayEffect(DataCenter.Instance.PlayerData.DailyNum)==false)
+        if (!randomLogic.RandomArrayEffect(DataCenter.Instance.PlayerData.DailyNum))
         {
-            DataCenter.Instance.PlayerData.DailyNum = a.RandomArray(52101, 52122, 8);
+            DataCenter.Instance.PlayerData.DailyNum = randomLogic.RandomArray(52101, 52122, 8);
         }
        
 
@@ -100,10 +99,9 @@ public class TaskPanel : UIBoxBase, IProp
         GrowContext_Init();
         AchieveContext_Init();
 
-        TaskLogic logic = new TaskLogic();
-        logic.TaskPanelSave();
+        new TaskLogic().TaskPanelSave();
 
-        if (xdata == 3)
+        if (requestedTab == 3)
         {
             DailyTaskTabCall();
         }
@@ -141,7 +139,7 @@ public class TaskPanel : UIBoxBase, IProp
     
     protected override void OnHide()
     {
-        xdata = 3;
+        requestedTab = 3;
         HidePanel<CommonPanel>();
         RemoveDynamicElements(true);
         
@@ -172,7 +170,7 @@ public class TaskPanel : UIBoxBase, IProp
 
     private void DailyContext_Init()
     {
-        if (Tab1DailyContext_flag==false)
+        if (!Tab1DailyContext_flag)
         {
             Tab1DailyContext_flag = true;
         }
@@ -183,12 +181,12 @@ public class TaskPanel : UIBoxBase, IProp
 
         if (Tab1DailyContext != null) Tab1DailyContext.Clear();
 
-        int xx = 0;
+        int dotIndex = 0;
         var random = new RandomLogic();
 
         foreach (var pair in ConfigDataT<DayMissionData>.dataMap)
         {
-            if (random.RandomArrayContain(DataCenter.Instance.PlayerData.DailyNum, pair.Key) == false)
+            if (!random.RandomArrayContain(DataCenter.Instance.PlayerData.DailyNum, pair.Key))
             {
                 continue;
             }
@@ -196,13 +194,13 @@ public class TaskPanel : UIBoxBase, IProp
             if (DataCenter.Instance.PlayerData.TaskState[pair.Key] == 2) continue;
 
             Tab1DailyContext.Add(AddElement<UITaskDot>
-                (TabOneChildList[0].gameObject, string.Format("Child1Info{0}", xx)));
-            Tab1DailyContext[xx].gameObject.SetActive(true);
+                (TabSampleChildList[0].gameObject, string.Format("Child1Info{0}", dotIndex)));
+            Tab1DailyContext[dotIndex].gameObject.SetActive(true);
 
-            var xdata = new KeyValuePair<int, int>();
+            var firstReward = new KeyValuePair<int, int>();
             foreach (var reward in ConfigDataT<DayMissionData>.dataMap[pair.Key].reward)
             {
-                xdata = reward;
+                firstReward = reward;
                 break;
             }
 
@@ -210,15 +208,15 @@ public class TaskPanel : UIBoxBase, IProp
             structData_Task.Path = "Image/TaskPanel/";
             structData_Task.TaskIcon = ConfigDataT<DayMissionData>.dataMap[pair.Key].missionIcon;
             structData_Task.TaskTip = ConfigDataT<DayMissionData>.dataMap[pair.Key].missionContent;
-            structData_Task.GetProp = xdata.Key.ToString();
-            structData_Task.GetPropCount = xdata.Value.ToString();
+            structData_Task.GetProp = firstReward.Key.ToString();
+            structData_Task.GetPropCount = firstReward.Value.ToString();
             structData_Task.ProcessCur = DataCenter.Instance.PlayerData.TaskCount[pair.Key];
             structData_Task.ProcessMax = ConfigDataT<DayMissionData>.dataMap[pair.Key].parameter;
             structData_Task.ButtonState =
                 (BtnState) DataCenter.Instance.PlayerData.TaskState[pair.Key]; 
             structData_Task.Index = pair.Key;
-            Tab1DailyContext[xx].Refresh(structData_Task,0);
-            xx++;
+            Tab1DailyContext[dotIndex].Refresh(structData_Task,0);
+            dotIndex++;
         }
 
         
@@ -226,7 +224,7 @@ public class TaskPanel : UIBoxBase, IProp
 
     private void GrowContext_Init()
     {
-        if (Tab2GrowContext_flag==false)
+        if (!Tab2GrowContext_flag)
         {
             Tab2GrowContext_flag = true;
         }
@@ -235,23 +233,22 @@ public class TaskPanel : UIBoxBase, IProp
             return;
         }
 
-        var logic = new TaskLogic();
-        logic.TaskLogic_GrowUPTask_Init(false);
+        new TaskLogic().TaskLogic_GrowUPTask_Init(false);
 
         if (Tab2GrowContext != null) Tab2GrowContext.Clear();
 
-        int xx = 0;
+        int dotIndex = 0;
 
         foreach (var pair in ConfigDataT<GrowMissionData>.dataMap)
         {
             Tab2GrowContext.Add(AddElement<UITaskDot>
-                (TabOneChildList[1].gameObject, string.Format("Child2Info{0}", xx)));
-            Tab2GrowContext[xx].gameObject.SetActive(true);
+                (TabSampleChildList[1].gameObject, string.Format("Child2Info{0}", dotIndex)));
+            Tab2GrowContext[dotIndex].gameObject.SetActive(true);
 
-            var xdata = new KeyValuePair<int, int>();
+            var firstReward = new KeyValuePair<int, int>();
             foreach (var reward in ConfigDataT<GrowMissionData>.dataMap[pair.Key].reward)
             {
-                xdata = reward;
+                firstReward = reward;
                 break;
             }
 
@@ -259,15 +256,15 @@ public class TaskPanel : UIBoxBase, IProp
             structData_Task.Path = "Image/TaskPanel/";
             structData_Task.TaskIcon = ConfigDataT<GrowMissionData>.dataMap[pair.Key].missionIcon;
             structData_Task.TaskTip = ConfigDataT<GrowMissionData>.dataMap[pair.Key].missionContent;
-            structData_Task.GetProp = xdata.Key.ToString();
-            structData_Task.GetPropCount = xdata.Value.ToString();
+            structData_Task.GetProp = firstReward.Key.ToString();
+            structData_Task.GetPropCount = firstReward.Value.ToString();
             structData_Task.ProcessCur = DataCenter.Instance.PlayerData.TaskCount[pair.Key];
             structData_Task.ProcessMax = ConfigDataT<GrowMissionData>.dataMap[pair.Key].parameter;
             structData_Task.ButtonState =
                 (BtnState) DataCenter.Instance.PlayerData.TaskState[pair.Key]; 
             structData_Task.Index = pair.Key;
-            Tab2GrowContext[xx].Refresh(structData_Task,0);
-            xx++;
+            Tab2GrowContext[dotIndex].Refresh(structData_Task,0);
+            dotIndex++;
         }
     }
 
@@ -275,7 +272,7 @@ public class TaskPanel : UIBoxBase, IProp
 
     private void AchieveContext_Init()
     {
-        if (Tab3AchieveContext_flag==false)
+        if (!Tab3AchieveContext_flag)
         {
             Tab3AchieveContext_flag = true;
         }
@@ -284,12 +281,11 @@ public class TaskPanel : UIBoxBase, IProp
             return;
         }
         
-        var logic = new TaskLogic();
-        logic.TaskLogic_AchievementTask_Init(false);
+        new TaskLogic().TaskLogic_AchievementTask_Init(false);
 
         if (Tab3AchieveContext != null) Tab3AchieveContext.Clear();
 
-        int xx = 0;
+        int dotIndex = 0;
         foreach (var pair in ConfigDataT<RecordMissionData>.dataMap)
         {
             if (DataCenter.Instance.PlayerData.TaskState[pair.Key] == 2) continue;
@@ -298,8 +294,8 @@ public class TaskPanel : UIBoxBase, IProp
             {
                 if (DataCenter.Instance.PlayerData.TaskState[pair.Key] != 2)
                 {
-                    AchieveContext_Funtion(xx, pair.Key);
-                    xx++;
+                    AchieveContext_Add(dotIndex, pair.Key);
+                    dotIndex++;
                 }
                 continue;
             }
@@ -308,43 +304,43 @@ public class TaskPanel : UIBoxBase, IProp
                     ConfigDataT<RecordMissionData>.dataMap[pair.Key].forntId] == 2 &&
                 DataCenter.Instance.PlayerData.TaskState[pair.Key] != 2)
             {
-                AchieveContext_Funtion(xx, pair.Key);
-                xx++;
+                AchieveContext_Add(dotIndex, pair.Key);
+                dotIndex++;
             }
         }
     }
     
     
-    public void AchieveContext_Funtion(int Context_i,int dayMissionKey)
+    public void AchieveContext_Add(int dotIndex,int missionId)
     {
         Tab3AchieveContext.Add(AddElement<UITaskDot>
-            (TabOneChildList[2].gameObject, string.Format("Child3Info{0}", Context_i)));
-        Tab3AchieveContext[Context_i].gameObject.SetActive(true);
+            (TabSampleChildList[2].gameObject, string.Format("Child3Info{0}", dotIndex)));
+        Tab3AchieveContext[dotIndex].gameObject.SetActive(true);
 
-        var xData = new KeyValuePair<int, int>();
-        foreach (var reward in ConfigDataT<RecordMissionData>.dataMap[dayMissionKey]
+        var firstReward = new KeyValuePair<int, int>();
+        foreach (var reward in ConfigDataT<RecordMissionData>.dataMap[missionId]
             .reward)
         {
-            xData = reward;
+            firstReward = reward;
             break;
         }
 
         var structData_Task = new TaskDotStruct();
         structData_Task.Path = "Image/TaskPanel/";
-        structData_Task.TaskIcon = ConfigDataT<RecordMissionData>.dataMap[dayMissionKey]
+        structData_Task.TaskIcon = ConfigDataT<RecordMissionData>.dataMap[missionId]
             .missionIcon;
-        structData_Task.TaskTip = ConfigDataT<RecordMissionData>.dataMap[dayMissionKey]
+        structData_Task.TaskTip = ConfigDataT<RecordMissionData>.dataMap[missionId]
             .missionContent;
-        structData_Task.GetProp = xData.Key.ToString();
-        structData_Task.GetPropCount = xData.Value.ToString();
-        structData_Task.ProcessCur = DataCenter.Instance.PlayerData.TaskCount[dayMissionKey];
-        structData_Task.ProcessMax = ConfigDataT<RecordMissionData>.dataMap[dayMissionKey]
+        structData_Task.GetProp = firstReward.Key.ToString();
+        structData_Task.GetPropCount = firstReward.Value.ToString();
+        structData_Task.ProcessCur = DataCenter.Instance.PlayerData.TaskCount[missionId];
+        structData_Task.ProcessMax = ConfigDataT<RecordMissionData>.dataMap[missionId]
             .parameter;
         structData_Task.ButtonState =
-            (BtnState) DataCenter.Instance.PlayerData.TaskState[dayMissionKey]; 
-        structData_Task.Index = dayMissionKey;
+            (BtnState) DataCenter.Instance.PlayerData.TaskState[missionId]; 
+        structData_Task.Index = missionId;
 
-        Tab3AchieveContext[Context_i].Refresh(structData_Task,0);
+        Tab3AchieveContext[dotIndex].Refresh(structData_Task,0);
     }
     
     
@@ -363,7 +359,7 @@ public class TaskPanel : UIBoxBase, IProp
         TabOnlyOneCanUse = TabOnlyOneCanUse & (~7);
     }
     
-    private void TabCC()
+    private void RefreshTabs()
     {
         for (int i = 0; i < 3; ++i)
         {
@@ -385,16 +381,16 @@ public class TaskPanel : UIBoxBase, IProp
 
     public override void SetStateData(object data, UIBoxBase box = null)
     {
-        xdata = Convert.ToInt32(data);
-        if (xdata == 0)
+        requestedTab = Convert.ToInt32(data);
+        if (requestedTab == 0)
         {
             DailyTaskTabCall();
         }
-        else if (xdata == 1)
+        else if (requestedTab == 1)
         {
             GrowTacksTabCall();
         }
-        else if (xdata == 2)
+        else if (requestedTab == 2)
         {
             AchieveTacksTabCall();
         }
@@ -404,7 +400,7 @@ public class TaskPanel : UIBoxBase, IProp
     {
         DailyContext_Init();
         TabOnlyUse(0);
-        TabCC();
+        RefreshTabs();
         TabHandleTip();
     }
 
@@ -412,7 +408,7 @@ public class TaskPanel : UIBoxBase, IProp
     {
         GrowContext_Init();
         TabOnlyUse(1);
-        TabCC();
+        RefreshTabs();
         TabHandleTip();
     }
 
@@ -420,7 +416,7 @@ public class TaskPanel : UIBoxBase, IProp
     {
         AchieveContext_Init();
         TabOnlyUse(2);
-        TabCC();
+        RefreshTabs();
         TabHandleTip();
     }
 
@@ -447,7 +443,7 @@ public class TaskPanel : UIBoxBase, IProp
 
     public void PropDetailInfo(PropTotalInfo val)
     {
-        if (val.ID == 3110&&
+        if (val.ID == (int)EnumDataDef.GameOtherInfo.TaskAppear&&
             val.SubMode == EnumDataDef.GameOtherInfo.TaskInfo)
         {
             TabHandleTip();

@@ -5,11 +5,11 @@ public class TipPanel : UIBoxBase {
     public delegate void VoidDelegate(GameObject go);
     
     
-    public TipPanel.VoidDelegate OnTipConfirm;
+    public VoidDelegate OnTipConfirm;
     
-    public TipPanel.VoidDelegate OnTipCancel;
+    public VoidDelegate OnTipCancel;
     
-    public TipPanel.VoidDelegate OnGiftContinue;
+    public VoidDelegate OnGiftContinue;
     
     private bool MaskFixed;
     
@@ -19,22 +19,22 @@ public class TipPanel : UIBoxBase {
     
     private UIBoxBase intentPanel;
     
-    [SerializeField()]
+    [SerializeField]
     private Sprite ConfirmSp;
     
-    [SerializeField()]
+    [SerializeField]
     private Sprite CancleSp;
     
-    [SerializeField()]
+    [SerializeField]
     private Sprite ContinueSp;
     
-    [SerializeField()]
+    [SerializeField]
     private Sprite QuitSp;
     
-    [SerializeField()]
+    [SerializeField]
     private Sprite ContinueBuy;
     
-    [SerializeField()]
+    [SerializeField]
     private Sprite ContinueQuit;
     
     private UIButton Confirm;
@@ -51,17 +51,17 @@ public class TipPanel : UIBoxBase {
         base.OnCreate();
         MaskFixed = false;
         Confirm = this.GetElement<UIButton>("ButtonContain/Confirm");
-        Confirm.OnBindEventClick(new UIButton.VoidDelegate(OnConfirm));
+        Confirm.OnBindEventClick(OnConfirm);
         ConfirmImg = Confirm.GetElement<UIImage>("Img");
         Cancle = this.GetElement<UIButton>("ButtonContain/Cancle");
-        Cancle.OnBindEventClick(new UIButton.VoidDelegate(OnCancle));
+        Cancle.OnBindEventClick(OnCancle);
         CancleImg = Cancle.GetElement<UIImage>("Img");
         TipTxt = this.GetElement<UIText>("Text");
     }
     
     public override void SetStateData(object data, UIBoxBase box = null) {
-        TipData _data = (data as TipData);
-        if ((_data == null)) {
+        TipData _data = data as TipData;
+        if (_data == null) {
             return;
         }
         tipType = _data.type;
@@ -75,13 +75,13 @@ public class TipPanel : UIBoxBase {
         AudioManager.Instance.PlayAudio("UI_common_open", DataCenter.Instance.PlayerData.UICameraTrans, false, true, EnumDataDef.AudioType.Sound, 1f);
         TipTxt.SetText(TipContent);
         RefreshUI();
-        if ((Application.loadedLevelName == "GameScreen")) {
+        if (Application.loadedLevelName == "GameScreen") {
             GameSceneManager.Instance.GameStop();
         }
     }
     
     public void LateUpdate() {
-        if ((MaskFixed == false)) {
+        if (MaskFixed == false) {
             MaskFixed = true;
         }
     }
@@ -91,8 +91,8 @@ public class TipPanel : UIBoxBase {
         OnTipConfirm = null;
         OnTipCancel = null;
         OnGiftContinue = null;
-        if ((Application.loadedLevelName == "GameScreen")) {
-            if ((GameStateManager.Instance.pCurrentGS.pGameMode != EGameMode.UI)) {
+        if (Application.loadedLevelName == "GameScreen") {
+            if (GameStateManager.Instance.pCurrentGS.pGameMode != EGameMode.UI) {
                 if (GameStateManager.Instance.pCurrentGS.GetUIPage<PausePanel>() && GameStateManager.Instance.pCurrentGS.GetUIPage<PausePanel>().pIsShow) {
                     return;
                 }
@@ -172,7 +172,7 @@ public class TipPanel : UIBoxBase {
     
     private void OnConfirm(GameObject go) {
         AudioManager.Instance.PlayAudio("UI_common_button", DataCenter.Instance.PlayerData.UICameraTrans, false, true, EnumDataDef.AudioType.Sound, 1f);
-        if ((OnTipConfirm != null)) {
+        if (OnTipConfirm != null) {
             OnTipConfirm(go);
         }
         this.Hide();
@@ -180,30 +180,26 @@ public class TipPanel : UIBoxBase {
     
     private void OnCancle(GameObject go) {
         AudioManager.Instance.PlayAudio("UI_common_button", DataCenter.Instance.PlayerData.UICameraTrans, false, true, EnumDataDef.AudioType.Sound, 1f);
-        if ((OnTipCancel != null)) {
+        if (OnTipCancel != null) {
             OnTipCancel(go);
         }
         this.Hide();
     }
     
     public void JumpShopDiamond(GameObject go) {
-        ShopPanel _panel = this.ShowPanel<ShopPanel>(EnumDataDef.ShopPage.Diamond);
-        _panel.RefreshUI();
+        this.ShowPanel<ShopPanel>(EnumDataDef.ShopPage.Diamond).RefreshUI();
     }
     
     public void JumpShopGold(GameObject go) {
-        ShopPanel _panel = this.ShowPanel<ShopPanel>(EnumDataDef.ShopPage.Gold);
-        _panel.RefreshUI();
+        this.ShowPanel<ShopPanel>(EnumDataDef.ShopPage.Gold).RefreshUI();
     }
     
     public void JumpShopPhysic(GameObject go) {
-        ShopPanel _panel = this.ShowPanel<ShopPanel>(EnumDataDef.ShopPage.Physic);
-        _panel.RefreshUI();
+        this.ShowPanel<ShopPanel>(EnumDataDef.ShopPage.Physic).RefreshUI();
     }
     
     public void JumpShopGift(GameObject go) {
-        ShopPanel _panel = this.ShowPanel<ShopPanel>(EnumDataDef.ShopPage.Gift);
-        _panel.RefreshUI();
+        this.ShowPanel<ShopPanel>(EnumDataDef.ShopPage.Gift).RefreshUI();
     }
     
     public void JumpGiftBigDiamond(GameObject go) {
@@ -215,36 +211,35 @@ public class TipPanel : UIBoxBase {
     }
     
     public void JumpEndlessPanel(GameObject go) {
-        if ((GameStateManager.Instance.pCurrentGS.pGameMode != EGameMode.UI)) {
+        if (GameStateManager.Instance.pCurrentGS.pGameMode != EGameMode.UI) {
             ShowAnimationPlay(false);
             WaitMethod("JumpGameToEndlessPanel", 0.3f);
         }
         else {
             RushModPanel _rushModePanel = GameStateManager.Instance.pCurrentGS.GetUIPage<RushModPanel>();
-            if ((_rushModePanel != null)) {
+            if (_rushModePanel != null) {
                 _rushModePanel.Hide();
             }
             CommonPanel _commonPanelModel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<CommonPanel>(null);
-            if ((_commonPanelModel != null)) {
+            if (_commonPanelModel != null) {
                 _commonPanelModel.Hide();
             }
             PassInfoPanel _passInfoPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<PassInfoPanel>(null);
-            if ((_passInfoPanel != null)) {
+            if (_passInfoPanel != null) {
                 _passInfoPanel.Hide();
             }
             PassSelectPanel _passSelectPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<PassSelectPanel>(null);
-            if ((_passSelectPanel != null)) {
+            if (_passSelectPanel != null) {
                 _passSelectPanel.Hide();
             }
-            EndlessPanel _endlessPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<EndlessPanel>(null);
-            _endlessPanel.Show();
+            GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<EndlessPanel>(null).Show();
         }
     }
     
     public void JumpGameToEndlessPanel() {
         this.Hide();
         GSMain _gsMain = new GSMain(new jumpPageEndless());
-        if ((GameStateManager.Instance.pCurrentGS.pGameMode == EGameMode.EndlessGame)) {
+        if (GameStateManager.Instance.pCurrentGS.pGameMode == EGameMode.EndlessGame) {
             EndlessTaskManager.Instance.SaveEndlessData();
             GameStateManager.Instance.ChangeGS(_gsMain);
         }

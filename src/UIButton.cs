@@ -38,7 +38,7 @@ public class UIButton : UIImage, IEventSystemHandler, IPointerExitHandler,
 
     protected override UITweenerBase CreateDefaultTweener()
     {
-        if (NeedAnimate == false)
+        if (!NeedAnimate)
             return null;
 
         UITweenScale tween = gameObject.AddComponent(typeof(UITweenScale)) as UITweenScale;
@@ -56,19 +56,19 @@ public class UIButton : UIImage, IEventSystemHandler, IPointerExitHandler,
 
     protected virtual void OnExit()
     {
-        if (NeedAnimate == true)
+        if (NeedAnimate)
             DefaultTweener.PlayForward();
     }
 
     protected virtual void OnButtonUp()
     {
-        if (NeedAnimate == true)
+        if (NeedAnimate)
             DefaultTweener.PlayForward();
     }
 
     protected virtual void OnButtonDown()
     {
-        if (NeedAnimate == true)
+        if (NeedAnimate)
            DefaultTweener.PlayReverse();
     }
 

@@ -42,10 +42,10 @@ public class UIButtonDot : UIButton
     public void Refresh(string str_path, UIButtonDotMode mode = UIButtonDotMode.Using)
     {
         ButtonMode = mode;
-        Sprite ss = ObjectLoader.GetSpriteBySpriteHolder(str_path);
-        if (ChildImg != null && ImgSpirte != null && ss != null)
+        Sprite sprite = ObjectLoader.GetSpriteBySpriteHolder(str_path);
+        if (ChildImg != null && ImgSpirte != null && sprite != null)
         {
-            ImgSpirte.overrideSprite = ss;
+            ImgSpirte.overrideSprite = sprite;
         }
 
         if (mode == UIButtonDotMode.Get)

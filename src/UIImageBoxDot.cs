@@ -93,9 +93,9 @@ public class UIImageBoxDot : UIImage
 
     public void ButtonClick(GameObject go)
     {
-        if(BtnTipUse == true)
+        if(BtnTipUse)
         {
-            if (ButtonFlag == false)
+            if (!ButtonFlag)
             {
                 ButtonFlag = true;
                 TipImg.gameObject.SetActive(true);

@@ -56,22 +56,22 @@ public class UIImageBoxListDot : UIImageBoxDot
     public override void InitInfo(int count,string pathImg, bool flag, int _index,string tip="",bool btnTip=true)
     {
 
-        Dictionary<int, int> _data = ConfigDataT<SDaysData>.dataMap[7].reward;
-        int index = 0;
-        foreach (KeyValuePair<int, int> p in _data)
+        Dictionary<int, int> rewards = ConfigDataT<SDaysData>.dataMap[7].reward;
+        int slot = 0;
+        foreach (KeyValuePair<int, int> p in rewards)
         {
-            ContextImg[index].overrideSprite = ObjectLoader.GetSpriteBySpriteHolder(pathImg + p.Key.ToString());
+            ContextImg[slot].overrideSprite = ObjectLoader.GetSpriteBySpriteHolder(pathImg + p.Key.ToString());
             if (p.Value >= 1000)
             {
-                ContextCount[index].text = p.Value.ToString();
+                ContextCount[slot].text = p.Value.ToString();
             }
             else
             {
-                ContextCount[index].text = p.Value.ToString();
+                ContextCount[slot].text = p.Value.ToString();
             }
-            index++;
+            slot++;
 
-            if(index==3)
+            if(slot==3)
                 break;
         }
         AlreadyGet(flag);

@@ -10,13 +10,13 @@ public class UIImageTextDot : UIImage
     public Image conImg;
     public Text tfText;
     public Text ImgText;
-    public Transform TmgTextOb;
+    public Transform ImgTextOb;
     public UIBoxBase uiBoxBase;
     public int EffectTfID = 0;
 
     public Transform EffectTf;
 
-    public EffectSometing effSomething1 = new EffectSometing();
+    public EffectSometing effSomething = new EffectSometing();
 
 
     protected override void OnCreate()
@@ -24,35 +24,35 @@ public class UIImageTextDot : UIImage
         base.OnCreate();
         conImg = transform.Find("conImg").GetComponent<Image>();
         tfText = transform.Find(TextName).GetComponent<Text>();
-        TmgTextOb = transform.Find("Img");
-        ImgText = TmgTextOb.Find("ImgText").GetComponent<Text>();
+        ImgTextOb = transform.Find("Img");
+        ImgText = ImgTextOb.Find("ImgText").GetComponent<Text>();
         EffectTf = transform.Find("Effect");
     }
 
-    public void refresh(string pathImg, int ImgName, string count, bool showTxt = true, UIBoxBase xBoxBase = null)
+    public void refresh(string pathImg, int propId, string count, bool showTxt = true, UIBoxBase boxBase = null)
     {
-        conImg.overrideSprite = ObjectLoader.GetSpriteBySpriteHolder(pathImg + ImgName.ToString());
+        conImg.overrideSprite = ObjectLoader.GetSpriteBySpriteHolder(pathImg + propId.ToString());
         conImg.gameObject.SetActive(true);
-        TmgTextOb.gameObject.SetActive(showTxt);
+        ImgTextOb.gameObject.SetActive(showTxt);
         tfText.text = "x" + count;
-        ImgText.text = ConfigDataT<PropData>.dataMap[ImgName].tips.ToString();
+        ImgText.text = ConfigDataT<PropData>.dataMap[propId].tips.ToString();
 
-        uiBoxBase = xBoxBase;
+        uiBoxBase = boxBase;
     }
 
     void Update()
     {
-        if (Application.loadedLevelName == "GameScreen" && effSomething1.pSystem != null)
+        if (Application.loadedLevelName == "GameScreen" && effSomething.pSystem != null)
         {
-            effSomething1.pSystem.Simulate(Time.unscaledDeltaTime, true, false);
+            effSomething.pSystem.Simulate(Time.unscaledDeltaTime, true, false);
         }
     }
 
     IEnumerator StartMethod(float clipLength)
     {
         yield return new WaitForSeconds(clipLength);
-        effSomething1 = MiscUIAnimationManager.Instance.PlayEffect(EffectTf, "Prefabs/Effects/40088", new Vector3(1, 1, 1),uiBoxBase,true,false);
-        EffectTfID = effSomething1.EffectID;
+        effSomething = MiscUIAnimationManager.Instance.PlayEffect(EffectTf, "Prefabs/Effects/40088", new Vector3(1, 1, 1),uiBoxBase,true,false);
+        EffectTfID = effSomething.EffectID;
     }
 
 }

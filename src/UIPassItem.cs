@@ -25,18 +25,17 @@ public class UIPassItem : UIButton
 
     private void OnPassClick(GameObject go)
     {
-        PassDataHandle cdata = DataCenter.Instance.PassData;
-        if (passId > cdata.curUnlockPass)
+        PassDataHandle passData = DataCenter.Instance.PassData;
+        if (passId > passData.curUnlockPass)
         {
-            TipData data1 = new TipData(EnumDataDef.TipType.Confirm, "当前关卡未解锁", null);
-            this.ShowPanel<TipPanel>(data1);
+            this.ShowPanel<TipPanel>(new TipData(EnumDataDef.TipType.Confirm, "当前关卡未解锁", null));
             return;
         }
-        cdata.curGamePass = passId;//设置当前游戏关卡
+        passData.curGamePass = passId;//设置当前游戏关卡
         //Loading to PassInfoPanel
         this.ShowPanel<PassInfoPanel>(passId);
 
-        DataCenter.Instance.PassData = cdata;
+        DataCenter.Instance.PassData = passData;
     }
 
     private void OnEnable()
@@ -58,7 +57,7 @@ public class UIPassItem : UIButton
 
         image.color = state > -1 ? Color.white : Color.cyan;
         PassNum.color = state > -1 ? Color.white : Color.cyan;
-        PassNumGradient.enabled = state > -1 ? true : false;
+        PassNumGradient.enabled = state > -1;
     }
 
 }

@@ -39,7 +39,7 @@ public class UITaskDot : UIElement
     public int ProcessCur;
     public int ProcessMax;
     public int index;
-    public BtnState BtnIndex;
+    public BtnState ButtonState;
 
 
     //Animate
@@ -66,7 +66,7 @@ public class UITaskDot : UIElement
         InitAnimate();
     }
 
-    public void Refresh(TaskDotStruct taskDotStruct,int optimization = 0)
+    public void Refresh(TaskDotStruct taskDotStruct,int activityMode = 0)
     {
         Taskstruct = taskDotStruct;
 
@@ -144,20 +144,20 @@ public class UITaskDot : UIElement
         }
         AchieveTxt.GetComponent<Text>().text = taskDotStruct.TaskTip;
 
-        if (optimization == 0)
+        if (activityMode == 0)
         {
-            Sprite Img = null;
+            Sprite obtainSprite = null;
             switch (taskDotStruct.GetProp)
             {
                 case "10041":
-                    Img = SpriteSomeThing.Instance.ObtainImg10041;
+                    obtainSprite = SpriteSomeThing.Instance.ObtainImg10041;
                     break;
                 case "10042":
-                    Img = SpriteSomeThing.Instance.ObtainImg10042;
+                    obtainSprite = SpriteSomeThing.Instance.ObtainImg10042;
                     break;
             }
 
-            ObtainImg.GetComponent<Image>().overrideSprite = Img;
+            ObtainImg.GetComponent<Image>().overrideSprite = obtainSprite;
 
         }
         else
@@ -181,7 +181,7 @@ public class UITaskDot : UIElement
             {
                 ProcessTxt.gameObject.SetActive(true);
                 ProcessTxt.GetComponent<Text>().text = ProcessCur.ToString() + "/" + ProcessMax.ToString();
-                ProcessSlider.GetComponent<Slider>().value = (float)ProcessCur / (float)ProcessMax;
+                ProcessSlider.GetComponent<Slider>().value = (float)ProcessCur / ProcessMax;
             }
 
             if (taskDotStruct.ProcessMax == 0 && taskDotStruct.ButtonState != BtnState.BtnHadGet)
@@ -191,21 +191,21 @@ public class UITaskDot : UIElement
         }
 
         Sprite BtnSpr = null;
-        if (optimization == 0)
+        if (activityMode == 0)
         {
-            BtnIndex = taskDotStruct.ButtonState;
+            ButtonState = taskDotStruct.ButtonState;
 
 
-            if (BtnIndex == BtnState.BtnGoFinish)
+            if (ButtonState == BtnState.BtnGoFinish)
             {
                 BtnSpr = SpriteSomeThing.Instance.BtnGoFinishImg;
             }
-            else if (BtnIndex == BtnState.BtnCanGet)
+            else if (ButtonState == BtnState.BtnCanGet)
             {
                 BtnSpr = SpriteSomeThing.Instance.BtnCanGetImg;
                 transform.SetAsFirstSibling();
             }
-            else if (BtnIndex == BtnState.BtnHadGet)
+            else if (ButtonState == BtnState.BtnHadGet)
             {
                 BtnSpr = SpriteSomeThing.Instance.BtnHadGetImg;
                 transform.SetAsLastSibling();
@@ -215,17 +215,17 @@ public class UITaskDot : UIElement
         }
         else
         {
-            this.BtnIndex = (BtnState)((int)taskDotStruct.ButtonState + 3);
+            this.ButtonState = (BtnState)((int)taskDotStruct.ButtonState + 3);
             
-            if (BtnIndex == BtnState.BtnGameIn)
+            if (ButtonState == BtnState.BtnGameIn)
             {
                 BtnSpr = ObjectLoader.GetSpriteBySpriteHolder("Image/CommonIcon/BtnGameIn");
             }
-            else if (BtnIndex == BtnState.BtnGameCanGet)
+            else if (ButtonState == BtnState.BtnGameCanGet)
             {
                 BtnSpr = ObjectLoader.GetSpriteBySpriteHolder("Image/CommonIcon/BtnGameCanGet");
             }
-            else if (BtnIndex == BtnState.BtnGameHadGet)
+            else if (ButtonState == BtnState.BtnGameHadGet)
             {
                 BtnSpr = ObjectLoader.GetSpriteBySpriteHolder("Image/CommonIcon/BtnGameHadGet");
             }
@@ -240,29 +240,26 @@ public class UITaskDot : UIElement
     {
         if (go.name.Equals("GetBtn"))
         {
-            if (BtnIndex == BtnState.BtnGoFinish)
+            if (ButtonState == BtnState.BtnGoFinish)
             {
-                TaskLogic taskLogic = new TaskLogic();
-                taskLogic.TaskLogicIndexGoTo(index);
+                new TaskLogic().TaskLogicIndexGoTo(index);
             }
-            else if (BtnIndex == BtnState.BtnCanGet)
+            else if (ButtonState == BtnState.BtnCanGet)
             {
 
                 //记录下来
-                TaskLogic taskLogic = new TaskLogic();
-                taskLogic.TaskLogicCanGetProp(index);
+                new TaskLogic().TaskLogicCanGetProp(index);
 
-                BtnIndex = BtnState.BtnHadGet;
+                ButtonState = BtnState.BtnHadGet;
                 GetBtn.GetComponent<Image>().overrideSprite = SpriteSomeThing.Instance.BtnHadGetImg;
                 Dictionary<int, int> Reward = new Dictionary<int, int>();
                 Reward.Add(int.Parse(Taskstruct.GetProp), int.Parse(Taskstruct.GetPropCount));
                 transform.parent.parent.parent.parent.parent.GetComponent<TaskPanel>().TabHandleTip();
-                var mmContext = new GetPropContextInfo(Reward, "Image/CommonIcon/", "TitleCongratulationsGet");
-                ShowPanel<GetPropPanel>(mmContext);
+                ShowPanel<GetPropPanel>(new GetPropContextInfo(Reward, "Image/CommonIcon/", "TitleCongratulationsGet"));
 
                 if (ConfigDataT<RecordMissionData>.dataMap.ContainsKey(Taskstruct.Index) && ConfigDataT<RecordMissionData>.dataMap[Taskstruct.Index].backId != 0)
                 {
-                    int backIndex = (int)ConfigDataT<RecordMissionData>.dataMap[Taskstruct.Index].backId;
+                    int backIndex = ConfigDataT<RecordMissionData>.dataMap[Taskstruct.Index].backId;
                     KeyValuePair<int, int> RecordKeyValue = new KeyValuePair<int, int>();
                     foreach (KeyValuePair<int, int> pair in ConfigDataT<RecordMissionData>.dataMap[backIndex].reward)
                     {
@@ -285,40 +282,36 @@ public class UITaskDot : UIElement
 
 
             }
-            else if (BtnIndex == BtnState.BtnHadGet)
+            else if (ButtonState == BtnState.BtnHadGet)
             {
                 //不做任何处理
             }
-            else if(BtnIndex == BtnState.BtnGameIn)
+            else if(ButtonState == BtnState.BtnGameIn)
             {
                 //不做任何处理
             }
-            else if(BtnIndex == BtnState.BtnGameCanGet)
+            else if(ButtonState == BtnState.BtnGameCanGet)
             {
-                BtnIndex = BtnState.BtnGameHadGet;
+                ButtonState = BtnState.BtnGameHadGet;
                 GetBtn.GetComponent<Image>().overrideSprite = ObjectLoader.GetSpriteBySpriteHolder("Image/CommonIcon/BtnGameHadGet");
                 //更新获得的信息
-                TaskLogic taskLogic = new TaskLogic();
-                taskLogic.ActivityFifthCanGet(index);
+                new TaskLogic().ActivityFifthCanGet(index);
                 Dictionary<int, int> CanChangePropList = new Dictionary<int, int>();
                 //获取任务中的物品
                 int CanChangePropID = int.Parse(Taskstruct.GetProp);
                 //如果是那些组包的话
                 if (CombinationPackage(CanChangePropID))
                 {
-                    Dictionary<int, int> CanChangePropListIN = new Dictionary<int, int>();
-                    CanChangePropListIN = ConfigDataT<Shopdata>.dataMap[ConfigDataT<PropData>.dataMap[CanChangePropID].searchShopID].getItem;
-                    CanChangePropList = CanChangePropListIN;
+                    CanChangePropList = ConfigDataT<Shopdata>.dataMap[ConfigDataT<PropData>.dataMap[CanChangePropID].searchShopID].getItem;
                 }
                 else
                 {
                     CanChangePropList.Add(int.Parse(Taskstruct.GetProp), int.Parse(Taskstruct.GetPropCount));
                 }
 
-                var mmContext = new GetPropContextInfo(CanChangePropList, "Image/CommonIcon/", "TitleCongratulationsGet");
-                ShowPanel<GetPropPanel>(mmContext);
+                ShowPanel<GetPropPanel>(new GetPropContextInfo(CanChangePropList, "Image/CommonIcon/", "TitleCongratulationsGet"));
             }
-            else if(BtnIndex == BtnState.BtnGameHadGet)
+            else if(ButtonState == BtnState.BtnGameHadGet)
             {
 
             }
@@ -364,16 +357,15 @@ public class UITaskDot : UIElement
     }
 
     //直接升级或者获得
-    private void GetGiftProp(KeyValuePair<int, int> DictoryKey)
+    private void GetGiftProp(KeyValuePair<int, int> reward)
     {
         //如果是组包
-        if (CombinationPackage(DictoryKey.Key))
+        if (CombinationPackage(reward.Key))
         {
-            if(ConfigDataT<PropData>.dataMap[DictoryKey.Key].searchShopID != 0 && DictoryKey.Value == 1)
+            if(ConfigDataT<PropData>.dataMap[reward.Key].searchShopID != 0 && reward.Value == 1)
             {
                 PlayerData playerdata = DataCenter.Instance.PlayerData;
-                Dictionary<int, int> ContentList = new Dictionary<int, int>();
-                ContentList = ConfigDataT<Shopdata>.dataMap[ConfigDataT<PropData>.dataMap[DictoryKey.Key].searchShopID].getItem;
+                Dictionary<int, int> ContentList = ConfigDataT<Shopdata>.dataMap[ConfigDataT<PropData>.dataMap[reward.Key].searchShopID].getItem;
                 foreach (KeyValuePair<int, int> pair in ContentList)
                 {
                     playerdata.AllAdd(pair.Key, pair.Value);
@@ -383,7 +375,7 @@ public class UITaskDot : UIElement
         else
         {
             Dictionary<int, int> ContentList = new Dictionary<int, int>();
-            ContentList.Add(DictoryKey.Key, DictoryKey.Value);
+            ContentList.Add(reward.Key, reward.Value);
             PlayerData playerdata = DataCenter.Instance.PlayerData;
             foreach (KeyValuePair<int, int> pair in ContentList)
             {
@@ -404,7 +396,7 @@ public class UITaskDot : UIElement
     //组包中的券
     private bool BillPackage(int PropID)
     {
-        if (PropID >= 11031 && PropID <= 11034)
+        if (PropID >= (int)EnumDataDef.PropDataName.Bill10 && PropID <= (int)EnumDataDef.PropDataName.Bill100)
         {
             return true;
         }
