@@ -27,14 +27,14 @@ public class GameBarElement : UIImage
         GameText = GameTextInfo.GetComponent<Text>();
         GameFlag = GetElement<UIImageDot>("Flag");
         GameInfoOne = transform.Find("GameInfo1");
-        GameInfoText = (transform.Find("GameInfo1")).GetComponent<Text>();
+        GameInfoText = transform.Find("GameInfo1").GetComponent<Text>();
     }
     public void ShowInfo(int LevelMode, int MaxScore = 0)
     {
         curLevelModel = LevelMode;
         targetMaxScore = MaxScore;
 
-        numShowFlag = ConfigDataT<GameModeData>.dataMap[curLevelModel].numShow == 1 ? true : false;
+        numShowFlag = ConfigDataT<GameModeData>.dataMap[curLevelModel].numShow == 1;
         BarGoalContext = ConfigDataT<GameModeData>.dataMap[curLevelModel].propId;
         GameInfoText.text = ConfigDataT<GameModeData>.dataMap[curLevelModel].gameMode;
         GameTextInfo.gameObject.SetActive(numShowFlag);
@@ -53,9 +53,9 @@ public class GameBarElement : UIImage
         xcurScore = xScore;
         TextInfoRefresh();
     }
-    public int Mode_handle(int goalId, int contenId)
+    public int Mode_handle(int goalId, int contentId)
     {
-        if (contenId == 0) // 得分对象为空
+        if (contentId == 0) // 得分对象为空
         {
             return  GameData.Instance.GoalReachCheck(goalId)? 1 : 0;
         }
@@ -63,39 +63,39 @@ public class GameBarElement : UIImage
         {
             if (goalId == 1003)  // 分数模式
             {
-                if (GameData.Instance.GainPropCtn.ContainsKey(contenId))
+                if (GameData.Instance.GainPropCtn.ContainsKey(contentId))
                 {
-                    return GameData.Instance.GainPropCtn[contenId];
+                    return GameData.Instance.GainPropCtn[contentId];
                 }
             }
             else if (goalId == 1002)// 收集道具
             {
-                if (GameData.Instance.GainPropCtn.ContainsKey(contenId))
+                if (GameData.Instance.GainPropCtn.ContainsKey(contentId))
                 {
-                    return GameData.Instance.GainPropCtn[contenId];
+                    return GameData.Instance.GainPropCtn[contentId];
                 }
             }
-            else if (goalId == 1008)// 毁灭障碍
+            else if (goalId == (int)EnumDataDef.GameInMode.ModeDestroyOb)// 毁灭障碍
             {
                 return GameData.Instance.KillObstacle;
             }
-            else if (goalId == 1004)// 毁灭怪兽
+            else if (goalId == (int)EnumDataDef.GameInMode.ModeKillMaster)// 毁灭怪兽
             {
                 return GameData.Instance.KillMasterNum;
             }
-            else if (goalId == 1005)// BOSS 伤害
+            else if (goalId == (int)EnumDataDef.GameInMode.ModeKillBoss)// BOSS 伤害
             {
                 return GameData.Instance.KillBossNum;
             }
-            else if (goalId == 1001)// 分数
+            else if (goalId == (int)EnumDataDef.GameInMode.ModeGameInfoScore)// 分数
             {
                 return GameData.Instance.CurScore;
             }
             else if (goalId == 1013)// 连击
             {
-                if (GameData.Instance.GainPropCtn.ContainsKey(contenId))
+                if (GameData.Instance.GainPropCtn.ContainsKey(contentId))
                 {
-                    return GameData.Instance.GainPropCtn[contenId];
+                    return GameData.Instance.GainPropCtn[contentId];
                 }
             }
             else if (goalId == 1014)// 获得提蛋
@@ -104,9 +104,9 @@ public class GameBarElement : UIImage
             }
             else if (goalId == 1015)// 收集道具（非提蛋）
             {
-                if (GameData.Instance.GainPropCtn.ContainsKey(contenId))
+                if (GameData.Instance.GainPropCtn.ContainsKey(contentId))
                 {
-                    return GameData.Instance.GainPropCtn[contenId];
+                    return GameData.Instance.GainPropCtn[contentId];
                 }
             }
         }
@@ -114,10 +114,10 @@ public class GameBarElement : UIImage
     }
     private void TextInfoRefresh()
     {
-        if (numShowFlag == true)
+        if (numShowFlag)
         {
             GameText.text = "<color=orange>" + xcurScore + "/" + "</color>" + "<color=yellow>" + targetMaxScore + "</color>";
-            if (xcurScore >= targetMaxScore && GameHookFlag == false)
+            if (xcurScore >= targetMaxScore && !GameHookFlag)
             {
                 GameHookFlag = true;//只判定一次
                 GameData.Instance.ReachGoal(curLevelModel); // 路计获得对象

@@ -35,11 +35,11 @@ public class GamePanel : UIBoxBase, IProp
     UIButton EggButton = null;
     GameObject Using = null;
     GameObject EggLock = null;
-    int LastSkillPower = 0;
+    int LastScore = 0;
     int SkillPower = 0;
     int UseupPower = 0;
     int MaxPower = 5000;
-    float MaxSkillPower = 0;
+    float PowerToFill = 0;
     int EggPowerState = 0;     //0 不能用    1 能用         2  正在用
 
     int skillID = 0;
@@ -62,7 +62,7 @@ public class GamePanel : UIBoxBase, IProp
         base.OnCreate();
         FirstBar = GetElement<GameBarElement>("InfoList/GoalScore");
         SecondBar = GetElement<GameBarElement>("InfoList/StarScore");
-        EndlessScore = GetElement<GamePanel.UITaskElement>("InfoList/EndlessScore");
+        EndlessScore = GetElement<UITaskElement>("InfoList/EndlessScore");
 
         JumpBtn = GetElement<UIButton>("PlayerCtr/JumpBtn");
         FightBtn = GetElement<UIButton>("PlayerCtr/FightBtn");
@@ -106,8 +106,8 @@ public class GamePanel : UIBoxBase, IProp
         Using.SetActive(false);
 
         isfight = false;
-        LastSkillPower = 0;
-        MaxSkillPower = 1f / MaxPower;
+        LastScore = 0;
+        PowerToFill = 1f / MaxPower;
         EggPowerState = 0;
 
         SkillPower = (int)(GameData.Instance.StartPower * MaxPower);
@@ -159,11 +159,10 @@ public class GamePanel : UIBoxBase, IProp
     void CheckGuideStep()
     {
         PlayerData playerDH = DataCenter.Instance.PlayerData;
-        if(playerDH.GuideGroup[1] == 1 && playerDH.GuideGroup[2] == 0 && !playerDH.FinishedGuides.Contains(23))
+        if(playerDH.GuideGroup[(int)GuideGroup.FirstStart] == 1 && playerDH.GuideGroup[(int)GuideGroup.Second] == 0 && !playerDH.FinishedGuides.Contains(23))
         {
           
-            GuidStep23EggSkill step = new GuidStep23EggSkill(EggButton);
-            GuideManager.Instance.StartGuide(step);
+            GuideManager.Instance.StartGuide(new GuidStep23EggSkill(EggButton));
         }
 
     }
@@ -174,16 +173,13 @@ public class GamePanel : UIBoxBase, IProp
         switch (id)
         {
             case 3:
-                GuidStep3Attack step3 = new GuidStep3Attack(FightBtn);
-                GuideManager.Instance.StartGuide(step3);
+                GuideManager.Instance.StartGuide(new GuidStep3Attack(FightBtn));
                 break;
             case 4:
-                GuidStep4CkilckSkill step4 = new GuidStep4CkilckSkill(Magic1Btn);
-                GuideManager.Instance.StartGuide(step4);
+                GuideManager.Instance.StartGuide(new GuidStep4CkilckSkill(Magic1Btn));
                 break;
             case 5:
-                GuidStep5DoubleJump step5 = new GuidStep5DoubleJump(JumpBtn);
-                GuideManager.Instance.StartGuide(step5);
+                GuideManager.Instance.StartGuide(new GuidStep5DoubleJump(JumpBtn));
                 break;
             default:
                 break;
@@ -193,7 +189,7 @@ public class GamePanel : UIBoxBase, IProp
     void ControlUIByGuide()
     {
         PlayerData playerDH = DataCenter.Instance.PlayerData;
-        bool canShow = playerDH.GuideGroup[1] == 1;
+        bool canShow = playerDH.GuideGroup[(int)GuideGroup.FirstStart] == 1;
         if (canShow)
         {
             ShieldSkill.Show();
@@ -334,7 +330,7 @@ public class GamePanel : UIBoxBase, IProp
 
     public void PropDetailInfo(PropTotalInfo val)
     {
-        if(val.ID == 3101)
+        if(val.ID == (int)GameOtherInfo.BossDead)
         {
             Debug.LogError(val.SubMode);
         }
@@ -344,22 +340,22 @@ public class GamePanel : UIBoxBase, IProp
             case GameOtherInfo.ModeBarInfo:
                 switch (val.ID)
                 {
-                    case 10005:
+                    case (int)PropDataName.HeartInGame:
                         AddHp(val.vpos);
                         break;
-                    case 3011:
+                    case (int)GameOtherInfo.LessBlood:
                         MinusHp();
                         break;
-                    case 3081:
+                    case (int)GameOtherInfo.BounsGroup:
                         BounsDisappear(BounsShow.transform, val.count);
                         break;
-                    case 3040:
+                    case (int)GameOtherInfo.RunDistance:
                         Distance();
                         break;
-                    case 3021:
+                    case (int)GameOtherInfo.RoleDeath:
                         onRoleDeathEvent();
                         break;
-                    case 3090:
+                    case (int)GameOtherInfo.BossAppear:
                         OnBossAppear();
                         break;
                     default:
@@ -368,17 +364,17 @@ public class GamePanel : UIBoxBase, IProp
                 break;
 
             case GameOtherInfo.BarInfo:
-                if (val.ID == 3125)
+                if (val.ID == (int)GameOtherInfo.FirstBarInfo)
                 {
                     FirstBar.UpdateShowInfo();
                 }
-                else if (val.ID == 3126)
+                else if (val.ID == (int)GameOtherInfo.SecondBarInfo)
                 {
                     SecondBar.UpdateShowInfo();
                 }
                 break;
             case GameOtherInfo.PropInfo:
-                 if(val.ID == 3123)
+                 if(val.ID == (int)GameOtherInfo.PropInfo)
                 {
                     ShieldSkill.ShowInfo();
                     MagentSkill.ShowInfo();
@@ -410,15 +406,15 @@ public class GamePanel : UIBoxBase, IProp
         void SetEggPower()
             {
 
-                if (LastSkillPower != GameData.Instance.CurScore)
+                if (LastScore != GameData.Instance.CurScore)
                 {
                     if (SkillPower < MaxPower)
                     {
-                        SkillPower += GameData.Instance.CurScore - LastSkillPower;
-                        PowerImage.fillAmount = SkillPower * MaxSkillPower;
+                        SkillPower += GameData.Instance.CurScore - LastScore;
+                        PowerImage.fillAmount = SkillPower * PowerToFill;
 
                     }
-                    LastSkillPower = GameData.Instance.CurScore;
+                    LastScore = GameData.Instance.CurScore;
                 }
                 if (PowerImage.fillAmount >= 1f && EggPowerState == 0)
                 {
@@ -449,7 +445,6 @@ public class GamePanel : UIBoxBase, IProp
             {
                 if (EggLock.activeSelf)
                     return;
-        string roleStatus = SingletonNoMono<RoleService>.Instance.GetRunningRole().GetcurRoleState();
             if (SingletonNoMono<RoleService>.Instance.GetRunningRole().GetcurRoleState() == AniStates.AnimatorState.born.ToString())
                 return;
                 if (EggPowerState == 1)
@@ -653,7 +648,7 @@ public class GamePanel : UIBoxBase, IProp
 
                 case 0:
                     SkillPower += 5;
-                    PowerImage.fillAmount = SkillPower * MaxSkillPower;
+                    PowerImage.fillAmount = SkillPower * PowerToFill;
                     if (SkillPower >= MaxPower)
                     {
                         SkillPower = MaxPower;
@@ -664,7 +659,7 @@ public class GamePanel : UIBoxBase, IProp
                     break;
                 case 2:
                     SkillPower -= UseupPower;
-                    PowerImage.fillAmount = SkillPower * MaxSkillPower;
+                    PowerImage.fillAmount = SkillPower * PowerToFill;
                     if (SkillPower <= 0)
                     {
 
@@ -698,7 +693,7 @@ public class GamePanel : UIBoxBase, IProp
 
         if (res != null)
         {
-            GameObject go = GameObject.Instantiate(res.pPrefab) as GameObject;
+            GameObject go = GameObject.Instantiate(res.pPrefab);
             go.transform.SetParent(Exclamation, false);
             Vector2 screenPos = Camera.main.WorldToScreenPoint(pos);
             go.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, screenPos.y);
@@ -754,7 +749,7 @@ public class GamePanel : UIBoxBase, IProp
             strB.AppendFormat("<color=orange>{0}/</color><color=yellow>{1}</color>", nowCount, needCount);
             Score.SetText(strB.ToString());
 
-            Flag.SetActive((nowCount >= needCount));
+            Flag.SetActive(nowCount >= needCount);
         }
     }
     Transform m_Num;

@@ -77,10 +77,8 @@ public class GetPropPanel : UIBoxBase
     public override void SetStateData(object data, UIBoxBase box = null)
     {
         var buyPropInfo = data as GetPropContextInfo;
-        var contextDic = buyPropInfo.dictionary;
-
         var index = 0;
-        foreach (var item in contextDic)
+        foreach (var item in buyPropInfo.dictionary)
         {
             ImageTextList.Add(AddElement<UIImageTextDot>(tfContext.gameObject, string.Format("ContextInfo{0}", index)));
             ImageTextList[index].gameObject.SetActive(true);
@@ -119,20 +117,18 @@ public class GetPropPanel : UIBoxBase
         var playerData = DataCenter.Instance.PlayerData;
         if (thisgift == 42 || thisgift == 43 || thisgift == 45)
         {
-            if ((int)GameStateManager.Instance.pCurrentGS.pGameMode == 0)
+            if (GameStateManager.Instance.pCurrentGS.pGameMode == EGameMode.UI)
             {
-                var skillGiftPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<SkillGiftPanel>(null);
-                skillGiftPanel.CheckGuideStep();
+                GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<SkillGiftPanel>(null).CheckGuideStep();
             }
         }
-        else if (playerData.GuideGroup[2] == 0)
+        else if (playerData.GuideGroup[(int)GuideGroup.Second] == 0)
         {
             if (playerData.FinishedGuides.Contains(20))
             {
-                if ((int)GameStateManager.Instance.pCurrentGS.pGameMode == 0)
+                if (GameStateManager.Instance.pCurrentGS.pGameMode == EGameMode.UI)
                 {
-                    var rushModPanel = ShowPanel<RushModPanel>(null);
-                    rushModPanel.CheckGuideStep();
+                    ShowPanel<RushModPanel>(null).CheckGuideStep();
                 }
             }
         }

@@ -15,10 +15,10 @@ public class jumpPageCommand : ISceneCommand
     public void excute()
     {
         // GetUIPage never creates a page, so this hide is skipped when no RushModPanel exists yet.
-        RushModPanel rushmodepanle = GameStateManager.Instance.pCurrentGS.GetUIPage<RushModPanel>();
-        if (rushmodepanle != null)
+        RushModPanel rushModPanel = GameStateManager.Instance.pCurrentGS.GetUIPage<RushModPanel>();
+        if (rushModPanel != null)
         {
-            rushmodepanle.Hide();
+            rushModPanel.Hide();
         }
 
         // CreateAndGetUIPage builds the CommonPanel if it is absent, so after this command the
@@ -29,8 +29,7 @@ public class jumpPageCommand : ISceneCommand
             common.Hide();
         }
 
-        PassSelectPanel pspanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<PassSelectPanel> ();
-        pspanel.Show();
+        GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<PassSelectPanel> ().Show();
     }
 }
 
@@ -42,10 +41,10 @@ public class jumpPageCharacter : ISceneCommand
 
     public void excute()
     {
-        RushModPanel rushmodepanle = GameStateManager.Instance.pCurrentGS.GetUIPage<RushModPanel>();
-        if (rushmodepanle != null)
+        RushModPanel rushModPanel = GameStateManager.Instance.pCurrentGS.GetUIPage<RushModPanel>();
+        if (rushModPanel != null)
         {
-            rushmodepanle.Hide();
+            rushModPanel.Hide();
         }
 
         CommonPanel common = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<CommonPanel>();
@@ -54,8 +53,7 @@ public class jumpPageCharacter : ISceneCommand
             common.Hide();
         }
 
-        CharacterPanel pspanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<CharacterPanel> ();
-        pspanel.Show();
+        GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<CharacterPanel> ().Show();
     }
 }
 
@@ -67,10 +65,10 @@ public class jumpPageEndless : ISceneCommand
 
     public void excute()
     {
-        RushModPanel rushmodepanle = GameStateManager.Instance.pCurrentGS.GetUIPage<RushModPanel>();
-        if (rushmodepanle != null)
+        RushModPanel rushModPanel = GameStateManager.Instance.pCurrentGS.GetUIPage<RushModPanel>();
+        if (rushModPanel != null)
         {
-            rushmodepanle.Hide();
+            rushModPanel.Hide();
         }
 
         CommonPanel common = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<CommonPanel>();
@@ -79,7 +77,6 @@ public class jumpPageEndless : ISceneCommand
             common.Hide();
         }
 
-        EndlessPanel pspanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<EndlessPanel> ();
-        pspanel.Show();
+        GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<EndlessPanel> ().Show();
     }
 }

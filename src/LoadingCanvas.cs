@@ -48,8 +48,7 @@ public class LoadingCanvas : MonoBehaviour
 
         foreach (Transform childTrans in AnimationTransform)
         {
-            var tween = childTrans.GetComponent<UITweenPosition>();
-            tween.PlayForward();
+            childTrans.GetComponent<UITweenPosition>().PlayForward();
         }
 
         if (isAutoClose)
@@ -65,8 +64,7 @@ public class LoadingCanvas : MonoBehaviour
         LoadingImage.SetActive(false);
         foreach (Transform childTrans in AnimationTransform)
         {
-            var tween = childTrans.GetComponent<UITweenPosition>();
-            tween.PlayReverse();
+            childTrans.GetComponent<UITweenPosition>().PlayReverse();
         }
     }
 

@@ -148,8 +148,7 @@ public class MainPanel : UIBoxBase
         }
         else
         {
-            TipData tData = new TipData(EnumDataDef.TipType.Activity, UILanguage.Activity, null);
-            ShowPanel<TipPanel>(tData);
+            ShowPanel<TipPanel>(new TipData(EnumDataDef.TipType.Activity, UILanguage.Activity, null));
         }
     }
 
@@ -169,9 +168,7 @@ public class MainPanel : UIBoxBase
     private void OnRushMode(GameObject go)
     {
         Hide();
-        RushModPanel mp = ShowPanel<RushModPanel>();
-
-        mp.CheckGuideStepUsually((int)GuideGroup.Second);
+        ShowPanel<RushModPanel>().CheckGuideStepUsually((int)GuideGroup.Second);
     }
 
     /// <summary>
@@ -183,7 +180,7 @@ public class MainPanel : UIBoxBase
         SingletonNoMono<SystemCaller>.Instance.QuitGame();
 
         Hide();
-        MainPanel mp = ShowPanel<MainPanel>();
+        ShowPanel<MainPanel>();
     }
 
     /// <summary>
@@ -192,11 +189,10 @@ public class MainPanel : UIBoxBase
     /// <param name="go">Go.</param>
     private void OnEndlessMode(GameObject go)
     {
-        if (!DataCenter.Instance.PlayerData.GameModeStateCheck(1))
+        if (!DataCenter.Instance.PlayerData.GameModeStateCheck((int)EnumDataDef.GameMode.Endless))
         {
             int level = SingletonNoMono<GameGlobalData>.Instance.endlessModelUnlock - 1;
-            TipData tData = new TipData(EnumDataDef.TipType.EndlessMode, string.Format(UILanguage.EndlessInfo, level), null);
-            ShowPanel<TipPanel>(tData);
+            ShowPanel<TipPanel>(new TipData(EnumDataDef.TipType.EndlessMode, string.Format(UILanguage.EndlessInfo, level), null));
         }
         else
         {
@@ -211,10 +207,9 @@ public class MainPanel : UIBoxBase
     /// <param name="go">Go.</param>
     private void OnBattleMode(GameObject go)
     {
-        if (!DataCenter.Instance.PlayerData.GameModeStateCheck(2))
+        if (!DataCenter.Instance.PlayerData.GameModeStateCheck((int)EnumDataDef.GameMode.Battle))
         {
-            TipData tData = new TipData(EnumDataDef.TipType.UnAwake, UILanguage.AwakeInfo, null);
-            ShowPanel<TipPanel>(tData);
+            ShowPanel<TipPanel>(new TipData(EnumDataDef.TipType.UnAwake, UILanguage.AwakeInfo, null));
         }
     }
 
@@ -224,10 +219,9 @@ public class MainPanel : UIBoxBase
     /// <param name="go">Go.</param>
     private void OnJoyMode(GameObject go)
     {
-        if (!DataCenter.Instance.PlayerData.GameModeStateCheck(3))
+        if (!DataCenter.Instance.PlayerData.GameModeStateCheck((int)EnumDataDef.GameMode.Joy))
         {
-            TipData tData = new TipData(EnumDataDef.TipType.UnAwake, UILanguage.AwakeInfo, null);
-            ShowPanel<TipPanel>(tData);
+            ShowPanel<TipPanel>(new TipData(EnumDataDef.TipType.UnAwake, UILanguage.AwakeInfo, null));
         }
     }
 
@@ -253,8 +247,7 @@ public class MainPanel : UIBoxBase
         }
 
         //同步更新界面显示
-        EffectLogic logic = new EffectLogic();
-        logic.GameModeLogic_init();
+        new EffectLogic().GameModeLogic_init();
         for (int i = 0; i < BtnList.Count; i++)
         {
             if (!DataCenter.Instance.PlayerData.GameModeStateCheck(i))

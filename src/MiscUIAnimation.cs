@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 public class MiscUIAnimation
 {
-    public GameObject obscore;
+    public GameObject effectObject;
     private int mId;
 
     public int pId
@@ -20,19 +20,17 @@ public class MiscUIAnimation
     }
 
     //血量显示
-    public static void HPAnimationShow(GameObject WaveObject, Vector3 v3)
+    public static void HPAnimationShow(GameObject heartObject, Vector3 v3)
     {
-        const int CONST_X_MAX = 1280;
-        const int CONST_Y_MAX = 720;
+        const int CONST_X_MAX = GameParam.DEFAULT_SCREEN_WIDTH;
+        const int CONST_Y_MAX = GameParam.DEFAULT_SCREEN_HEIGHT;
         const int CONST_X_WIDTH = 53;
         const int CONST_Y_HEIGHT = 45;
         const int CONST_HEART_ROW = 6;
         const int OverCutNum = 15;
         int YTemp = GameData.Instance.CurHp >= CONST_HEART_ROW ? 40 + CONST_Y_HEIGHT : 40;
 
-        var canvasScaler = GameObject.Find("Canvas").gameObject.GetComponent<CanvasScaler>();
-        float canvasScaler_StandardWidth = canvasScaler.referenceResolution.x;
-        float canvasScaler_StandardHeight = canvasScaler.referenceResolution.y;
+        var canvasScaler = GameObject.Find("Canvas").GetComponent<CanvasScaler>();
         float scaleFactor = Screen.width / canvasScaler.referenceResolution.x * (1 - canvasScaler.matchWidthOrHeight)
                                 + Screen.height / canvasScaler.referenceResolution.y * canvasScaler.matchWidthOrHeight;
 
@@ -42,7 +40,7 @@ public class MiscUIAnimation
         Vector3 NextPos = new Vector3(CurPos.x - CONST_X_WIDTH * (GameData.Instance.CurHp >= CONST_HEART_ROW ? GameData.Instance.CurHp - CONST_HEART_ROW : GameData.Instance.CurHp - 1) - OverCutNum,
                                  screenXY.y / scaleFactor - CONST_Y_MAX + YTemp, 0);
 
-        UITweenPosition.Begin(WaveObject, 1.0f, NextPos, Vector3.zero, null);
+        UITweenPosition.Begin(heartObject, 1.0f, NextPos, Vector3.zero, null);
     }
     /// <summary>
     /// 金币特效
@@ -53,34 +51,34 @@ public class MiscUIAnimation
     public static void BounsFontShow(Transform parent, int score = 5, string prefabObject = null)
     {
         AudioManager.Instance.PlayAudio("item_bouns", DataCenter.Instance.PlayerData.UICameraTrans);
-        GameObject obcope;
+        GameObject clone;
         ResGameObject resGame = ObjectLoader.LoadGameObject(prefabObject, true);
-        float gameDely = 10.0f;
+        float destroyDelay = 10.0f;
 
         if (resGame != null)
         {
-            obcope = GameObject.Instantiate(resGame.pPrefab) as GameObject;
-            obcope.name = "BounsOB";
-            obcope.SetActive(true);
+            clone = GameObject.Instantiate(resGame.pPrefab);
+            clone.name = "BounsOB";
+            clone.SetActive(true);
             resGame.Destroy();
 
-            obcope.transform.SetParent(parent);
-            obcope.transform.localScale = Vector3.one;
-            obcope.transform.localPosition = Vector3.zero;
+            clone.transform.SetParent(parent);
+            clone.transform.localScale = Vector3.one;
+            clone.transform.localPosition = Vector3.zero;
 
-            obcope.transform.localRotation = Quaternion.identity;
-            Transform tf = obcope.transform.Find("BounsChild/BounsTxt");
+            clone.transform.localRotation = Quaternion.identity;
+            Transform tf = clone.transform.Find("BounsChild/BounsTxt");
             if (tf)
             {
                 tf.GetComponent<Text>().text = "+" + score.ToString();
 
-                UITweenPosition uitp = obcope.transform.Find("BounsChild").GetComponent<UITweenPosition>();
+                UITweenPosition uitp = clone.transform.Find("BounsChild").GetComponent<UITweenPosition>();
                 if (uitp)
                 {
-                    gameDely = uitp.duration;
+                    destroyDelay = uitp.duration;
                 }
             }
-            GameObject.Destroy(obcope, gameDely);
+            GameObject.Destroy(clone, destroyDelay);
         }
     }
     /// <summary>
@@ -92,20 +90,20 @@ public class MiscUIAnimation
     public static void UpdateScoreShow(Transform tf, int score = 0, string prefabObject = null)
     {
 
-        GameObject obcope;
+        GameObject clone;
         ResGameObject resGame = ObjectLoader.LoadGameObject(prefabObject, true);
-        float gameDely = 3.0f;
+        float destroyDelay = 3.0f;
 
         if (resGame != null)
         {
-            obcope = GameObject.Instantiate(resGame.pPrefab) as GameObject;
-            obcope.name = "ObScore";
-            obcope.SetActive(true);
+            clone = GameObject.Instantiate(resGame.pPrefab);
+            clone.name = "ObScore";
+            clone.SetActive(true);
             resGame.Destroy();
 
-            obcope.transform.position = tf.position;
+            clone.transform.position = tf.position;
 
-            Transform titf = obcope.transform.Find("GameScore");
+            Transform titf = clone.transform.Find("GameScore");
             if (titf)
             {
                 titf.GetComponent<Text>().text = "+" + score.ToString();
@@ -113,10 +111,10 @@ public class MiscUIAnimation
                 UITweenPosition uitp = titf.GetComponent<UITweenPosition>();
                 if (uitp)
                 {
-                    gameDely = uitp.duration;
+                    destroyDelay = uitp.duration;
                 }
             }
-            GameObject.Destroy(obcope, gameDely);
+            GameObject.Destroy(clone, destroyDelay);
         }
     }
     /// <summary>
@@ -127,20 +125,20 @@ public class MiscUIAnimation
     /// <param name="prefabObject"></param>
     public static void DowndateScoreShow(Transform tf, bool addorsub, string prefabObject = null)
     {
-        GameObject obcope;
+        GameObject clone;
         ResGameObject resGame = ObjectLoader.LoadGameObject(prefabObject, true);
-        float gameDely = 3.0f;
+        float destroyDelay = 3.0f;
 
         if (resGame != null)
         {
-            obcope = GameObject.Instantiate(resGame.pPrefab) as GameObject;
-            obcope.name = "ObScore";
-            obcope.SetActive(true);
+            clone = GameObject.Instantiate(resGame.pPrefab);
+            clone.name = "ObScore";
+            clone.SetActive(true);
             resGame.Destroy();
 
-            obcope.transform.position = tf.position;
+            clone.transform.position = tf.position;
 
-            Transform titf = obcope.transform.Find("GameScore");
+            Transform titf = clone.transform.Find("GameScore");
             if (titf)
             {
                 if (addorsub)
@@ -157,10 +155,10 @@ public class MiscUIAnimation
                 UITweenPosition uitp = titf.GetComponent<UITweenPosition>();
                 if (uitp)
                 {
-                    gameDely = uitp.duration;
+                    destroyDelay = uitp.duration;
                 }
             }
-            GameObject.Destroy(obcope, gameDely);
+            GameObject.Destroy(clone, destroyDelay);
         }
     }
 
@@ -175,21 +173,21 @@ public class MiscUIAnimation
         int pos = Path.LastIndexOf('/');
         string nameResult = Path.Substring(pos + 1, Path.Length - pos - 1);
 
-        GameObject obcope;
+        GameObject clone;
         ResGameObject resGame = ObjectLoader.LoadGameObject(Path, true);
-        float gameDely = 2.0f;
+        float destroyDelay = 2.0f;
         if (resGame != null)
         {
-            obcope = GameObject.Instantiate(resGame.pPrefab) as GameObject;
-            obcope.name = nameResult;
-            obcope.SetActive(true);
+            clone = GameObject.Instantiate(resGame.pPrefab);
+            clone.name = nameResult;
+            clone.SetActive(true);
             resGame.Destroy();
 
-            obcope.transform.SetParent(tf);
-            obcope.transform.localScale = v3;
-            obcope.transform.localPosition = obcope.transform.position;
+            clone.transform.SetParent(tf);
+            clone.transform.localScale = v3;
+            clone.transform.localPosition = clone.transform.position;
 
-            Renderer[] comp = obcope.GetComponentsInChildren<Renderer>();
+            Renderer[] comp = clone.GetComponentsInChildren<Renderer>();
             if (comp != null && uiBoxBase != null)
             {
                 foreach (var rendq in comp)
@@ -198,12 +196,12 @@ public class MiscUIAnimation
                     rendq.sortingOrder = uiBoxBase.pCanvas.sortingOrder;
                 }
             }
-            ParticleSystem gameComp = obcope.GetComponent<ParticleSystem>();
+            ParticleSystem gameComp = clone.GetComponent<ParticleSystem>();
             if (gameComp)
             {
-                gameDely = gameComp.duration;
+                destroyDelay = gameComp.duration;
             }
-            GameObject.Destroy(obcope, gameDely);
+            GameObject.Destroy(clone, destroyDelay);
         }
     }
 
@@ -212,31 +210,31 @@ public class MiscUIAnimation
     /// </summary>
     /// <param name="Path"></param>
     /// <param name="v3"></param>
-    public ParticleSystem EffectPlay(Transform tf, string Path, Vector3 v3, UIBoxBase uiBoxBase = null, int ID = 0, bool loopFlag = false , bool canveSpe = false)
+    public ParticleSystem EffectPlay(Transform tf, string Path, Vector3 v3, UIBoxBase uiBoxBase = null, int ID = 0, bool loopFlag = false , bool belowCanvas = false)
     {
         this.pId = ID;
         int pos = Path.LastIndexOf('/');
         string nameResult = Path.Substring(pos + 1, Path.Length - pos - 1);
         ResGameObject resGame = ObjectLoader.LoadGameObject(Path, true);
-        float gameDely = 2.0f;
+        float destroyDelay = 2.0f;
         if (resGame != null)
         {
-            this.obscore = GameObject.Instantiate(resGame.pPrefab) as GameObject;
-            this.obscore.name = nameResult;
-            this.obscore.SetActive(true);
+            this.effectObject = GameObject.Instantiate(resGame.pPrefab);
+            this.effectObject.name = nameResult;
+            this.effectObject.SetActive(true);
             resGame.Destroy();
 
-            this.obscore.transform.SetParent(tf);
-            this.obscore.transform.localScale = v3;
-            this.obscore.transform.localPosition = this.obscore.transform.position;
+            this.effectObject.transform.SetParent(tf);
+            this.effectObject.transform.localScale = v3;
+            this.effectObject.transform.localPosition = this.effectObject.transform.position;
 
-            Renderer[] comp = this.obscore.GetComponentsInChildren<Renderer>();
+            Renderer[] comp = this.effectObject.GetComponentsInChildren<Renderer>();
             if (comp != null && uiBoxBase != null)
             {
                 foreach (var rendq in comp)
                 {
                     rendq.sortingLayerName = uiBoxBase.pCanvas.sortingLayerName;
-                    if (!canveSpe)
+                    if (!belowCanvas)
                     {
                        
                         rendq.sortingOrder = uiBoxBase.pCanvas.sortingOrder;
@@ -247,16 +245,16 @@ public class MiscUIAnimation
                     }
                 }
             }
-            ParticleSystem gameComp = this.obscore.GetComponent<ParticleSystem>();
+            ParticleSystem gameComp = this.effectObject.GetComponent<ParticleSystem>();
             if (gameComp)
             {
-                gameDely = gameComp.duration;
+                destroyDelay = gameComp.duration;
             }
             if (!loopFlag)
             {
-                GameObject.Destroy(this.obscore, gameDely);
+                GameObject.Destroy(this.effectObject, destroyDelay);
             }
-            ParticleSystem ps = this.obscore.GetComponentInChildren<ParticleSystem>();
+            ParticleSystem ps = this.effectObject.GetComponentInChildren<ParticleSystem>();
             if (ps)
             {
                 return ps;

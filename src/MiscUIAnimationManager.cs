@@ -29,10 +29,10 @@ public class MiscUIAnimationManager : SystemBase
 
 
     #region miscUIObject method
-    public EffectSometing PlayEffect(Transform tf, string Path, Vector3 v3, UIBoxBase uiBoxBase = null, bool Loop = false, bool canveSpe = false)
+    public EffectSometing PlayEffect(Transform tf, string Path, Vector3 v3, UIBoxBase uiBoxBase = null, bool Loop = false, bool belowCanvas = false)
     {
         MiscUIAnimation miscUIAnimation = new MiscUIAnimation();
-        ParticleSystem ps = miscUIAnimation.EffectPlay(tf, Path, v3, uiBoxBase, (++mIdCount), Loop,canveSpe);
+        ParticleSystem ps = miscUIAnimation.EffectPlay(tf, Path, v3, uiBoxBase, (++mIdCount), Loop,belowCanvas);
        
         mMiscUIAnimationObjList.Add(miscUIAnimation);
         return new EffectSometing() { EffectID = mIdCount, pSystem = ps };
@@ -44,9 +44,9 @@ public class MiscUIAnimationManager : SystemBase
         {
             if (mMiscUIAnimationObjList[i].pId == id)
             {
-                if (mMiscUIAnimationObjList[i].obscore != null)
+                if (mMiscUIAnimationObjList[i].effectObject != null)
                 {
-                    GameObject.Destroy(mMiscUIAnimationObjList[i].obscore);
+                    GameObject.Destroy(mMiscUIAnimationObjList[i].effectObject);
                 }
 
                 mMiscUIAnimationObjList.RemoveAt(i);
