@@ -11,8 +11,8 @@ public class BattleBarElement : UIImage
     bool GameHookFlag = false;
     int targetMaxScore = 0;//游戏模式最大升分数
 
-    int xcurScore = 0;
-    int xScore = 0;
+    int shownScore = 0;
+    int score = 0;
 
     protected override void OnCreate()
     {
@@ -30,16 +30,16 @@ public class BattleBarElement : UIImage
     }
     public void UpdateShowInfo()
     {
-        xScore = GameData.Instance.BattleSpaceKillMasterNum;// 查询得分
-        if (xScore == xcurScore && xScore == 0)
+        score = GameData.Instance.BattleSpaceKillMasterNum;// 查询得分
+        if (score == shownScore && score == 0)
         {
             return;
         }
-        xcurScore = xScore;
+        shownScore = score;
         TextInfoRefresh();
     }
     private void TextInfoRefresh()
     {
-        GameText.text = "<color=orange>" + xcurScore + "</color>";
+        GameText.text = "<color=orange>" + shownScore + "</color>";
     }
 }

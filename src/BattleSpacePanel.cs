@@ -91,7 +91,7 @@ public class BattleSpacePanel : UIBoxBase, IProp
 		base.OnShow();
 		GameInfoShow();
 		SingletonNoMono<MessageCenter>.Instance.AddListener<object>(BindingDataBase.ClassType.GuideCheck.ToString(), OnGuideCheck);
-		if (DataCenter.Instance.PlayerData.GuideGroup[1] == 0)
+		if (DataCenter.Instance.PlayerData.GuideGroup[(int)GuideGroup.FirstStart] == 0)
 		{
 			if (null != FirstSkill)
 			{
@@ -172,7 +172,7 @@ public class BattleSpacePanel : UIBoxBase, IProp
 	{
 		AudioManager.Instance.PlayAudio("Role_skill", SingletonNoMono<RoleService>.Instance.GetRunningRole().transform);
 		yield return new WaitForSeconds(0.5f);
-		ScreenEffect se = ScreenEffectManager.Instance.CreateScreenEffect(10006u);
+		ScreenEffect se = ScreenEffectManager.Instance.CreateScreenEffect((uint)EScreenEffectType.Skill);
 		if (se != null)
 		{
 			GameSceneManager.Instance.GameStop();
@@ -220,23 +220,23 @@ public class BattleSpacePanel : UIBoxBase, IProp
 
 	public void PropDetailInfo(PropTotalInfo val)
 	{
-		if (val.ID == 10005u && val.SubMode == EnumDataDef.GameOtherInfo.ModeBarInfo)
+		if (val.ID == (int)EnumDataDef.PropDataName.HeartInGame && val.SubMode == EnumDataDef.GameOtherInfo.ModeBarInfo)
 		{
 			AddHp(val.vpos);
 		}
-		else if (val.ID == 3011u && val.SubMode == EnumDataDef.GameOtherInfo.ModeBarInfo)
+		else if (val.ID == (int)EnumDataDef.GameOtherInfo.LessBlood && val.SubMode == EnumDataDef.GameOtherInfo.ModeBarInfo)
 		{
 			MinusHp();
 		}
-		else if (val.ID == 3081u && val.SubMode == EnumDataDef.GameOtherInfo.ModeBarInfo)
+		else if (val.ID == (int)EnumDataDef.GameOtherInfo.BounsGroup && val.SubMode == EnumDataDef.GameOtherInfo.ModeBarInfo)
 		{
-			BounsDisappear(BounsShow.transform, (int)val.count);
+			BounsDisappear(BounsShow.transform, val.count);
 		}
-		else if (val.ID == 3040u && val.SubMode == EnumDataDef.GameOtherInfo.ModeBarInfo)
+		else if (val.ID == (int)EnumDataDef.GameOtherInfo.RunDistance && val.SubMode == EnumDataDef.GameOtherInfo.ModeBarInfo)
 		{
 			Distance();
 		}
-		else if (val.ID == 3021u && val.SubMode == EnumDataDef.GameOtherInfo.ModeBarInfo)
+		else if (val.ID == (int)EnumDataDef.GameOtherInfo.RoleDeath && val.SubMode == EnumDataDef.GameOtherInfo.ModeBarInfo)
 		{
 			PlayerData playerData = DataCenter.Instance.PlayerData;
 			if (playerData.PropDataInfo[10043] > 0)
@@ -251,29 +251,29 @@ public class BattleSpacePanel : UIBoxBase, IProp
 				ShowPanel<ReBornPackPanel>();
 			}
 		}
-		else if (val.ID == 3002 && val.SubMode == EnumDataDef.GameOtherInfo.ModeBarInfo)
+		else if (val.ID == (int)EnumDataDef.GameOtherInfo.KillMaster && val.SubMode == EnumDataDef.GameOtherInfo.ModeBarInfo)
 		{
 			MonsterInfoOB.UpdateShowInfo();
 		}
-		else if (val.ID == 3090 && val.SubMode == EnumDataDef.GameOtherInfo.ModeBarInfo)
+		else if (val.ID == (int)EnumDataDef.GameOtherInfo.BossAppear && val.SubMode == EnumDataDef.GameOtherInfo.ModeBarInfo)
 		{
-			DataCenter.Instance.PlayerData.GameBattleSpaceStateChange(1);
+			DataCenter.Instance.PlayerData.GameBattleSpaceStateChange((int)EnumDataDef.GameBattleSpaceInfo.ChallengeBoss);
 			MonsterInfoOB.Hide();
 			BossInfoOB.SetActive(value: true);
-			GameData.Instance.BossMaxHp = (int)ConfigDataT<BossData>.dataMap[(int)val.count].hp;
+			GameData.Instance.BossMaxHp = ConfigDataT<BossData>.dataMap[val.count].hp;
 			GameData.Instance.BossCurHp = GameData.Instance.BossMaxHp;
 			MonoSingleton<EffectManager>.Instance.PlayEffect(BossInfoOB.transform, "40091", isLoop: false);
 		}
-		else if (val.ID == 3100 && val.SubMode == EnumDataDef.GameOtherInfo.ModeBarInfo)
+		else if (val.ID == (int)EnumDataDef.GameOtherInfo.BossHd && val.SubMode == EnumDataDef.GameOtherInfo.ModeBarInfo)
 		{
-			GameData.Instance.BossCurHp = (int)val.count;
+			GameData.Instance.BossCurHp = val.count;
 			new MiscUGUIAnimation().BossHpShake(BossInfoOB);
 			BossHPShow(GameData.Instance.BossMaxHp, GameData.Instance.BossCurHp);
 		}
-		else if (val.ID == 3101 && val.SubMode == EnumDataDef.GameOtherInfo.ModeBarInfo)
+		else if (val.ID == (int)EnumDataDef.GameOtherInfo.BossDead && val.SubMode == EnumDataDef.GameOtherInfo.ModeBarInfo)
 		{
-			DataCenter.Instance.PlayerData.GameBattleSpaceStateChange(0);
-			GameData.Instance.ReachGoal(1005);
+			DataCenter.Instance.PlayerData.GameBattleSpaceStateChange((int)EnumDataDef.GameBattleSpaceInfo.CommonMonster);
+			GameData.Instance.ReachGoal((int)EnumDataDef.GameInMode.ModeKillBoss);
 			MonsterInfoOB.Show();
 			BossInfoOB.SetActive(value: false);
 		}
@@ -290,34 +290,34 @@ public class BattleSpacePanel : UIBoxBase, IProp
 	public void BossHPShow(int MaxHp, int CurHP)
 	{
 		float num = MaxHp / 3;
-		if ((float)CurHP >= 2f * num && CurHP <= MaxHp)
+		if (CurHP >= 2f * num && CurHP <= MaxHp)
 		{
 			GetElement<UIImage>("InfoList/BossAims/BossHPSlider/Background").SetSprit(ObjectLoader.GetSpriteBySpriteHolder("Image/BattleSpacePanel/" + HPT[2]));
 			GetElement<UIImage>("InfoList/BossAims/BossHPSlider/Fill Area/Fill").SetSprit(ObjectLoader.GetSpriteBySpriteHolder("Image/BattleSpacePanel/" + HPT[1]));
 			GetElement<UIText>("InfoList/BossAims/HPNum").SetText("x2");
 			GetElement<UIText>("InfoList/BossAims/HPNum").gameObject.SetActive(value: true);
-			BossHPSlider.value = (((float)CurHP - 2f * num > 0f) ? (((float)CurHP - 2f * num) / num) : 0f);
+			BossHPSlider.value = ((CurHP - 2f * num > 0f) ? ((CurHP - 2f * num) / num) : 0f);
 		}
-		else if ((float)CurHP >= 1f * num && (float)CurHP < 2f * num)
+		else if (CurHP >= 1f * num && CurHP < 2f * num)
 		{
 			GetElement<UIImage>("InfoList/BossAims/BossHPSlider/Background").SetSprit(ObjectLoader.GetSpriteBySpriteHolder("Image/BattleSpacePanel/" + HPT[3]));
 			GetElement<UIImage>("InfoList/BossAims/BossHPSlider/Fill Area/Fill").SetSprit(ObjectLoader.GetSpriteBySpriteHolder("Image/BattleSpacePanel/" + HPT[2]));
 			GetElement<UIText>("InfoList/BossAims/HPNum").SetText("x1");
 			GetElement<UIText>("InfoList/BossAims/HPNum").gameObject.SetActive(value: true);
-			BossHPSlider.value = (((float)CurHP - num > 0f) ? (((float)CurHP - num) / num) : 0f);
+			BossHPSlider.value = ((CurHP - num > 0f) ? ((CurHP - num) / num) : 0f);
 		}
-		else if (CurHP >= 0 && (float)CurHP < num)
+		else if (CurHP >= 0 && CurHP < num)
 		{
 			GetElement<UIImage>("InfoList/BossAims/BossHPSlider/Background").SetSprit(ObjectLoader.GetSpriteBySpriteHolder("Image/BattleSpacePanel/" + HPT[4]));
 			GetElement<UIImage>("InfoList/BossAims/BossHPSlider/Fill Area/Fill").SetSprit(ObjectLoader.GetSpriteBySpriteHolder("Image/BattleSpacePanel/" + HPT[3]));
 			GetElement<UIText>("InfoList/BossAims/HPNum").gameObject.SetActive(value: false);
-			BossHPSlider.value = ((CurHP >= 0) ? ((float)CurHP / num) : 0f);
+			BossHPSlider.value = ((CurHP >= 0) ? (CurHP / num) : 0f);
 		}
 	}
 
 	public void BarInit()
 	{
-		if (DataCenter.Instance.PlayerData.GameBattleSpaceStateCheck(1))
+		if (DataCenter.Instance.PlayerData.GameBattleSpaceStateCheck((int)EnumDataDef.GameBattleSpaceInfo.ChallengeBoss))
 		{
 			MonsterInfoOB.Hide();
 			BossInfoOB.SetActive(value: true);
@@ -337,8 +337,7 @@ public class BattleSpacePanel : UIBoxBase, IProp
 		List<int> skillList = ConfigDataT<RoleData>.dataMap[ConfigDataT<RoleData>.dataMap[DataCenter.Instance.RoleDataHandle.curRoleID].changerId].skillList;
 		if (skillList.Count != 3)
 		{
-			TipData tipData = new TipData(EnumDataDef.TipType.Stupid, UILanguage.StupidInfo + " RoleData skillList");
-			ShowPanel<TipPanel>(tipData);
+			ShowPanel<TipPanel>(new TipData(EnumDataDef.TipType.Stupid, UILanguage.StupidInfo + " RoleData skillList"));
 			return;
 		}
 		foreach (int item in skillList)
@@ -366,7 +365,7 @@ public class BattleSpacePanel : UIBoxBase, IProp
 		{
 			DistanceNumLast = DistanceNum;
 			DistanceTxt.text = LocalNum(DistanceNum, DistanceDigit, ThousandFlag: false);
-			DistanceSlider.value = ((DistanceNum >= 0) ? ((CreateBattleSpaceManager.Instance.pEndPoint.x - (float)DistanceNum) / CreateBattleSpaceManager.Instance.pEndPoint.x) : 0f);
+			DistanceSlider.value = ((DistanceNum >= 0) ? ((CreateBattleSpaceManager.Instance.pEndPoint.x - DistanceNum) / CreateBattleSpaceManager.Instance.pEndPoint.x) : 0f);
 		}
 	}
 
@@ -417,15 +416,15 @@ public class BattleSpacePanel : UIBoxBase, IProp
 			return;
 		}
 		int num = 0;
-		foreach (UIImageDot hP in HPList)
+		foreach (UIImageDot heart in HPList)
 		{
 			if (GameData.Instance.CurHp > num)
 			{
-				hP.ShowAndHide(flag: true);
+				heart.ShowAndHide(flag: true);
 			}
 			else
 			{
-				hP.ShowAndHide(flag: false);
+				heart.ShowAndHide(flag: false);
 			}
 			num++;
 		}
@@ -478,14 +477,12 @@ public class BattleSpacePanel : UIBoxBase, IProp
 		{
 		case 21:
 		{
-			GuidStep21BSAttack guide2 = new GuidStep21BSAttack(FightBtn);
-			GuideManager.Instance.StartGuide(guide2);
+			GuideManager.Instance.StartGuide(new GuidStep21BSAttack(FightBtn));
 			break;
 		}
 		case 22:
 		{
-			GuidStep22BSAttack guide = new GuidStep22BSAttack(SpecialSkill);
-			GuideManager.Instance.StartGuide(guide);
+			GuideManager.Instance.StartGuide(new GuidStep22BSAttack(SpecialSkill));
 			break;
 		}
 		}

@@ -158,15 +158,14 @@ public class CharacterPanel : UIBoxBase
         OnshowRoleID = DataCenter.Instance.RoleDataHandle.curRoleID;
         isRoleOnShow = true;
         IdlesUnit = new RenderIdleUnit(CharaRawImage);
-        RefresRoleShow();
+        RefreshRoleShow();
 
         signsList.Clear();
         for (int i = 0; i < RoleIdList.Count; i++)
         {
             var sb = new StringBuilder();
             sb.AppendFormat("SignItem{0}", i);
-            var SingItem = AddElement<UISignItem>(SignItem, sb.ToString());
-            signsList.Add(SingItem);
+            signsList.Add(AddElement<UISignItem>(SignItem, sb.ToString()));
         }
         RefreshUI();
 
@@ -199,7 +198,6 @@ public class CharacterPanel : UIBoxBase
         {
             signsList[i].SetSign(RoleIdList[i] == OnshowRoleID);
         }
-        var changerID = ConfigDataT<RoleData>.dataMap[OnshowRoleID].changerId;
         sb.AppendFormat("{0}", ConfigDataT<RoleData>.dataMap[OnshowRoleID].name);
         CharaName.SetText(sb.ToString());
 
@@ -296,7 +294,7 @@ public class CharacterPanel : UIBoxBase
             }
             head = headList[j];
             head.SetHead(RoleIdList[j]);
-            head.onCkickHead = OnClickHead;
+            head.onClickHead = OnClickHead;
             head.SetSize(RoleIdList[j] == OnshowRoleID);
             head.gameObject.SetActive(true);
             if (RoleIdList[j] == roleHandle.curRoleID)
@@ -346,17 +344,17 @@ public class CharacterPanel : UIBoxBase
         GrowMaxBtn.gameObject.SetActive(!roleHandle.CheckIsLevelMax(OnshowRoleID, 0) && isUnlock);
         UsingTag.SetActive(OnshowRoleID == roleHandle.curRoleID && isUnlock);
 
-        if (GrowUpBtncostType == 10041)
+        if (GrowUpBtncostType == (int)EnumDataDef.PropDataName.OwnGold)
         {
-            GrowUpBtn.transform.FindChild("Finger").gameObject.SetActive(DataCenter.Instance.PlayerData.PropDataInfo[10041] >= GrowUpBtncost);
+            GrowUpBtn.transform.FindChild("Finger").gameObject.SetActive(DataCenter.Instance.PlayerData.PropDataInfo[(int)EnumDataDef.PropDataName.OwnGold] >= GrowUpBtncost);
         }
-        else if (GrowUpBtncostType == 10042)
+        else if (GrowUpBtncostType == (int)EnumDataDef.PropDataName.OwnDiamond)
         {
-            GrowUpBtn.transform.FindChild("Finger").gameObject.SetActive(DataCenter.Instance.PlayerData.PropDataInfo[10042] >= GrowUpBtncost);
+            GrowUpBtn.transform.FindChild("Finger").gameObject.SetActive(DataCenter.Instance.PlayerData.PropDataInfo[(int)EnumDataDef.PropDataName.OwnDiamond] >= GrowUpBtncost);
         }
     }
 
-    void RefresRoleShow()
+    void RefreshRoleShow()
     {
         GameCommand.StopBuyInforVoice();
         var idleID = isRoleOnShow ? OnshowRoleID : ConfigDataT<RoleData>.dataMap[OnshowRoleID].changerId;
@@ -386,9 +384,9 @@ public class CharacterPanel : UIBoxBase
                 player.AllAdd(OnshowRoleID);
                 DataCenter.Instance.RoleDataHandle = role;
                 DataCenter.Instance.PlayerData = player;
-                Dictionary<int, int> getRolePical = new Dictionary<int, int>();
-                getRolePical.Add(OnshowRoleID, 1);
-                GetPropContextInfo getpanelContext = new GetPropContextInfo(getRolePical, "Image/CommonIcon/", "TitleCongratulationsGet");
+                Dictionary<int, int> rewards = new Dictionary<int, int>();
+                rewards.Add(OnshowRoleID, 1);
+                GetPropContextInfo getpanelContext = new GetPropContextInfo(rewards, "Image/CommonIcon/", "TitleCongratulationsGet");
                 this.ShowPanel<GetPropPanel>(getpanelContext);
             }
         }
@@ -440,8 +438,7 @@ public class CharacterPanel : UIBoxBase
         }
         AudioManager.Instance.PlayAudio("UI_levelup", DataCenter.Instance.PlayerData.UICameraTrans, false, true, EnumDataDef.AudioType.Sound);
         MiscUIAnimation.EffectStaticPlay(EffectNode1, "Prefabs/Effects/40080", new Vector3(360, 360, 360));
-        TaskLogic _taskLogic = new TaskLogic();
-        _taskLogic.RoleUpdateCount(1);
+        new TaskLogic().RoleUpdateCount(1);
         role.AddRoleLevel(OnshowRoleID,1);
         DataCenter.Instance.RoleDataHandle = role;
         DataCenter.Instance.PlayerData = player;
@@ -459,7 +456,7 @@ public class CharacterPanel : UIBoxBase
     {
         AudioManager.Instance.PlayAudio("UI_common_button", DataCenter.Instance.PlayerData.UICameraTrans, false, true, EnumDataDef.AudioType.Sound);
         OnshowRoleID = head.charaId;
-        RefresRoleShow();
+        RefreshRoleShow();
         RefreshUI();
         PlayChangeCharaAni();
     }
@@ -476,7 +473,7 @@ public class CharacterPanel : UIBoxBase
             }
         }
         isRoleOnShow = true;
-        RefresRoleShow();
+        RefreshRoleShow();
         RefreshUI();
         PlayChangeCharaAni();
     }
@@ -493,7 +490,7 @@ public class CharacterPanel : UIBoxBase
             }
         }
         isRoleOnShow = true;
-        RefresRoleShow();
+        RefreshRoleShow();
         RefreshUI();
         PlayChangeCharaAni();
     }
@@ -544,17 +541,15 @@ public class CharacterPanel : UIBoxBase
     public void CheckGuideStep()
     {
         if (!DataCenter.Instance.PlayerData.FinishedGuides.Contains(13)
-        && DataCenter.Instance.PlayerData.GuideGroup[2] != 0)
+        && DataCenter.Instance.PlayerData.GuideGroup[(int)GuideGroup.Second] != 0)
         {
             if (DataCenter.Instance.PlayerData.FinishedGuides.Contains(12))
             {
-                GuidStep13CloseThirdPass guide = new GuidStep13CloseThirdPass(BackBtn);
-                GuideManager.Instance.StartGuide(guide);
+                GuideManager.Instance.StartGuide(new GuidStep13CloseThirdPass(BackBtn));
             }
             else
             {
-                GuidStep12GrowCharacter guide = new GuidStep12GrowCharacter(GrowUpBtn);
-                GuideManager.Instance.StartGuide(guide);
+                GuideManager.Instance.StartGuide(new GuidStep12GrowCharacter(GrowUpBtn));
             }
         }
     }
@@ -607,14 +602,14 @@ public class CharacterPanel : UIBoxBase
         }
     }
     #endregion
-    #region Innner
+    #region Inner
     class UIHeadItem : UIButton
     {
         public delegate void HeadDelegate(UIHeadItem head);
 
         public UnityEngine.UI.LayoutElement layoutElement { get; set; }
 
-        public HeadDelegate onCkickHead;
+        public HeadDelegate onClickHead;
 
         UITweenRotation lockTween;
 
@@ -635,9 +630,9 @@ public class CharacterPanel : UIBoxBase
 
         public void BindHeadClick(GameObject go)
         {
-            if (onCkickHead != null)
+            if (onClickHead != null)
             {
-                onCkickHead(this);
+                onClickHead(this);
             }
         }
 

@@ -45,15 +45,14 @@ public class CommonPanel : UIBoxBase
 
     void Update()
     {
-        PlayerData pd = DataCenter.Instance.PlayerData;
-        TimeSpan subDate = DateTime.Now - pd.EngeryTime;
+        TimeSpan subDate = DateTime.Now - DataCenter.Instance.PlayerData.EngeryTime;
 
         NowSec = 60 - subDate.Seconds;
         if (EnergyTimeSec != NowSec)
         {
             int EnergyMin = SingletonNoMono<GameGlobalData>.Instance.energyRecoverTime - (subDate.Minutes % SingletonNoMono<GameGlobalData>.Instance.energyRecoverTime ) - 1;
 
-            if (DataCenter.Instance.PlayerData.PropDataInfo[10040] < SingletonNoMono<GameGlobalData>.Instance.energyRecoverValue)
+            if (DataCenter.Instance.PlayerData.PropDataInfo[(int)EnumDataDef.PropDataName.OwnEnergy] < SingletonNoMono<GameGlobalData>.Instance.energyRecoverValue)
             {
                 EnergyTime.text = EnergyMin + "分" + NowSec + "秒后回复";
             }
@@ -63,16 +62,16 @@ public class CommonPanel : UIBoxBase
             }
             EnergyTimeSec   = NowSec;
 
-            EnergyNum.text = DataCenter.Instance.PlayerData.PropDataInfo[10040].ToString();
+            EnergyNum.text = DataCenter.Instance.PlayerData.PropDataInfo[(int)EnumDataDef.PropDataName.OwnEnergy].ToString();
         }
 
     }
 
     public void InfoRefresh()
     {
-        GoldNum.text    = LocalNum(DataCenter.Instance.PlayerData.PropDataInfo[10041], 0, false);
-        DiamondNum.text = LocalNum(DataCenter.Instance.PlayerData.PropDataInfo[10042], 0, false);
-        EnergyNum.text  = DataCenter.Instance.PlayerData.PropDataInfo[10040].ToString();
+        GoldNum.text    = LocalNum(DataCenter.Instance.PlayerData.PropDataInfo[(int)EnumDataDef.PropDataName.OwnGold], 0, false);
+        DiamondNum.text = LocalNum(DataCenter.Instance.PlayerData.PropDataInfo[(int)EnumDataDef.PropDataName.OwnDiamond], 0, false);
+        EnergyNum.text  = DataCenter.Instance.PlayerData.PropDataInfo[(int)EnumDataDef.PropDataName.OwnEnergy].ToString();
     }
 
     private void ButtonClick(GameObject go)

@@ -29,10 +29,9 @@ public class DailyPanel : UIBoxBase
     {
         base.OnShow();
 		AudioManager.Instance.PlayAudio("UI_common_open", DataCenter.Instance.PlayerData.UICameraTrans, false, true, EnumDataDef.AudioType.Sound);
-        if (!DataCenter.Instance.PlayerData.FinishedGuides.Contains(10))        //点击签到按钮
+        if (!DataCenter.Instance.PlayerData.FinishedGuides.Contains((int)EnumDataDef.FinishedGuides.First_10))        //点击签到按钮
         {
-            GuidStep10SignDaily GuideStep10 = new GuidStep10SignDaily(BtnClick);
-            GuideManager.Instance.StartGuide(GuideStep10);
+            GuideManager.Instance.StartGuide(new GuidStep10SignDaily(BtnClick));
         }
 
         if (System.DateTime.Now.DayOfYear > DataCenter.Instance.PlayerData.GameDay || System.DateTime.Now.Year > DataCenter.Instance.PlayerData.GameYear)  //是否为第二天
@@ -40,7 +39,7 @@ public class DailyPanel : UIBoxBase
             BtnClick.ShowAndHide(false);
             BtnClick.image.material = Resources.Load<Material>("Materials/UIShader/Reflection");
             
-            if (DataCenter.Instance.PlayerData.DailyStateCheck(6) && DataCenter.Instance.PlayerData.DailyStateCheck(7))
+            if (DataCenter.Instance.PlayerData.DailyStateCheck((int)EnumDataDef.Daily.Seven) && DataCenter.Instance.PlayerData.DailyStateCheck((int)EnumDataDef.Daily.Cycle))
             {
                 DataCenter.Instance.PlayerData.DailySevenClean();
                 DataCenter.Instance.PlayerData.DailyFlagClean();
@@ -54,7 +53,7 @@ public class DailyPanel : UIBoxBase
             DataCenter.Instance.PlayerData.GameYear = System.DateTime.Now.Year;
             DataCenter.Instance.PlayerData.SaveConfigData();
         }
-        else if (DataCenter.Instance.PlayerData.DailyStateCheck(8))
+        else if (DataCenter.Instance.PlayerData.DailyStateCheck((int)EnumDataDef.Daily.Flag))
         {
             BtnClick.ShowAndHide(true);
             BtnClick.image.material = null;
@@ -82,7 +81,7 @@ public class DailyPanel : UIBoxBase
     {
         base.OnHide();
         PlayerData pd = DataCenter.Instance.PlayerData;
-        if (pd.GuideGroup[1] != 0 && pd.GuideGroup[2] == 0 && pd.FinishedGuides.Contains(10))
+        if (pd.GuideGroup[(int)GuideGroup.FirstStart] != 0 && pd.GuideGroup[(int)GuideGroup.Second] == 0 && pd.FinishedGuides.Contains((int)EnumDataDef.FinishedGuides.First_10))
         {
             this.ShowPanel<RushModPanel>().CheckGuideStep();
         }
@@ -97,25 +96,25 @@ public class DailyPanel : UIBoxBase
         }
         else if (go.name.Equals("BtnClick"))
         {
-            if (!DataCenter.Instance.PlayerData.DailyStateCheck(8))
+            if (!DataCenter.Instance.PlayerData.DailyStateCheck((int)EnumDataDef.Daily.Flag))
             {
-                foreach (UIImageBoxDot i in DailyList)
+                foreach (UIImageBoxDot dailyItem in DailyList)
                 {
-                    if (!i.AlreadyGetFlag && !(DataCenter.Instance.PlayerData.DailyStateCheck(8)))      //奖励之前还没有领取
+                    if (!dailyItem.AlreadyGetFlag && !DataCenter.Instance.PlayerData.DailyStateCheck((int)EnumDataDef.Daily.Flag))      //奖励之前还没有领取
                     {
-                        i.AlreadyGet(true);
-                        Logger.Log("i.Index i=" + i.Index);
+                        dailyItem.AlreadyGet(true);
+                        Logger.Log("i.Index i=" + dailyItem.Index);
 
-                        DataCenter.Instance.PlayerData.DailyStateAdd(i.Index);
+                        DataCenter.Instance.PlayerData.DailyStateAdd(dailyItem.Index);
 
-                        DataCenter.Instance.PlayerData.DailyStateAdd(8);
+                        DataCenter.Instance.PlayerData.DailyStateAdd((int)EnumDataDef.Daily.Flag);
 
-                        if (DataCenter.Instance.PlayerData.DailyStateCheck(6))
+                        if (DataCenter.Instance.PlayerData.DailyStateCheck((int)EnumDataDef.Daily.Seven))
                         {
-                            DataCenter.Instance.PlayerData.DailyStateAdd(7);
+                            DataCenter.Instance.PlayerData.DailyStateAdd((int)EnumDataDef.Daily.Cycle);
                         }
 
-                        Dictionary<int, int> itemList = ConfigDataT<SDaysData>.dataMap[i.Index + 1].reward;
+                        Dictionary<int, int> itemList = ConfigDataT<SDaysData>.dataMap[dailyItem.Index + 1].reward;
                         foreach (KeyValuePair<int, int> row in itemList)
                         {
                             DataCenter.Instance.PlayerData.AllAdd(row.Key, row.Value);

@@ -73,8 +73,7 @@ public class EndlessPanel : UIBoxBase
             path.Append("Image/TaskPanel/");
             path.Append(mapIconID);
 
-            var icon = ObjectLoader.GetSpriteBySpriteHolder(path.ToString());
-            AchieveImg.SetSprit(icon);
+            AchieveImg.SetSprit(ObjectLoader.GetSpriteBySpriteHolder(path.ToString()));
 
             int curState = DataCenter.Instance.PlayerData.EndlessState[id];
 
@@ -119,10 +118,8 @@ public class EndlessPanel : UIBoxBase
             StringBuilder path = new StringBuilder();
             path.AppendFormat(isOnSelect ? OnSelectTaskIconPath : TaskIconPath, ConfigDataT<MissionNoEndData>.dataMap[id].missionIcon);
 
-            int order = ConfigDataT<MissionNoEndData>.dataMap[id].order;
-            CountNum.SetText(order.ToString());
-            int _state = DataCenter.Instance.PlayerData.EndlessState[id];
-            Finish.SetActive(_state == 3);
+            CountNum.SetText(ConfigDataT<MissionNoEndData>.dataMap[id].order.ToString());
+            Finish.SetActive(DataCenter.Instance.PlayerData.EndlessState[id] == 3);
         }
 
         public void SetTaskSelect(bool isOnSelect)
@@ -169,12 +166,12 @@ public class EndlessPanel : UIBoxBase
         RewType = GetElement<UIImage>("TaskBoard/GainGrid/RewType");
         RewValue = GetElement<UIText>("TaskBoard/GainGrid/RewValue");
         GainRewBtn = GetElement<UIButton>("TaskBoard/GainGrid/GainRewBtn");
-        GainRewBtn.OnBindEventClick(OnCklickGain);
+        GainRewBtn.OnBindEventClick(OnClickGain);
 
-        GetElement<UIButton>("StartBtn").OnBindEventClick(OnCklickStart);
-        GetElement<UIButton>("CharaBtn").OnBindEventClick(OnCklickChara);
-        GetElement<UIButton>("PetBtn").OnBindEventClick(OnCklickPet);
-        GetElement<UIButton>("BackBtn").OnBindEventClick(OnCklickBack);
+        GetElement<UIButton>("StartBtn").OnBindEventClick(OnClickStart);
+        GetElement<UIButton>("CharaBtn").OnBindEventClick(OnClickChara);
+        GetElement<UIButton>("PetBtn").OnBindEventClick(OnClickPet);
+        GetElement<UIButton>("BackBtn").OnBindEventClick(OnClickBack);
 
         contentRect = this.transform.Find("TowerScroll/Content").GetComponent<RectTransform>();
         TaskItem = GetElement<UIElement>("TowerScroll/Content/TaskItem0");
@@ -183,7 +180,7 @@ public class EndlessPanel : UIBoxBase
     }
 
     //Gain Endless Rew
-    private void OnCklickGain(GameObject go)
+    private void OnClickGain(GameObject go)
     {
         GainReward();
         SetTaskBoard();
@@ -240,7 +237,7 @@ public class EndlessPanel : UIBoxBase
         InitTower();
 
         //sort
-        SortToweTasks();
+        SortTowerTasks();
 
         //set data
         SetTaskBoard();
@@ -292,11 +289,9 @@ public class EndlessPanel : UIBoxBase
     }
 
     //Sort Tasks
-    private void SortToweTasks()
+    private void SortTowerTasks()
     {
-        float endHeight = 0f;
-        endHeight = (TowerTasks.Count * 139) + 30;
-        contentRect.sizeDelta = new Vector2(contentRect.sizeDelta.x, endHeight);
+        contentRect.sizeDelta = new Vector2(contentRect.sizeDelta.x, (TowerTasks.Count * 139) + 30);
 
         if (curSelectTask != null)
         {
@@ -368,8 +363,7 @@ public class EndlessPanel : UIBoxBase
     {
         DateTime now = DateTime.Now;
         now = now.AddDays(-((Convert.ToInt32(now.DayOfWeek) + 6) % 7));
-        DateTime dt = new DateTime(now.Year, now.Month, now.Day, 6, 0, 0);
-        return dt;
+        return new DateTime(now.Year, now.Month, now.Day, 6, 0, 0);
     }
 
     private void OnClickTask(UITaskItem taskItem)
@@ -393,21 +387,19 @@ public class EndlessPanel : UIBoxBase
     }
 
 
-    private void OnCklickChara(GameObject go)
+    private void OnClickChara(GameObject go)
     {
         Hide();
-        EndlessPanel ep = this;
-        this.ShowPanel<CharacterPanel>(null, ep);
+        this.ShowPanel<CharacterPanel>(null, this);
     }
 
-    private void OnCklickPet(GameObject go)
+    private void OnClickPet(GameObject go)
     {
         Hide();
-        EndlessPanel ep = this;
-        this.ShowPanel<PetPanel>(null, ep);
+        this.ShowPanel<PetPanel>(null, this);
     }
 
-    private void OnCklickStart(GameObject go)
+    private void OnClickStart(GameObject go)
     {
         ShowAnimationPlay(false);
 
@@ -419,7 +411,7 @@ public class EndlessPanel : UIBoxBase
         GameStateManager.Instance.ChangeGS<GSEndless>();
     }
 
-    private void OnCklickBack(GameObject go)
+    private void OnClickBack(GameObject go)
     {
         ShowAnimationPlay(true);
 

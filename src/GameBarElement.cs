@@ -16,8 +16,8 @@ public class GameBarElement : UIImage
     int targetMaxScore = 0;//游戏模式最大升分数
     int BarGoalContext = 0;//游戏模式目标对象类型集合
 
-    int xScore = 0;
-    int xcurScore = 0;
+    int score = 0;
+    int shownScore = 0;
 
     protected override void OnCreate()
     {
@@ -45,12 +45,12 @@ public class GameBarElement : UIImage
     }
     public void UpdateShowInfo()
     {
-        xScore = Mode_handle(curLevelModel, BarGoalContext);// 查询得分
-        if (xScore == xcurScore && xScore == 0)
+        score = Mode_handle(curLevelModel, BarGoalContext);// 查询得分
+        if (score == shownScore && score == 0)
         {
             return;
         }
-        xcurScore = xScore;
+        shownScore = score;
         TextInfoRefresh();
     }
     public int Mode_handle(int goalId, int contentId)
@@ -116,8 +116,8 @@ public class GameBarElement : UIImage
     {
         if (numShowFlag)
         {
-            GameText.text = "<color=orange>" + xcurScore + "/" + "</color>" + "<color=yellow>" + targetMaxScore + "</color>";
-            if (xcurScore >= targetMaxScore && !GameHookFlag)
+            GameText.text = "<color=orange>" + shownScore + "/" + "</color>" + "<color=yellow>" + targetMaxScore + "</color>";
+            if (shownScore >= targetMaxScore && !GameHookFlag)
             {
                 GameHookFlag = true;//只判定一次
                 GameData.Instance.ReachGoal(curLevelModel); // 路计获得对象

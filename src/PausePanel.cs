@@ -110,7 +110,7 @@ public class PausePanel : UIBoxBase
     }
     public void RestartGame()
     {
-        DataCenter.Instance.PlayerData.GameBattleSpaceStateChange(0);
+        DataCenter.Instance.PlayerData.GameBattleSpaceStateChange((int)EnumDataDef.GameBattleSpaceInfo.CommonMonster);
         if (EnergyManager.Instance.EneryEnough())
         {
             ShowAnimationPlay(false);
