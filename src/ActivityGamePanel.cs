@@ -119,7 +119,7 @@ public class ActivityGamePanel : UIBoxBase
         {
             TabHandleTF.Add(transform.Find("Tab/ImageList/" + tab));
             TabHandleBtn.Add(GetElement<UIButtonDot2>("Tab/BtnList/" + tab));
-            TabHandleBtn[TabHandleBtn.Count - 1].OnBindEventClick(go => TabCC(TabHandleBtn.IndexOf(go.GetComponent<UIButtonDot2>())));
+            TabHandleBtn[TabHandleBtn.Count - 1].OnBindEventClick(go => SelectTab(TabHandleBtn.IndexOf(go.GetComponent<UIButtonDot2>())));
         }
         AOnlineDayOnCreate();
         ARoundZhuanPanOnCreate();
@@ -148,9 +148,9 @@ public class ActivityGamePanel : UIBoxBase
         {
             if (rdHandle.CheckRoleUnlock(i)) //已解锁
             {
-                int _RoleID = rdHandle.BindIdWithLevel(i);
-                if (atk < ConfigDataT<RoleAttrData>.dataMap[_RoleID].atk)
-                    atk = ConfigDataT<RoleAttrData>.dataMap[_RoleID].atk;
+                int roleId = rdHandle.BindIdWithLevel(i);
+                if (atk < ConfigDataT<RoleAttrData>.dataMap[roleId].atk)
+                    atk = ConfigDataT<RoleAttrData>.dataMap[roleId].atk;
             }
         }
         MaxATK = atk;
@@ -205,7 +205,7 @@ public class ActivityGamePanel : UIBoxBase
     private int HitCount;
     private int ClickGift;
     private int NowSec;
-    private int EnergyTimeSec;
+    private int ShownSec;
     private int NowMin;
     private Text ChallengeTime;
 
@@ -257,7 +257,7 @@ public class ActivityGamePanel : UIBoxBase
             {
                 if (isstart && DataCenter.Instance.PlayerData.GetGameMode())
                 {
-                    SkillGiftPanel giftPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<SkillGiftPanel>() as SkillGiftPanel;
+                    SkillGiftPanel giftPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<SkillGiftPanel>();
                     giftPanel.ShowPanel<SkillGiftPanel>(42);
                 }
             }
@@ -312,8 +312,7 @@ public class ActivityGamePanel : UIBoxBase
             ComboText.GetComponent<Text>().text = HitCount.ToString();
             UIScale.ResetToBeginning();
             UIScale.PlayForward();
-            int rd = UnityEngine.Random.Range(0, 10);
-            if (rd<9)
+            if (UnityEngine.Random.Range(0, 10) < 9)
             {
                 SpawnManager.Instance.SpawnPopUpNum01("ActivityNum", HitEffect, -ATK);
 
@@ -367,8 +366,8 @@ public class ActivityGamePanel : UIBoxBase
     }
     private void ShowGift()
     {
-        int ktg = Mathf.CeilToInt((pd.CurGoldCarbonCount + 1) * 0.5f);
-        goldvalue = 200 + 170*ktg - HitCount;
+        int round = Mathf.CeilToInt((pd.CurGoldCarbonCount + 1) * 0.5f);
+        goldvalue = 200 + 170*round - HitCount;
         if (GameExplain.activeSelf)
         {
             GameExplain.SetActive(false);
@@ -382,7 +381,7 @@ public class ActivityGamePanel : UIBoxBase
     private void GetGift()
     {
         Dictionary<int, int> bounsProp = new Dictionary<int, int>();
-        bounsProp.Add(10041, goldvalue);
+        bounsProp.Add((int)EnumDataDef.PropDataName.OwnGold, goldvalue);
         PetDataHandle petHandle = DataCenter.Instance.PetDataHandle;
         PlayerData data = DataCenter.Instance.PlayerData;
         foreach (KeyValuePair<int, int> item in bounsProp)
@@ -404,10 +403,10 @@ public class ActivityGamePanel : UIBoxBase
 
         TimeSpan PassTimeSpan = DateTime.Now - pd.GoldCarbonTime;
         NowSec = 59 - PassTimeSpan.Seconds;
-        if (EnergyTimeSec != NowSec)
+        if (ShownSec != NowSec)
         {
             NowMin = MaxResettingTime - PassTimeSpan.Minutes % MaxResettingTime - 1;
-            EnergyTimeSec = NowSec;
+            ShownSec = NowSec;
             ChallengeTime.text = NowMin + "分" + NowSec + "秒后可再次挑战";
             if ((int)(PassTimeSpan.TotalMinutes / MaxResettingTime) > 0)
             {
@@ -523,7 +522,7 @@ public class ActivityGamePanel : UIBoxBase
         //先看是第几天的活动 总活动是三天的
         //根据已开放超过活动开启时间的 判断该显示几个活动页面
         HideFlag();
-        TabCC(5);
+        SelectTab(5);
 
         for (int i = 0; i < TabHandleBtn.Count; i++)
             TabHandleBtn[i].gameObject.SetActive(DataCenter.Instance.PlayerData.ActivityIndexControl(i));
@@ -534,7 +533,7 @@ public class ActivityGamePanel : UIBoxBase
         for (int i = 0; i < TabHandleBtn.Count; i++)
             if (DataCenter.Instance.PlayerData.ActivityIndexControl(i))
             {
-                TabCC(i);
+                SelectTab(i);
                 break;
             }
     }
@@ -615,8 +614,7 @@ public class ActivityGamePanel : UIBoxBase
                 if (MonoSingleton<ActivityOnlineCtl>.Instance.s_status.Equals("1"))
                 {
                     AExchangeInputField.text = string.Empty;
-                    string bouns_str = MonoSingleton<ActivityOnlineCtl>.Instance.s_code;
-                    ActivityGift(bouns_str);
+                    ActivityGift(MonoSingleton<ActivityOnlineCtl>.Instance.s_code);
                     InActionPlay = false;
                 }
                 else
@@ -639,13 +637,13 @@ public class ActivityGamePanel : UIBoxBase
     {
         Debug.LogError("ActivityGift=" + str);
         Dictionary<int, int> bounsProp = new Dictionary<int, int>();
-        string[] item1 = str.Split('|');
-        foreach (string s in item1)
+        string[] entries = str.Split('|');
+        foreach (string s in entries)
         {
-            string[] item2 = s.Split(',');
-            if (item2.Length == 2)
+            string[] fields = s.Split(',');
+            if (fields.Length == 2)
             {
-                bounsProp.Add(int.Parse(item2[0]), int.Parse(item2[1]));
+                bounsProp.Add(int.Parse(fields[0]), int.Parse(fields[1]));
             }
         }
 
@@ -735,15 +733,14 @@ public class ActivityGamePanel : UIBoxBase
     {
         RotationTurntableChoose.ResetToBeginning();
         PlayerData pd = DataCenter.Instance.PlayerData;
-        int i = pd.SecondActivityStata();
-        if (i != 1)
+        if (pd.SecondActivityStata() != 1)
             SecondBtn.gameObject.SetActive(false);
         else
             SecondBtn.gameObject.SetActive(true);
         for (int j=0; j < TurntableTf.Count; j++)
         {
             Dictionary<int, int> tp_Reward = ConfigDataT<SecondActivityData>.dataMap[j+1].Reward;
-            TurntableTf[j].InitInfo(KeyValuePair_Function(tp_Reward).Value, "Image/CommonIcon/" + KeyValuePair_Function(tp_Reward).Key.ToString(), false, j, ConfigDataT<PropData>.dataMap[KeyValuePair_Function(tp_Reward).Key].tips, false);
+            TurntableTf[j].InitInfo(FirstEntry(tp_Reward).Value, "Image/CommonIcon/" + FirstEntry(tp_Reward).Key.ToString(), false, j, ConfigDataT<PropData>.dataMap[FirstEntry(tp_Reward).Key].tips, false);
         }
 
     }
@@ -751,12 +748,12 @@ public class ActivityGamePanel : UIBoxBase
     /// <summary>
     /// 自定义的函数
     /// </summary>
-    /// <param name="Tp_Reward"></param>
+    /// <param name="rewards"></param>
     /// <returns></returns>
-    KeyValuePair<int,int> KeyValuePair_Function(Dictionary<int,int> Tp_Reward)
+    KeyValuePair<int,int> FirstEntry(Dictionary<int,int> rewards)
     {
         KeyValuePair<int, int> tp_RewardTips = new KeyValuePair<int, int>();
-        foreach (KeyValuePair<int, int> ss in Tp_Reward)
+        foreach (KeyValuePair<int, int> ss in rewards)
         {
             tp_RewardTips = ss;
             break;
@@ -775,10 +772,9 @@ public class ActivityGamePanel : UIBoxBase
         if (RotationTurntableChoose != null)
         {
             int count = 8;
-            int H = pd.PlateHopeToGetIndex;
-            var power = 360 / count;
+            var slotAngle = 360 / count;
             InActionPlay = true;
-            RotationTurntableChoose.to = new Vector3(0, 0, (-1800 - power * H));
+            RotationTurntableChoose.to = new Vector3(0, 0, (-1800 - slotAngle * pd.PlateHopeToGetIndex));
             RotationTurntableChoose.duration = 5f;
             RotationTurntableChoose.PlayForward();
             RotationTurntableChoose.AddOnFinished(SecondBtnFinish);
@@ -792,7 +788,7 @@ public class ActivityGamePanel : UIBoxBase
 
         //弹出领取物品的界面
         Dictionary<int, int> bounsProp = new Dictionary<int, int>();
-        bounsProp.Add(KeyValuePair_Function(ConfigDataT<SecondActivityData>.dataMap[DataCenter.Instance.PlayerData.PlateHopeToGetIndex + 1].Reward).Key,KeyValuePair_Function(ConfigDataT<SecondActivityData>.dataMap[DataCenter.Instance.PlayerData.PlateHopeToGetIndex + 1].Reward).Value);
+        bounsProp.Add(FirstEntry(ConfigDataT<SecondActivityData>.dataMap[DataCenter.Instance.PlayerData.PlateHopeToGetIndex + 1].Reward).Key,FirstEntry(ConfigDataT<SecondActivityData>.dataMap[DataCenter.Instance.PlayerData.PlateHopeToGetIndex + 1].Reward).Value);
         GetPropContextInfo tp = new GetPropContextInfo(bounsProp, "Image/CommonIcon/", "TitleCongratulationsGet");
         ShowPanel<GetPropPanel>(tp);
         InActionPlay = false;
@@ -819,9 +815,9 @@ public class ActivityGamePanel : UIBoxBase
         for (int i=0;i< CubeTf.Count; i++)
         {
             Dictionary<int, int> tp_Reward = ConfigDataT<ThirdActivityData>.dataMap[i + 1].Reward;
-            CubeTf[i].InitInfo(KeyValuePair_Function(tp_Reward).Value, "Image/CommonIcon/" + KeyValuePair_Function(tp_Reward).Key.ToString(), false, i, ConfigDataT<PropData>.dataMap[KeyValuePair_Function(tp_Reward).Key].tips, false);
+            CubeTf[i].InitInfo(FirstEntry(tp_Reward).Value, "Image/CommonIcon/" + FirstEntry(tp_Reward).Key.ToString(), false, i, ConfigDataT<PropData>.dataMap[FirstEntry(tp_Reward).Key].tips, false);
         }
-        OwnTotem.SetText("图腾数:" + DataCenter.Instance.PlayerData.PropDataInfo[10046]);
+        OwnTotem.SetText("图腾数:" + DataCenter.Instance.PlayerData.PropDataInfo[(int)EnumDataDef.PropDataName.OwnTotem]);
     }
 
     void ThirdActivityBtnClick(GameObject go)
@@ -836,10 +832,10 @@ public class ActivityGamePanel : UIBoxBase
         if (InActionPlay)
             return;
         PlayerData pd = DataCenter.Instance.PlayerData;
-        if (pd.PropDataInfo[10046] >= CubeConsume)
+        if (pd.PropDataInfo[(int)EnumDataDef.PropDataName.OwnTotem] >= CubeConsume)
         {
-            pd.PropDataInfo[10046] -= 3;
-            OwnTotem.SetText("图腾数:" + DataCenter.Instance.PlayerData.PropDataInfo[10046]);
+            pd.PropDataInfo[(int)EnumDataDef.PropDataName.OwnTotem] -= CubeConsume;
+            OwnTotem.SetText("图腾数:" + DataCenter.Instance.PlayerData.PropDataInfo[(int)EnumDataDef.PropDataName.OwnTotem]);
             pd.SaveConfigData();
             CubeColorImg.ResetToBeginning();
             InActionPlay = true;
@@ -886,18 +882,17 @@ public class ActivityGamePanel : UIBoxBase
                 if (MonoSingleton<ActivityOnlineCtl>.Instance.b_SaveSuccessful)
                 {                   
                     //判断物品是否是组合包 是话费 还是道具
-                    if (!BillPackage(KeyValuePair_Function(ConfigDataT<ThirdActivityData>.dataMap[ThirdIndex + 1].Reward).Key))//目前不包括话费卡
+                    if (!BillPackage(FirstEntry(ConfigDataT<ThirdActivityData>.dataMap[ThirdIndex + 1].Reward).Key))//目前不包括话费卡
                     {                      
-                        KeyValuePair<int, int> item = new KeyValuePair<int, int>(KeyValuePair_Function(ConfigDataT<ThirdActivityData>.dataMap[ThirdIndex + 1].Reward).Key, KeyValuePair_Function(ConfigDataT<ThirdActivityData>.dataMap[ThirdIndex + 1].Reward).Value);
-                        GetGiftProp(item);
+                        GetGiftProp(new KeyValuePair<int, int>(FirstEntry(ConfigDataT<ThirdActivityData>.dataMap[ThirdIndex + 1].Reward).Key, FirstEntry(ConfigDataT<ThirdActivityData>.dataMap[ThirdIndex + 1].Reward).Value));
                     }
                     else
                     {
-                        ExchangeGiftPanel exchangePanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<ExchangeGiftPanel>() as ExchangeGiftPanel;
+                        ExchangeGiftPanel exchangePanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<ExchangeGiftPanel>();
                         if (exchangePanel)
                         {
-                            ExchangeGiftData exangeData = new ExchangeGiftData(KeyValuePair_Function(ConfigDataT<ThirdActivityData>.dataMap[ThirdIndex + 1].Reward).Key, KeyValuePair_Function(ConfigDataT<ThirdActivityData>.dataMap[ThirdIndex + 1].Reward).Value);
-                            exchangePanel.SetStateData(exangeData);
+                            ExchangeGiftData exchangeData = new ExchangeGiftData(FirstEntry(ConfigDataT<ThirdActivityData>.dataMap[ThirdIndex + 1].Reward).Key, FirstEntry(ConfigDataT<ThirdActivityData>.dataMap[ThirdIndex + 1].Reward).Value);
+                            exchangePanel.SetStateData(exchangeData);
                             exchangePanel.Show();
                         }
                     }
@@ -926,8 +921,8 @@ public class ActivityGamePanel : UIBoxBase
     // 抽奖失败时退还图腾
     void ReturnCubeConsume()
     {
-        DataCenter.Instance.PlayerData.PropDataInfo[10046] += 3;
-        OwnTotem.SetText("图腾数:" + DataCenter.Instance.PlayerData.PropDataInfo[10046]);
+        DataCenter.Instance.PlayerData.PropDataInfo[(int)EnumDataDef.PropDataName.OwnTotem] += CubeConsume;
+        OwnTotem.SetText("图腾数:" + DataCenter.Instance.PlayerData.PropDataInfo[(int)EnumDataDef.PropDataName.OwnTotem]);
         DataCenter.Instance.PlayerData.SaveConfigData();
     }
 
@@ -1004,7 +999,7 @@ public class ActivityGamePanel : UIBoxBase
 
     private bool BillPackage(int PropID)
     {
-        if (PropID >= 11031 && PropID <= 11034)
+        if (PropID >= (int)EnumDataDef.PropDataName.Bill10 && PropID <= (int)EnumDataDef.PropDataName.Bill100)
         {
             return true;
         }
@@ -1014,15 +1009,14 @@ public class ActivityGamePanel : UIBoxBase
         }
     }
 
-    void GetGiftProp(KeyValuePair<int,int> DictoryKey)
+    void GetGiftProp(KeyValuePair<int,int> reward)
     {
-        if (CombinationPackage(DictoryKey.Key))//组合包形式
+        if (CombinationPackage(reward.Key))//组合包形式
         {
-            if (ConfigDataT<PropData>.dataMap[DictoryKey.Key].searchShopID != 0 && DictoryKey.Value == 1)//某个道具关联商店
+            if (ConfigDataT<PropData>.dataMap[reward.Key].searchShopID != 0 && reward.Value == 1)//某个道具关联商店
             {
                 PlayerData data = DataCenter.Instance.PlayerData;
-                Dictionary<int, int> bounsProp = new Dictionary<int, int>();
-                bounsProp = ConfigDataT<Shopdata>.dataMap[ConfigDataT<PropData>.dataMap[DictoryKey.Key].searchShopID].getItem;
+                Dictionary<int, int> bounsProp = ConfigDataT<Shopdata>.dataMap[ConfigDataT<PropData>.dataMap[reward.Key].searchShopID].getItem;
                 foreach (KeyValuePair<int, int> item in bounsProp)
                 {
                     data.AllAdd(item.Key, item.Value);
@@ -1031,7 +1025,7 @@ public class ActivityGamePanel : UIBoxBase
                 ShowPanel<GetPropPanel>(tp);
             }
         }
-        else if (BillPackage(DictoryKey.Key))//话费卡
+        else if (BillPackage(reward.Key))//话费卡
         {
             TipData tipData = new TipData(EnumDataDef.TipType.Confirm, "话费的兑换,还没实现部分!");
             TipPanel tp = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<TipPanel>(tipData);
@@ -1040,7 +1034,7 @@ public class ActivityGamePanel : UIBoxBase
         else
         {
             Dictionary<int, int> bounsProp = new Dictionary<int, int>();
-            bounsProp.Add(DictoryKey.Key, DictoryKey.Value);
+            bounsProp.Add(reward.Key, reward.Value);
             PlayerData data = DataCenter.Instance.PlayerData;
             foreach (KeyValuePair<int, int> item in bounsProp)
             {
@@ -1079,7 +1073,7 @@ public class ActivityGamePanel : UIBoxBase
     {
         TabOneUse &= ~(31);
     }
-    void TabCC(int Tabindex)
+    void SelectTab(int Tabindex)
     {
         TabOnlyUse(Tabindex);
         TabHandleBtn[0].SetSprit(TabOnlyCheck(0) ? ChooseTrue : ChooseFalse);

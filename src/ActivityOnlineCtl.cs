@@ -137,7 +137,7 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
     /// </summary>
     private Boolean CheckInternetConnect()
     {
-        return Application.internetReachability == NetworkReachability.NotReachable ? false : true;
+        return Application.internetReachability != NetworkReachability.NotReachable;
     }
     #endregion
   
@@ -164,22 +164,22 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
         if (SingletonNoMono<SystemCaller>.Instance.GameInSideAct_Function() == 1)
         {
            
-            ActivityFlagCtl(0, true);
-            ActivityFlagCtl(4, true);
+            ActivityFlagCtl((int)EnumDataDef.OnlineActivity.OnlineDay, true);
+            ActivityFlagCtl((int)EnumDataDef.OnlineActivity.OnlineTime, true);
 
-            yield return StartCoroutine(CheckAcivityOpen(CubeZhuanPan, UrlType.UrlActivityOpen, () => { ActivityFlagCtl(2, b_ActivityEnabled); }));
+            yield return StartCoroutine(CheckActivityOpen(CubeZhuanPan, UrlType.UrlActivityOpen, () => { ActivityFlagCtl((int)EnumDataDef.OnlineActivity.CubeZhuanPan, b_ActivityEnabled); }));
             yield return StartCoroutine(CheckCubeZhuanPanProbability(CubeZhuanPan, UrlType.UrlActivityPower, () => { }));
             
-            yield return StartCoroutine(CheckAcivityOpen(ExChange, UrlType.UrlActivityOpen, () => { ActivityFlagCtl(3, b_ActivityEnabled); }));
+            yield return StartCoroutine(CheckActivityOpen(ExChange, UrlType.UrlActivityOpen, () => { ActivityFlagCtl((int)EnumDataDef.OnlineActivity.Exchange, b_ActivityEnabled); }));
             
         }
         else
         {
            
-            ActivityFlagCtl(0, false);
-            ActivityFlagCtl(4, false);
-            ActivityFlagCtl(3, false);
-            ActivityFlagCtl(2, false);
+            ActivityFlagCtl((int)EnumDataDef.OnlineActivity.OnlineDay, false);
+            ActivityFlagCtl((int)EnumDataDef.OnlineActivity.OnlineTime, false);
+            ActivityFlagCtl((int)EnumDataDef.OnlineActivity.Exchange, false);
+            ActivityFlagCtl((int)EnumDataDef.OnlineActivity.CubeZhuanPan, false);
         }
         
         if(_wwwCallBackOutSide != null )
@@ -262,26 +262,26 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
     #region 网络数据更新
     IEnumerator PostData (UrlType uType)
     {
-        Dictionary<string, string> JsonDic = new Dictionary<string, string>();
-        JsonDic.Add("Content-Type", "application/json");
+        Dictionary<string, string> headers = new Dictionary<string, string>();
+        headers.Add("Content-Type", "application/json");
 
         byte[] post_data = System.Text.Encoding.UTF8.GetBytes(Activity_JsonData);
 
-        string t_urt = string.Empty;
+        string url = string.Empty;
         switch (uType)
         {
-            case UrlType.UrlActivityOpen: t_urt = urlActivityOpen; break;
-            case UrlType.UrlActivityPower: t_urt = urlActivityPower; break;
-            case UrlType.UrlActivityPlate: t_urt = urlActivityPlate; break;
-            case UrlType.UrlExchange: t_urt = urlExchange; break;
-            case UrlType.UrlClean: t_urt = urlClean; break;
-            case UrlType.Urlupdate: t_urt = urlupdate; break;
-			case UrlType.UrlTouShu: t_urt = urlTouShu;break;
-            case UrlType.UrlGetCode: t_urt = urlGetCode; break;
-            default: t_urt = string.Empty; break;
+            case UrlType.UrlActivityOpen: url = urlActivityOpen; break;
+            case UrlType.UrlActivityPower: url = urlActivityPower; break;
+            case UrlType.UrlActivityPlate: url = urlActivityPlate; break;
+            case UrlType.UrlExchange: url = urlExchange; break;
+            case UrlType.UrlClean: url = urlClean; break;
+            case UrlType.Urlupdate: url = urlupdate; break;
+			case UrlType.UrlTouShu: url = urlTouShu;break;
+            case UrlType.UrlGetCode: url = urlGetCode; break;
+            default: url = string.Empty; break;
         }
 
-        WWW www = new WWW(t_urt, post_data, JsonDic);
+        WWW www = new WWW(url, post_data, headers);
         yield return www;
       
         if (www.error != null)
@@ -303,10 +303,10 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
         switch (uType)
         {
             case UrlType.UrlActivityOpen:
-                JsonData jsonDta = JsonMapper.ToObject(content);
-                if (CheckJsonDataHasKey(jsonDta, ActivityEnabled))
+                JsonData jsonData = JsonMapper.ToObject(content);
+                if (CheckJsonDataHasKey(jsonData, ActivityEnabled))
                 {
-                    b_ActivityEnabled = bool.Parse(jsonDta[ActivityEnabled].ToString());
+                    b_ActivityEnabled = bool.Parse(jsonData[ActivityEnabled].ToString());
                 }
                 else
                 {
@@ -331,10 +331,10 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
                 
                 break;
             case UrlType.UrlActivityPlate:
-                jsonDta = JsonMapper.ToObject(content);
-                if (CheckJsonDataHasKey(jsonDta, SaveSuccessful))
+                jsonData = JsonMapper.ToObject(content);
+                if (CheckJsonDataHasKey(jsonData, SaveSuccessful))
                 {
-                    b_SaveSuccessful = bool.Parse(jsonDta[SaveSuccessful].ToString());
+                    b_SaveSuccessful = bool.Parse(jsonData[SaveSuccessful].ToString());
                 }
                 else
                 {
@@ -343,12 +343,12 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
 
                 break;
             case UrlType.UrlExchange:
-                jsonDta = JsonMapper.ToObject(content);
-                if (CheckJsonDataHasKey(jsonDta, Successful) && CheckJsonDataHasKey(jsonDta, AwardPrize) && CheckJsonDataHasKey(jsonDta, isGoods))
+                jsonData = JsonMapper.ToObject(content);
+                if (CheckJsonDataHasKey(jsonData, Successful) && CheckJsonDataHasKey(jsonData, AwardPrize) && CheckJsonDataHasKey(jsonData, isGoods))
                 {
-                    b_Successful = bool.Parse(jsonDta[Successful].ToString());
-                    s_AwardPrize = jsonDta[AwardPrize].ToString();
-                    i_isGoods = int.Parse(jsonDta[isGoods].ToString());
+                    b_Successful = bool.Parse(jsonData[Successful].ToString());
+                    s_AwardPrize = jsonData[AwardPrize].ToString();
+                    i_isGoods = int.Parse(jsonData[isGoods].ToString());
                     
                 }
                 else
@@ -359,11 +359,11 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
                 }
                 break;
             case UrlType.UrlClean:
-                jsonDta = JsonMapper.ToObject(content);
-                if (CheckJsonDataHasKey(jsonDta, clean) &&  CheckJsonDataHasKey(jsonDta, sumPrice))
+                jsonData = JsonMapper.ToObject(content);
+                if (CheckJsonDataHasKey(jsonData, clean) &&  CheckJsonDataHasKey(jsonData, sumPrice))
                 {
-                    i_clean = int.Parse(jsonDta[clean].ToString());
-                    s_sumPrice = jsonDta[sumPrice].ToString();
+                    i_clean = int.Parse(jsonData[clean].ToString());
+                    s_sumPrice = jsonData[sumPrice].ToString();
  
                 }else
                 {
@@ -377,11 +377,11 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
             case UrlType.UrlTouShu:
                 break;
             case UrlType.UrlGetCode:
-                jsonDta = JsonMapper.ToObject(content);
-                if (CheckJsonDataHasKey(jsonDta, status) && CheckJsonDataHasKey(jsonDta, code))
+                jsonData = JsonMapper.ToObject(content);
+                if (CheckJsonDataHasKey(jsonData, status) && CheckJsonDataHasKey(jsonData, code))
                 {
-                    s_status = jsonDta[status].ToString();
-                    s_code = jsonDta[code].ToString();
+                    s_status = jsonData[status].ToString();
+                    s_code = jsonData[code].ToString();
                 }else
                 {
                     s_status = "0";
@@ -406,7 +406,7 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
     #endregion
 
 #region 检测活动是否打开
-    IEnumerator CheckAcivityOpen(string ACType, UrlType urlType, WwwCallBack wwwcallback = null)
+    IEnumerator CheckActivityOpen(string ACType, UrlType urlType, WwwCallBack wwwcallback = null)
     {
         if (wwwcallback != null)
             wwwCallBack = wwwcallback;
@@ -431,7 +431,7 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
     IEnumerator CheckCubeZhuanPanProbability(string ACType, UrlType urlType, WwwCallBack wwwcallback = null)
     {
         yield return 0;
-        if (DataCenter.Instance.PlayerData.ActivityIndexControl(2))
+        if (DataCenter.Instance.PlayerData.ActivityIndexControl((int)EnumDataDef.OnlineActivity.CubeZhuanPan))
         {
             yield return StartCoroutine(PostData(urlType));
         }

@@ -141,10 +141,10 @@ public class CodeActivityPanel : UIBoxBase
     {
         
     }
-    void TipDataShow(string xString)
+    void TipDataShow(string tip)
     {
-        TipData xTipData = new TipData(EnumDataDef.TipType.Confirm, xString, null);
-        TipPanel tipPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<TipPanel>(xTipData);
+        TipData tipData = new TipData(EnumDataDef.TipType.Confirm, tip, null);
+        TipPanel tipPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<TipPanel>(tipData);
         tipPanel.Show();
     }
     #endregion

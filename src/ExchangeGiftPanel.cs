@@ -25,7 +25,7 @@ public class ExchangeGiftPanel : UIBoxBase
     //兑换领取按钮
     private UIButton ExchangeUrlBtn;
     //兑换物品的地址
-    private InputField ExchangeInputField;
+    private InputField AddressInputField;
     //兑换用户的姓名
     private InputField ExchangePlayer;
     //兑换用户的电话
@@ -48,7 +48,7 @@ public class ExchangeGiftPanel : UIBoxBase
 
         ExchangeImageDot = GetElement<UIImageBoxDot>("ExchangeChild");
 
-        ExchangeInputField = this.transform.Find("ExchangeInputField").GetComponent<InputField>();
+        AddressInputField = this.transform.Find("ExchangeInputField").GetComponent<InputField>();
         ExchangePlayer = this.transform.Find("ExchangePlayer").GetComponent<InputField>();
         ExchangePlayerPhone = this.transform.Find("ExchangePlayerPhone").GetComponent<InputField>();
     }
@@ -62,7 +62,7 @@ public class ExchangeGiftPanel : UIBoxBase
     protected override void OnShow()
     {
         base.OnShow();
-        ExchangeInputField.text = string.Empty;
+        AddressInputField.text = string.Empty;
         ExchangePlayer.text = string.Empty;
         ExchangePlayerPhone.text = string.Empty;
         InActionPlay = false;
@@ -88,7 +88,7 @@ public class ExchangeGiftPanel : UIBoxBase
         }
         else if(go.name.Equals("ExchangeUrlBtn"))
         {
-            if(ExchangeInputField.text.Equals(string.Empty))
+            if(AddressInputField.text.Equals(string.Empty))
             {
                 TipData TipInfo = new TipData(EnumDataDef.TipType.Confirm, "请输入地址的信息!");
                 TipPanel pTipPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<TipPanel>(TipInfo);
@@ -109,14 +109,13 @@ public class ExchangeGiftPanel : UIBoxBase
             else
             {
                 InActionPlay = true;
-                MonoSingleton<ActivityOnlineCtl>.Instance.CubeZhuanPanContextInfo(ExchangePlayerPhone.text, ExchangePlayer.text, ExchangeInputField.text);
+                MonoSingleton<ActivityOnlineCtl>.Instance.CubeZhuanPanContextInfo(ExchangePlayerPhone.text, ExchangePlayer.text, AddressInputField.text);
                 MonoSingleton<ActivityOnlineCtl>.Instance.CubeZhuanPanAction(string.Empty, () =>
                 {
                     if (MonoSingleton<ActivityOnlineCtl>.Instance.b_Successful)
                     {
                         Hide();
-                        KeyValuePair<int, int> temp = new KeyValuePair<int, int>(ExchangeData.Key, ExchangeData.Value);
-                        GetGiftProp(temp);
+                        GetGiftProp(new KeyValuePair<int, int>(ExchangeData.Key, ExchangeData.Value));
                     }
                     else
                     {
@@ -136,15 +135,14 @@ public class ExchangeGiftPanel : UIBoxBase
     }
 
     //获取当前ExchangeDate对应的道具内容
-    private void GetGiftProp(KeyValuePair<int, int> DictoryKey)
+    private void GetGiftProp(KeyValuePair<int, int> reward)
     {
-        if(CombinationPackage(DictoryKey.Key))
+        if(CombinationPackage(reward.Key))
         {
-            if (ConfigDataT<PropData>.dataMap[DictoryKey.Key].searchShopID != 0 && DictoryKey.Value == 1)
+            if (ConfigDataT<PropData>.dataMap[reward.Key].searchShopID != 0 && reward.Value == 1)
             {
                 PlayerData pd = DataCenter.Instance.PlayerData;
-                Dictionary<int, int> getItem = new Dictionary<int, int>();
-                getItem = ConfigDataT<Shopdata>.dataMap[ConfigDataT<PropData>.dataMap[DictoryKey.Key].searchShopID].getItem;
+                Dictionary<int, int> getItem = ConfigDataT<Shopdata>.dataMap[ConfigDataT<PropData>.dataMap[reward.Key].searchShopID].getItem;
 
                 foreach (var item in getItem)
                 {
@@ -154,14 +152,14 @@ public class ExchangeGiftPanel : UIBoxBase
                 ShowPanel<GetPropPanel>(getPropInfo);
             }
         }
-        else if(BillPackage(DictoryKey.Key))
+        else if(BillPackage(reward.Key))
         {
             return;
         }
         else
         {
             Dictionary<int, int> getItem = new Dictionary<int, int>();
-            getItem.Add(DictoryKey.Key, DictoryKey.Value);
+            getItem.Add(reward.Key, reward.Value);
             PlayerData pd = DataCenter.Instance.PlayerData;
             foreach (var item in getItem)
             {
@@ -186,7 +184,7 @@ public class ExchangeGiftPanel : UIBoxBase
 
     private bool BillPackage(int PropID)
     {
-        if (PropID >= 11031 && PropID <= 11034)
+        if (PropID >= (int)EnumDataDef.PropDataName.Bill10 && PropID <= (int)EnumDataDef.PropDataName.Bill100)
         {
             return true;
         }

@@ -42,8 +42,7 @@ public class LotterySystemData : IData
 
     public string[] GetRole(int id)
     {
-        string[] role = GetProperty("Role", id).Split('|');
-        return role;
+        return GetProperty("Role", id).Split('|');
     }
 
     /// <summary>
@@ -52,8 +51,7 @@ public class LotterySystemData : IData
     /// </summary>
     public string[] GetConsume(int id)
     {
-        string[] consume = GetProperty("Consume", id).Split(':');
-        return consume;
+        return GetProperty("Consume", id).Split(':');
     }
 
     /// <summary>
@@ -68,11 +66,11 @@ public class LotterySystemData : IData
         string[] itemDetail = item.Split('|');
         for (int i = 0; i < itemDetail.Count(); i++)
         {
-            string[] Item = itemDetail[i].Split(':');
+            string[] fields = itemDetail[i].Split(':');
             LuckDrawStruct luckdraw = new LuckDrawStruct();
-            luckdraw.id = int.Parse(Item[0]);
-            luckdraw.num = int.Parse(Item[1]);
-            luckdraw.randNum = int.Parse(Item[2]);
+            luckdraw.id = int.Parse(fields[0]);
+            luckdraw.num = int.Parse(fields[1]);
+            luckdraw.randNum = int.Parse(fields[2]);
             luckDrawStruct.Add(luckdraw);
         }
         return luckDrawStruct;

@@ -110,13 +110,13 @@ public static class ActivityServer
     // The lottery is allowed (ActivityGamePanel forbids it only for UserEnabled == 1); eight weights for the eight prizes.
     static object Click()
     {
-        int[] answer = weights;
-        if (answer == null)
+        int[] probability = weights;
+        if (probability == null)
         {
-            answer = new int[8];
-            for (int i = 0; i < 8; i++) answer[i] = random.Next(1, 21);
+            probability = new int[8];
+            for (int i = 0; i < 8; i++) probability[i] = random.Next(1, 21);
         }
-        return new Dictionary<string, object> { ["UserEnabled"] = 0, ["Probability"] = answer };
+        return new Dictionary<string, object> { ["UserEnabled"] = 0, ["Probability"] = probability };
     }
 
     static object GetAward(Dictionary<string, string> body)
