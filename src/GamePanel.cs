@@ -176,7 +176,7 @@ public class GamePanel : UIBoxBase, IProp
                 GuideManager.Instance.StartGuide(new GuidStep3Attack(FightBtn));
                 break;
             case 4:
-                GuideManager.Instance.StartGuide(new GuidStep4CkilckSkill(Magic1Btn));
+                GuideManager.Instance.StartGuide(new GuidStep4ClickSkill(Magic1Btn));
                 break;
             case 5:
                 GuideManager.Instance.StartGuide(new GuidStep5DoubleJump(JumpBtn));

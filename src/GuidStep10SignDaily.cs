@@ -6,19 +6,19 @@ using UnityEngine;
 
 public class GuidStep10SignDaily : GuideBase
 {
-    UIButton SingBtn;
+    UIButton SignBtn;
     public GuidStep10SignDaily(UIButton BtnClick)
     {
         GroupID = 0;
         GuideID = 10;
         NextGuideID = 11;
-        SingBtn = BtnClick;
+        SignBtn = BtnClick;
     }
 
     public override void Start()
     {
         base.Start();
-        ShowPanel<GuidePanel>().StartStep10(SingBtn.gameObject);
+        ShowPanel<GuidePanel>().StartStep10(SignBtn.gameObject);
     }
 
     public override void Finished()

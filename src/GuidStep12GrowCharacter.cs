@@ -34,8 +34,7 @@ public class GuidStep12GrowCharacter : GuideBase
     {
         base.Finished();
         this.HidePanel<GuidePanel>();
-        CharacterPanel p = ShowPanel<CharacterPanel>();
-        p.CheckGuideStep();
+        ShowPanel<CharacterPanel>().CheckGuideStep();
         
     }
 }

@@ -9,7 +9,7 @@ public class GuidStep13CloseThirdPass : GuideBase
     UIButton closeBtn;
     public GuidStep13CloseThirdPass(UIButton closeBtn)
     {
-        GroupID = 3;
+        GroupID = (int)GuideGroup.Third;
         GuideID = 13;
         NextGuideID = 14;
         IsEndNut = true;

@@ -20,7 +20,7 @@ public class GuidStep14StartCharacter : GuideBase
 
     public GuidStep14StartCharacter(UIButton Switch, UIButton UseRoleBtn, UIButton BeginBtn, int needPressCnt)
     {
-        GroupID = 2;
+        GroupID = (int)GuideGroup.Second;
         GuideID = 14;
         NextGuideID = 15;
         clickStep = 0;

@@ -8,7 +8,7 @@ public class GuidStep15AutoPassInfo : GuideBase
 {
     public GuidStep15AutoPassInfo()
     {
-        GroupID = 4;
+        GroupID = (int)GuideGroup.Forth;
         GuideID = 15;
         NextGuideID = 16;
     }

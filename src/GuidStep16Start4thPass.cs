@@ -9,7 +9,7 @@ public class GuidStep16Start4thPass : GuideBase
     UIButton startBtn;
     public GuidStep16Start4thPass(UIButton startBtn)
     {
-        GroupID = 4;
+        GroupID = (int)GuideGroup.Forth;
         GuideID = 16;
         NextGuideID = 17;
         this.startBtn = startBtn;
@@ -20,8 +20,7 @@ public class GuidStep16Start4thPass : GuideBase
         base.Start();
         DataCenter.Instance.PassData.curGamePass = 4;
         DataCenter.Instance.RoleDataHandle.curRoleID = 3101;
-        GuidePanel p = this.ShowPanel<GuidePanel>();
-        p.StartStep16(startBtn.gameObject);
+        this.ShowPanel<GuidePanel>().StartStep16(startBtn.gameObject);
     }
 
     public override void Finished()

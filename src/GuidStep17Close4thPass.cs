@@ -9,7 +9,7 @@ public class GuidStep17Close4thPass : GuideBase
     UIButton closeBtn;
     public GuidStep17Close4thPass(UIButton closeBtn)
     {
-        GroupID = 4;
+        GroupID = (int)GuideGroup.Forth;
         GuideID = 17;
         NextGuideID = 18;
         IsEndNut = true;

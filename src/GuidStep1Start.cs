@@ -9,7 +9,7 @@ public class GuidStep1Start : GuideBase
     public GuidStep1Start()
     {
         GuideID = 1;
-        GroupID = 1;
+        GroupID = (int)GuideGroup.FirstStart;
         NextGuideID = 2;
     }
 

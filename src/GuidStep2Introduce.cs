@@ -9,7 +9,7 @@ public class GuidStep2Introduce : GuideBase
     public GuidStep2Introduce()
     {
         GuideID = 2;
-        GroupID = 1;
+        GroupID = (int)GuideGroup.FirstStart;
         NextGuideID = 3;
     }
 

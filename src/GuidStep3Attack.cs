@@ -10,7 +10,7 @@ public class GuidStep3Attack : GuideBase
     public GuidStep3Attack(UIButton AtkButton)
     {
         GuideID = 3;
-        GroupID = 1;
+        GroupID = (int)GuideGroup.FirstStart;
         NextGuideID = 4;
         this.AtkButton = AtkButton;
     }

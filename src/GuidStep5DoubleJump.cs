@@ -20,7 +20,7 @@ public class GuidStep5DoubleJump : GuideBase
     public GuidStep5DoubleJump(UIButton JumpBtn)
     {
         GuideID = 5;
-        GroupID = 1;
+        GroupID = (int)GuideGroup.FirstStart;
         NextGuideID = 22;
         JumpStep = 0;
         this.JumpBtn = JumpBtn;
@@ -43,7 +43,7 @@ public class GuidStep5DoubleJump : GuideBase
     private void OnTimerFinish(ParamTable table)
     {
         //引导前完成
-        if (checkStopJump == false)
+        if (!checkStopJump)
         {
             GetPanel<GuidePanel>().UnPopAllButton();
             this.checkStopJump = true;
@@ -83,7 +83,7 @@ public class GuidStep5DoubleJump : GuideBase
         }
         else
         {
-            ShowPanel<GuidePanel>().End5Step();
+            ShowPanel<GuidePanel>().EndStep5();
         }
     }
 

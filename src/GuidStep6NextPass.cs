@@ -9,7 +9,7 @@ public class GuidStep6NextPass : GuideBase
     UIButton nextBtn;
     public GuidStep6NextPass(UIButton nextBtn)
     {
-        GroupID = 1;
+        GroupID = (int)GuideGroup.FirstStart;
         GuideID = 6;
         NextGuideID = 7;
         IsEndNut = true;

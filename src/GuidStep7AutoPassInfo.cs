@@ -6,23 +6,23 @@ using UnityEngine;
 
 public class GuidStep7AutoPassInfo : GuideBase
 {
-    PassInfoPanel pi;
+    PassInfoPanel passInfoPanel;
     public GuidStep7AutoPassInfo()
     {
-        GroupID = 2;
+        GroupID = (int)GuideGroup.Second;
         GuideID = 7;
         NextGuideID = 8;
     }
 
     public override void Start()
     {
-        pi = ShowPanel<PassInfoPanel>(2);
+        passInfoPanel = ShowPanel<PassInfoPanel>(2);
     }
 
     public override void Finished()
     {
         base.Finished();
-        pi.CheckGuide();
-        pi = null;
+        passInfoPanel.CheckGuide();
+        passInfoPanel = null;
     }
 }

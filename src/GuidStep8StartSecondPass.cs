@@ -9,7 +9,7 @@ public class GuidStep8StartSecondPass : GuideBase
     UIButton startBtn;
     public GuidStep8StartSecondPass(UIButton startBtn)
     {
-        GroupID = 2;
+        GroupID = (int)GuideGroup.Second;
         GuideID = 8;
         NextGuideID = 9;
         this.startBtn = startBtn;
@@ -19,8 +19,7 @@ public class GuidStep8StartSecondPass : GuideBase
     {
         base.Start();
         DataCenter.Instance.PassData.curGamePass = 2;
-        GuidePanel p = this.ShowPanel<GuidePanel>();
-        p.StartStep8(startBtn.gameObject);
+        this.ShowPanel<GuidePanel>().StartStep8(startBtn.gameObject);
     }
 
     public override void Finished()

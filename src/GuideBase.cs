@@ -83,8 +83,7 @@ public class GuideBase : IGuide
 
     public T GetPanel<T>(object data = null, UIBoxBase prePanel = null) where T : UIBoxBase
     {
-        T panel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<T>(data, prePanel);
-        return panel;
+        return GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<T>(data, prePanel);
     }
 
     public int GuideID

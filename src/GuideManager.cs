@@ -14,7 +14,7 @@ public class GuideManager : SystemBase
     /// 运行中的引导
     /// </summary>
     private Dictionary<int, IGuide> GuideDic;
-    private PlayerData pd;
+    private PlayerData playerData;
 
     public GuideManager()
     {
@@ -42,7 +42,7 @@ public class GuideManager : SystemBase
         base.OnSystemInit();
         // Player data is read once at init. Later changes are made on this object and written back
         // in SaveStep.
-        pd = DataCenter.Instance.PlayerData;
+        playerData = DataCenter.Instance.PlayerData;
         GuideDic = new Dictionary<int, IGuide>();
     }
     public IGuide CurGuide { get; set; }
@@ -54,11 +54,11 @@ public class GuideManager : SystemBase
     {
         int groupID = guide.GroupID;
         //引导已经完成
-        if (pd.FinishedGuides.Contains(guide.GuideID)) return;
-        if (pd.GuideGroup.ContainsKey(groupID) && pd.GuideGroup[groupID] != 0) return;
+        if (playerData.FinishedGuides.Contains(guide.GuideID)) return;
+        if (playerData.GuideGroup.ContainsKey(groupID) && playerData.GuideGroup[groupID] != 0) return;
         // For example, step 7 is in group 2, so it starts only after GuideGroup[1] is nonzero.
         // Steps in groups 0 and 1 have no prerequisite.
-        if (groupID > 1 && (!pd.GuideGroup.ContainsKey(groupID - 1) || pd.GuideGroup[groupID - 1] == 0)) return;
+        if (groupID > 1 && (!playerData.GuideGroup.ContainsKey(groupID - 1) || playerData.GuideGroup[groupID - 1] == 0)) return;
 
         // The step is registered before Start runs, so a step can call FinishGuide from inside its
         // own Start, as step 1 does.
@@ -86,7 +86,7 @@ public class GuideManager : SystemBase
         // Standalone steps are saved by ID here, before the group check below.
         if (guide.GroupID == 0)
         {
-            if(pd.FinishedGuides.Contains(guideID))
+            if(playerData.FinishedGuides.Contains(guideID))
                 return;
             else
                 FinishSingleGuide(guideID);
@@ -94,7 +94,7 @@ public class GuideManager : SystemBase
 
         // CurGuide is not cleared on finish, so the finished step keeps receiving Update until
         // another step starts.
-        if(pd.GuideGroup.ContainsKey(guide.GroupID) && pd.GuideGroup[guide.GroupID] != 0)
+        if(playerData.GuideGroup.ContainsKey(guide.GroupID) && playerData.GuideGroup[guide.GroupID] != 0)
             return;
         guide.Finished();
 
@@ -112,19 +112,19 @@ public class GuideManager : SystemBase
 
     private void FinishGuideGroup(int GroupID)
     {
-        pd.GuideGroup[GroupID] = 1;
+        playerData.GuideGroup[GroupID] = 1;
         SaveStep();
     }
 
     private void FinishSingleGuide(int GuideID)
     {
-        pd.FinishedGuides.Add(GuideID);
+        playerData.FinishedGuides.Add(GuideID);
         SaveStep();
     }
 
     private void SaveStep()
     {
-        DataCenter.Instance.PlayerData = pd;
+        DataCenter.Instance.PlayerData = playerData;
     }    
 
     protected override void OnSystemUpdate(float deltaTime)

@@ -161,23 +161,23 @@ public class GuidePanel : UIBoxBase
 
     public void SetPointPosition(Transform trans, bool leftPoint = true)
     {
-        UIImage temp = null;
+        UIImage finger;
         if (leftPoint)
         {
-            temp = AddElement<UIImage>(PointFinger.gameObject, "tempPoint");
+            finger = AddElement<UIImage>(PointFinger.gameObject, "tempPoint");
         }
         else
         {
-            temp = AddElement<UIImage>(PointFingerRight.gameObject, "tempPoint");
+            finger = AddElement<UIImage>(PointFingerRight.gameObject, "tempPoint");
         }
 
-        temp.Show();
+        finger.Show();
 
 
-        temp.transform.SetParent(trans, false);
+        finger.transform.SetParent(trans, false);
 
-        temp.transform.localPosition = Vector3.zero;
-        temp.transform.localRotation = Quaternion.identity;
+        finger.transform.localPosition = Vector3.zero;
+        finger.transform.localRotation = Quaternion.identity;
     }
 
     protected override void OnHide()
@@ -323,7 +323,7 @@ public class GuidePanel : UIBoxBase
         PopUpButton(JumpBtn);
     }
 
-    public void End5Step()
+    public void EndStep5()
     {
         SetMaskVisible(false);
         Img04_2.Hide();
@@ -386,11 +386,11 @@ public class GuidePanel : UIBoxBase
     }
 
 
-    public void StartStep10(GameObject SingBtn)
+    public void StartStep10(GameObject signBtn)
     {
-        PopUpButton(SingBtn);
-        SetPointPosition(SingBtn.transform);
-        EventTriggerListener.Get(SingBtn).onClick = OnClickSign;
+        PopUpButton(signBtn);
+        SetPointPosition(signBtn.transform);
+        EventTriggerListener.Get(signBtn).onClick = OnClickSign;
     }
 
     void OnClickSign(GameObject go)
@@ -457,12 +457,12 @@ public class GuidePanel : UIBoxBase
     }
 
     //主角
-    public void StartStep14(GameObject Switch)
+    public void StartStep14(GameObject startGameBtn)
     {
         SetMaskVisible(true);
-        PopUpButton(Switch);
-        SetPointPosition(Switch.transform);
-        EventTriggerListener.Get(Switch).onClick = Step14Finished;
+        PopUpButton(startGameBtn);
+        SetPointPosition(startGameBtn.transform);
+        EventTriggerListener.Get(startGameBtn).onClick = Step14Finished;
     }
 
     public void Step14Switched(GameObject go, GameObject useRoleBtn)
@@ -544,14 +544,14 @@ public class GuidePanel : UIBoxBase
     }
 
     //宠物引导
-    public void StartStep19(GameObject FoodBtn)
+    public void StartStep19(GameObject onBoardBtn)
     {
         Img07.Show();
         SetMaskVisible(true);
 
-        PopUpButton(FoodBtn);
-        SetPointPosition(FoodBtn.transform);
-        EventTriggerListener.Get(FoodBtn).onClick += OnClickGrowPet;
+        PopUpButton(onBoardBtn);
+        SetPointPosition(onBoardBtn.transform);
+        EventTriggerListener.Get(onBoardBtn).onClick += OnClickGrowPet;
     }
 
     void OnClickGrowPet(GameObject go)
@@ -603,13 +603,13 @@ public class GuidePanel : UIBoxBase
     }
 
 
-    public void StartStep24(GameObject FoodBtn)
+    public void StartStep24(GameObject growUpBtn)
     {
         Img06.Show();
         SetMaskVisible(true);
-        PopUpButton(FoodBtn);
-        SetPointPosition(FoodBtn.transform);
-        EventTriggerListener.Get(FoodBtn).onClick += OnClickGrowUpPet;
+        PopUpButton(growUpBtn);
+        SetPointPosition(growUpBtn.transform);
+        EventTriggerListener.Get(growUpBtn).onClick += OnClickGrowUpPet;
     }
 
     private void OnClickGrowUpPet(GameObject go)

@@ -290,7 +290,7 @@ public class VictoryPanel : UIBoxBase
         else if (DataCenter.Instance.PlayerData.GuideGroup[(int)GuideGroup.Second] == 0 && curGamePass == 2)
         {
             CloseBtn.gameObject.AddMissingComponent<Canvas>().overrideSorting = true;
-            GuideManager.Instance.StartGuide(new GuidStep9CloseSeconPass(CloseBtn));
+            GuideManager.Instance.StartGuide(new GuidStep9CloseSecondPass(CloseBtn));
         }
         else if (DataCenter.Instance.PlayerData.GuideGroup[(int)GuideGroup.Third] == 0 && curGamePass == 3)
         {

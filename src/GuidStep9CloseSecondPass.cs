@@ -4,12 +4,12 @@
  */
 using UnityEngine;
 
-public class GuidStep9CloseSeconPass : GuideBase
+public class GuidStep9CloseSecondPass : GuideBase
 {
     UIButton closeBtn;
-    public GuidStep9CloseSeconPass(UIButton closeBtn)
+    public GuidStep9CloseSecondPass(UIButton closeBtn)
     {
-        GroupID = 2;
+        GroupID = (int)GuideGroup.Second;
         GuideID = 9;
         NextGuideID = 10;
         IsEndNut = true;
@@ -20,8 +20,7 @@ public class GuidStep9CloseSeconPass : GuideBase
     public override void Start()
     {
         base.Start();
-        GuidePanel p = this.ShowPanel<GuidePanel>();
-        p.StartStep9(closeBtn.gameObject);
+        this.ShowPanel<GuidePanel>().StartStep9(closeBtn.gameObject);
     }
 
     public override void Finished()

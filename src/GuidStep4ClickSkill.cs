@@ -1,19 +1,19 @@
 /*
  * Group 1 step that keeps the default GuidePanel from Start. While Distance is below 118 it points
- * at the jump button and pauses play. Finishing resumes play, hides the panel and announces step
+ * at the first skill button and pauses play. Finishing resumes play, hides the panel and announces step
  * 5.
  */
 using UnityEngine;
 
-public class GuidStep4CkilckSkill : GuideBase
+public class GuidStep4ClickSkill : GuideBase
 {
-    UIButton JumpBtn;
-    public GuidStep4CkilckSkill(UIButton JumpBtn)
+    UIButton SkillBtn;
+    public GuidStep4ClickSkill(UIButton SkillBtn)
     {
         GuideID = 4;
-        GroupID = 1;
+        GroupID = (int)GuideGroup.FirstStart;
         NextGuideID = 5;
-        this.JumpBtn = JumpBtn;
+        this.SkillBtn = SkillBtn;
     }
 
     protected override void OnUpdate(float deltaTime)
@@ -23,7 +23,7 @@ public class GuidStep4CkilckSkill : GuideBase
         // while the condition holds.
         if (GameData.Instance.Distance < 118)
         {
-            ShowPanel<GuidePanel>().StartStep4(JumpBtn.gameObject);
+            ShowPanel<GuidePanel>().StartStep4(SkillBtn.gameObject);
             GameSceneManager.Instance.GameStop();
         }
     }
